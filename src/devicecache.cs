@@ -1,0 +1,12 @@
+using UnityEngine;
+using SixThreeZero.UI;
+using UnityEngine.UI;
+
+public class devicecache : MonoBehaviour
+{
+	void Start()
+	{}
+
+	void Update()
+	{}
+}

@@ -1,0 +1,606 @@
+using System;
+using System.Collections.Generic;
+
+using UnityEngine;
+
+using MIConvexHull;
+using TriangleNet.Geometry;
+using TriangleNet.Meshing;
+
+using TMPro;
+
+using System.IO.Compression;
+
+using UnityEngine.UI;
+
+
+using crypto;
+
+
+
+
+
+public partial class mirandamain : MonoBehaviour {
+
+	/// <summary>
+	/// Per-physics-step driver: runs the guest state machine (multiuserclientconnected 1→2→4→5),
+	/// applies session status answers, handles the join reply, runs the host state machine
+	/// (isremotesession 1→2→4→5→6→7), then animates the split view and the library panel.
+	/// </summary>
+	void FixedUpdate () {
+		if (Debug.isDebugBuild) {
+			if (UnityEngine.Input.GetKey (KeyCode.F2)) {
+				byte[] pingpacket = new byte[128];
+				Array.Copy (BitConverter.GetBytes (0x55554444u), 0, pingpacket, 0, 4);
+				Array.Copy (BitConverter.GetBytes (Environment.TickCount), 0, pingpacket, 4, 4);
+				Remote.sendtrame (pingpacket);
+			}
+		}
+
+		if(!notfirst){
+			offsettick=Environment.TickCount;
+			notfirst=true;
+		}
+		
+		if(multiuserclientconnected>0){
+			switch(multiuserclientconnected){
+			case 1:
+				Remote = new remote ();
+				Remote.connect (remoteclientserver);
+				multiuserclientconnected=2;
+				break;
+			case 2:
+				if (!Remote.connecting && pleaseloaddefered == 0) {
+					if (!Remote.connected) {
+						webiconclient.SetActive (false);
+						EasyMessageBox.Show (language.gettranslation ("Echec à la connexion à la session multi utilisateurs: pas de réponse du serveur"),null,null,null,false,null,"OK",null);
+						multiuserclientconnected = 0;
+					}else{
+						Remote.openclientsession (remoteclientslot,remoteclientwssession);
+						multiuserclientconnected=4;
+					}
+				}
+				break;
+			case 4:
+				if(!Remote.clientsessionopening){
+					if(Remote.clientsessionopened){
+						multiuserclientconnected=5;
+					}else{
+						webiconclient.SetActive (false);
+						EasyMessageBox.Show (language.gettranslation ("Echec à la connexion à la session multi utilisateurs"),null,null,null,false,null,"OK",null);
+						multiuserclientconnected=0;
+					}
+				}
+				
+
+				// Runs on every step while the session is still opening, so the device arrays and
+				// the replay clock are rebuilt until state 5 is reached.
+				remoteclientms = UnityEngine.Object.FindObjectsOfType<msystem>();
+				remoteclientmsdisplayname = new string[remoteclientms.Length];
+				remotemsclientstatus = new int[remoteclientms.Length];
+				remotemsclientsclient = new int[remoteclientms.Length];
+				remoteclientoffsettick=Environment.TickCount;
+				remoteclientnotfirst=false;
+
+				string remotepattern="(REMOTE:";
+				msystem[] myremoteclientms = UnityEngine.Object.FindObjectsOfType<msystem>();
+				for(int i=0;i<myremoteclientms.Length;i++){
+					remotemsclientsclient [i] = -1;
+					// Display names carrying "(REMOTE:n" reserve a device for guest slot n
+					// (1-based, up to maxremoteclient); the digits are read just after the
+					// 8-character pattern. Devices of other slots lose camera, selection, Python
+					// and Scratch access.
+					int pos=myremoteclientms [i].displayname.IndexOf (remotepattern);
+					if(pos>=0){
+						string code = myremoteclientms [i].displayname.Substring (pos + 8);
+						int j = 0;
+						// The digit scan has no end check, so it relies on a non-digit (the
+						// closing parenthesis) following the number.
+						while (code[j] >= '0' && code [j] <= '9')
+							j++;
+						code=code.Substring (0,j);
+
+						int iii = -1;
+						Int32.TryParse (code, out iii);
+						if (iii > 0 && iii <= maxremoteclient) {
+							remotemsclientsclient [i]=iii-1;
+							if (iii != remoteclientslotnum) {
+								// client is reserved, system can't be edited.
+								myremoteclientms [i].playercanattachcamera = false;
+								myremoteclientms [i].playercanselect = false;
+								myremoteclientms [i].playercanusepython = false;
+								myremoteclientms [i].playercanusescratch = false;
+							}
+						}
+					}
+				}
+
+				playmodeisrun = true;
+				break;
+			case 5:
+				if (!Remote.connected) {
+					multiuserclientconnected = 0;
+					webiconclient.SetActive (false);
+					EasyMessageBox.Show (language.gettranslation ("La connexion avec le serveur multi utilisateurs a été interrompue"),null,null,null,false,null,"OK",null);
+				} else {
+
+
+					// Key states are sent only when one of the 41 entries differs from the last
+					// successful send. The copy into lastsentekeystats happens only after
+					// sendtrame returns, so a failed send is retried on the next step.
+					int ikeydiff = 0;
+					while (ikeydiff < 41) {
+						if (keystats.keystat [ikeydiff] != lastsentekeystats [ikeydiff]){
+							break;
+						}
+						ikeydiff++;
+					}
+					if(ikeydiff<41){
+						// Guest key packet: 16-byte header (marker, WS session number, slot
+						// number, data length 41) followed by the 41 key bytes, 57 bytes in all.
+						byte[] pingpacket = new byte[41 + 16];
+						Array.Copy (BitConverter.GetBytes (0x22224455u), 0, pingpacket, 0, 4);
+						Array.Copy (BitConverter.GetBytes (remoteclientwssessionnum), 0, pingpacket, 4, 4); // WSSessionId
+						Array.Copy (BitConverter.GetBytes (remoteclientslotnum), 0, pingpacket, 8, 4); // SlotId
+						Array.Copy (BitConverter.GetBytes (41), 0, pingpacket, 12, 4); // Data length
+						Array.Copy (keystats.keystat, 0, pingpacket, 16, 41); // Keystats
+						try{
+							Remote.sendtrame (pingpacket);
+							Array.Copy(keystats.keystat,lastsentekeystats,41);
+						}catch{}
+					}
+
+					int thistimestamp = Environment.TickCount - remoteclientoffsettick;
+					int i = 0;
+					while (i < remote.receivepackets.Count) {
+						if (!remoteclientnotfirst) {
+							remoteclientfirsttimesttamp = remote.receivepackettimestamps [i];
+							remoteclientnotfirst = true;
+						}
+						// Replay clock: a frame stamped T is due once local elapsed time reaches T
+						// minus the first frame's stamp plus remoteclientdeltatime. With a first
+						// stamp of 5000, a delta of 200 and a frame stamped 5300, it plays once
+						// 500 ms have passed locally.
+						if (thistimestamp >= remote.receivepackettimestamps [i] - remoteclientfirsttimesttamp + remoteclientdeltatime)
+							break;
+						i++;
+					}
+
+
+
+					if(i<remote.receivepackets.Count){
+						int j=16;
+						// Frame layout after the 16-byte header: repeated [int32 device id][int32
+						// length][payload]. A length that is negative or runs past the buffer ends
+						// parsing, so a truncated frame applies only its complete records.
+						while(j + 8 <= remote.receivepackets[i].Length){
+							int msId=-1;
+							int msDatalen= 0;
+							msId=BitConverter.ToInt32(remote.receivepackets[i], j);
+							j+=4;
+							msDatalen=BitConverter.ToInt32(remote.receivepackets[i], j);
+							j+=4;
+							if (msDatalen < 0 || msDatalen > remote.receivepackets[i].Length - j)
+								break;
+							if (msId >= 0 && msId < remoteclientms.Length) {
+								// Indices are mirrored: the host numbers devices in its own
+								// FindObjectsOfType order and the guest reverses its array, so
+								// host id 0 maps to the last local entry. Both sides rely on the
+								// two orders being reverse of each other for the same scene.
+								int msidx=(remoteclientms.Length-1)-msId;
+								byte[] mydata = new byte[msDatalen];
+								Array.Copy (remote.receivepackets [i], j, mydata, 0, msDatalen);
+								if (msDatalen > 0) {
+									remoteclientms[msidx]._receivenetworkpacket (mydata);
+								}
+							}
+							if (msDatalen > 0)
+								j+=msDatalen;
+						}
+						// Drops the played frame and every older one, so only the newest due frame
+						// is applied and a guest that falls behind skips frames instead of
+						// queueing them.
+						for(;i>=0;i--){
+							remote.receivepackets.RemoveAt (i);
+							remote.receivepackettimestamps.RemoveAt (i);
+						}
+					}
+				}
+				break;
+			}
+
+			// Guest heartbeat at most once per second. It reports status, and the reply is handled
+			// through phase31.
+			if (Environment.TickCount - lasttimeremoteclient > 1000) {
+				this.xyz.updateclientremotesession (multiuserclientsessionid, remoteclientslot, remotesessionstat, null);
+				lasttimeremoteclient = Environment.TickCount;
+			}
+		}
+
+		if(xyz.phase31==3){
+			xyz.phase31=0;
+			// Answers shorter than 5 characters fall into the else branch and are parsed as
+			// success.
+			if (xyz.answer31.Length >= 5 && xyz.answer31.Substring (0, 5) != "*OKI*") {
+				Debug.Log ("remote client update failed");
+			} else {
+				if(remoteclientms!=null){
+					string[] mybreakconfig = xyz.answer31.Substring (5).Split (new char[] { '$' });
+					// Status answers are '$'-separated, one "status*name" record per slot. The
+					// last split element is the text after the final '$' and is not a record,
+					// hence the -1.
+					int miniblen = Math.Min (remoteclientms.Length, mybreakconfig.Length - 1);
+					for (int i = 0; i < miniblen; i++) {
+						string[] info = mybreakconfig [i].Split (new char[] { '*' });
+						if (info.Length > 1) {
+							for (int j = 0; j < remoteclientms.Length; j++) {
+								if (remotemsclientsclient [j] == i) {
+									remoteclientmsdisplayname [j] = info [1];
+									Int32.TryParse (info [0], out remotemsclientstatus [j]);
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+
+		if (waitformultiusersessionconnection && xyz.phase29 == 3) {
+			waitformultiusersessionconnection = false;
+			xyz.phase29 = 0;
+			if (xyz.answer29.Length >= 5 && xyz.answer29.Substring (0, 5) == "*OKI*") {
+				string rep = xyz.answer29.Substring (5);
+				string[] tabinfo = rep.Split (new char[] { '*' });
+				if (tabinfo.Length >= 4) {
+					remoteclientslot = tabinfo [0];
+					remoteclientslotnum = 0;
+					Int32.TryParse (remoteclientslot, out remoteclientslotnum);
+					remoteclientserver = tabinfo [1];
+					remoteclientwssession = tabinfo [2];
+					remoteclientwssessionnum = 0;
+					Int32.TryParse (remoteclientwssession, out remoteclientwssessionnum);
+
+					// The fourth field is a hex string, two characters per byte. An odd length
+					// would make Substring throw on the last pair.
+					loadbuffer = new byte[tabinfo [3].Length / 2];
+					for (int i = 0; i < tabinfo [3].Length; i += 2) {
+						byte bi = 0;
+						bi = Convert.ToByte (tabinfo [3].Substring (i, 2), 16);
+						loadbuffer [i / 2] = bi;
+					}
+					if (bytestoproject (loadbuffer, ref customdevicesids, ref mediasids, true) != 0) {
+						loadbuffer = new byte[0];
+						showmsg (msgs [MSG_LOADERR], 2);
+					} else {
+						// The project is only marked for deferred load. Guest state 2 waits for
+						// pleaseloaddefered to return to 0 before opening the slot session.
+						pleaseloaddefered = 1;
+					}
+					multiuserclientconnected = 1;
+					lasttimeremoteclient = Environment.TickCount;
+					webiconclient.SetActive (true);
+					playeronlyloadbutton.SetActive (false);
+				} else {
+					webiconclient.SetActive (false);
+					EasyMessageBox.Show (language.gettranslation ("Impossible de rejoindre la session multi utilisateurs:")+" "+rep,null,null,null,false,null,"OK",null);
+					showmsg (msgs [MSG_LOADERR], 2);
+				}
+			} else {
+				webiconclient.SetActive (false);
+				string msg;
+				if(xyz.answer29.Length >= 5 && xyz.answer29.Substring (0, 5) == "*NO4*"){
+					msg=language.gettranslation ("le nombre maximum d'utilisateurs est déjà atteint");
+				}else{
+					msg=xyz.answer29;
+				}
+				EasyMessageBox.Show (language.gettranslation ("Impossible de rejoindre la session multi utilisateurs:")+" "+msg,null,null,null,false,null,"OK",null);
+				showmsg (msgs [MSG_LOADERR], 2);
+			}
+		}
+		
+		if(isremotesession > 0){
+			switch(isremotesession){
+			case 1:
+				if (Physics.autoSimulation && xyz.phase28 == 3) {
+					xyz.phase28 = 0;
+
+					if (xyz.answer28.Length > 5 && xyz.answer28.Substring (0, 5) == "*OKI*") {
+						Remote = new remote ();
+						Remote.connect (remoteserver);
+						isremotesession = 2;
+					} else {
+						webiconclient.SetActive (false);
+						EasyMessageBox.Show(language.gettranslation("Echec de l'initialisation de la session multi utilisateurs"),null,null,null,false,null,"OK",null);
+						isremotesession = 0;
+					}
+				}
+				break;
+			case 2:
+				if(!Remote.connecting){
+					if(!Remote.connected){
+						EasyMessageBox.Show (language.gettranslation ("Echec de l'initialisation de la session multi utilisateurs: pas de réponse du serveur"),null,null,null,false,null,"OK",null);
+						isremotesession = 0;
+					}else{
+						Remote.opensession (gnremote);
+						isremotesession = 4;
+					}
+				}
+				break;
+			case 4:
+				if(!Remote.sessionopening){
+					if(Remote.sessionopened){
+						isremotesession = 5;
+					}else{
+						EasyMessageBox.Show(language.gettranslation("Echec de l'initialisation de la session multi utilisateurs: plus de slot disponible sur le serveur"),null,null,null,false,null,"OK",null);
+						isremotesession = 0;
+					}
+				}
+				break;
+			case 5:
+				{
+					lasttimeremotemaster=Environment.TickCount;
+					isremotesession = 6;
+					remotesessionid = -1;
+					// The session id is the text after "*OKI*" in the phase28 answer. It stays -1
+					// if that text does not parse.
+					Int32.TryParse (xyz.answer28.Substring (5), out remotesessionid);
+
+					webicon.SetActive (true);
+
+					this.xyz.updatemasterremotesession (remotesessionid.ToString (), "1", Remote.wssessionid.ToString());
+
+
+
+
+					string publiccode = "";
+					this.xyz.CryptString ("=" + remotesessionid.ToString (), ref publiccode, 0);	
+					multiusercodeinputtext.text=publiccode;
+
+					EasyMessageBox.Show(language.gettranslation("Code de session en multi utilisateurs :")+" "+publiccode,null,null,null,false,null,language.gettranslation("Envoyer par email"),sendsession,null,language.gettranslation("Continuer"),delegate{});
+				}
+				break;
+			case 6:
+				{
+					try{
+						if(!Remote.connected){
+							isremotesession=0;
+							webicon.SetActive(false);
+							EasyMessageBox.Show (language.gettranslation ("La connexion avec le serveur multi utilisateurs a été interrompue"),null,null,null,false,null,"OK",null);
+							break;
+						}
+					}catch{
+						isremotesession=0;
+						webicon.SetActive(false);
+						EasyMessageBox.Show (language.gettranslation ("La connexion avec le serveur multi utilisateurs a été interrompue"),null,null,null,false,null,"OK",null);
+						break;
+					}
+
+
+					// Phase 4 of request 32 delivers a guest program fetched for slot curslot32.
+					// Request 32 is only issued when it is idle (phase32 == 0), so one fetch runs
+					// at a time.
+					if(xyz.phase32==4){
+						xyz.phase32=0;
+						if(xyz.data32!=null)
+							bytestosolutionmultiuser (xyz.data32, ""+(curslot32+1));
+					}
+
+
+					if (xyz.phase30 == 3) {
+						xyz.phase30 = 0;
+						if (xyz.answer30.Length >= 5 && xyz.answer30.Substring (0, 5) != "*OKI*") {
+							Debug.Log ("remote master update failed");
+						} else {
+							string[] mybreakconfig = xyz.answer30.Substring (5).Split (new char[] { '$' });
+							int miniblen = Math.Min (remotems.Length, mybreakconfig.Length - 1);
+							for (int i = 0; i < miniblen; i++) {
+								string[] info = mybreakconfig [i].Split (new char[] { '*' });
+								if (info.Length > 2) {
+									for (int j = 0; j < remotems.Length; j++) {
+										// Host answer records are "status*progcounter*name". A
+										// status change to 0 reloads the initial program, 4 stops
+										// the program, and 1 or 3 reset and restore the device.
+										if (remotemsclients [j] == i) {
+											remotemsdisplayname [j] = info [2];
+											int messagestatus=0;
+											Int32.TryParse (info [0], out messagestatus);
+											if (messagestatus != remotemsstatus [j]) {
+												if (messagestatus == 0) {
+													List<GameObject> mylist = new List<GameObject>();
+													mylist.Add (remotems [j].gameObject);
+													bytestoprogram (remotemsinitialprog [j], mylist);
+												}
+												switch (messagestatus) {
+												case 4:
+													stopanyprogram (remotems [j].gameObject);
+													break;
+												case 1:
+												case 3:
+													remotems [j].reset ();
+													restoreoneobject (remotems [j].gameObject);
+													break;
+												}
+												remotemsstatus [j] = messagestatus;
+											}
+										}
+									}
+									int msclientprogchanged = -1;
+									Int32.TryParse (info [1], out msclientprogchanged);
+									// A guest program is fetched only when its change counter goes
+									// up, so each edit triggers a single download.
+									if (msclientprogchanged > remotemsprogchanged [i] && xyz.phase32==0) {
+										curslot32 = i;
+										remotemsprogchanged [i] = msclientprogchanged;
+										this.xyz.mirandamastergetclientprog (remotesessionid.ToString (), "" + (i + 1));
+									}
+								}
+							}
+						}
+					}					
+
+					if(Environment.TickCount-lasttimeremotemaster>1000){
+						lasttimeremotemaster=Environment.TickCount;
+						this.xyz.updatemasterremotesession (remotesessionid.ToString (), "1", Remote.wssessionid.ToString());
+					}
+
+					// When the simulation stops, the host reports status 2 and closes the session.
+					// State 7 then tears down the connection.
+					if (!Physics.autoSimulation) {
+						this.xyz.updatemasterremotesession (remotesessionid.ToString (), "2", Remote.wssessionid.ToString());
+						multiuserclientsessionid=null;
+
+						Remote.closesession ();
+						isremotesession = 7;
+					} else {
+						if (!remotenotfirst) {
+							remotenotfirst = true;
+							remoteoffsettick = Environment.TickCount;
+							remotelasttick = Environment.TickCount;
+						}
+
+						// Host frames go out at most every remoterefresfrate ms. The tick field is
+						// measured from the first run step, and guests replay against it.
+						if (Environment.TickCount - remotelasttick > remoterefresfrate) {
+							remotelasttick  = Environment.TickCount;
+
+							int frametoemitsize = 0;
+							int[] msdatalen = new int[remotems.Length];
+							for (int i = 0; i < remotems.Length; i++) {
+								msdatalen [i] = remotems [i]._getnetworkpacketlen (true);
+								frametoemitsize += msdatalen [i];
+								// Reserves 8 header bytes per device once the running total is
+								// nonzero. A device reporting 0 after an earlier nonzero one still
+								// reserves 8 bytes, so the buffer can be larger than what is
+								// written. The j > 8 check sends only frames that hold at least
+								// one record.
+								if (frametoemitsize > 0)
+									frametoemitsize += 4+4;
+							}
+
+							byte[] pingpacket = new byte[frametoemitsize + 8];
+							int diftick=Environment.TickCount-remoteoffsettick;
+							Array.Copy (BitConverter.GetBytes (0x11224455u), 0, pingpacket, 0, 4);
+							Array.Copy (BitConverter.GetBytes (diftick), 0, pingpacket, 4, 4); // Tick
+							int j = 8;
+							for (int i = 0; i < remotems.Length; i++) {
+								if (msdatalen [i] > 0) {
+									byte[] thismsdata = remotems [i]._getnetworkpacket ();
+									if (thismsdata != null && thismsdata.Length > 0) {
+										Array.Copy (BitConverter.GetBytes (i), 0, pingpacket, j, 4); // MSId
+											j += 4;
+											Array.Copy (BitConverter.GetBytes (thismsdata.Length), 0, pingpacket, j, 4); // data length
+											j += 4;
+											Array.Copy (thismsdata, 0, pingpacket, j, thismsdata.Length); // Data
+											j += thismsdata.Length;
+									}
+								}
+							}
+							if (j > 8) {
+								try {
+									Remote.sendtrame (pingpacket);
+								} catch {
+									isremotesession = 7;
+								}
+							}
+						}
+					}
+				}
+				break;
+			case 7:
+				{
+					try{
+						if(!Remote.sessionopened)
+							Remote.close();
+					}catch{
+					}
+					isremotesession=0;
+					webicon.SetActive(false);
+				}
+				break;
+			}
+		}
+		
+		if (playermode) {
+			if (autosplit) {
+				if (!UnityEngine.Input.GetMouseButton (0)) {
+					if (split.value < setsplitgoal) {
+						bool splithasbeenchangedmanuallysave = splithasbeenchangedmanually;
+						// Each manual-change flag is saved and restored around the programmatic
+						// split moves. This keeps the animation from counting as a user change,
+						// assuming the slider's change handler sets that flag. The animation moves
+						// 0.05 per step and pauses while the mouse button is down.
+						split.value += 0.05f;
+						if (split.value >= setsplitgoal) {
+							split.value = setsplitgoal;
+							autosplit = false;
+						}
+						splithasbeenchangedmanually = splithasbeenchangedmanuallysave;
+					}
+					if (split.value > setsplitgoal) {
+						bool splithasbeenchangedmanuallysave = splithasbeenchangedmanually;
+						split.value -= 0.05f;
+						if (split.value <= setsplitgoal) {
+							split.value = setsplitgoal;
+							autosplit = false;
+						}
+						splithasbeenchangedmanually = splithasbeenchangedmanuallysave;
+					}
+				}
+			}
+		}
+		if(Physics.autoSimulation){
+			if(lasttimerefreshinrun<Environment.TickCount){
+				lasttimerefreshinrun=Environment.TickCount+200;
+				display.pleaseinvalidate++;
+			}
+		}
+		processmsgdisplay();
+		if (showlib) {
+			RectTransform rt = library.GetComponent<RectTransform> ();
+			// The panel slides up 10 units per step until it is 80 above its height. It hides only
+			// after the pointer leaves (endoverlib), starting 2 s after pleasehidelib is set.
+			if (poslib < rt.rect.height + 80) {
+				poslib += 10;
+				rt.position = new Vector3 (rt.position.x, rt.position.y + 10);
+			} else if (endoverlib) {
+				endoverlib = false;
+				pleasehidelib = Environment.TickCount;
+				showlib = false;
+			}
+		} else {
+			if (Environment.TickCount - pleasehidelib > 2000) {
+				if (poslib > 0) {
+					poslib -= 10;
+					if (poslib < 0)
+						poslib = 0;
+					RectTransform rt = library.GetComponent<RectTransform> ();
+					rt.position = new Vector3 (rt.position.x, rt.position.y - 10);
+				}
+			}
+		}
+	}
+
+
+	/// <summary>
+	/// With no sub-user every scene is allowed. With a visible-scenes list, a scene is allowed when
+	/// its name starts with one of the ';'-separated prefixes, ignoring case. Without a list, only
+	/// names starting with ':' are allowed. An empty name throws at the Substring(0,1) check.
+	/// </summary>
+	bool canbeaddedtosceneslist(string o){
+		if (mirandamainmenu.subuserid == null || mirandamainmenu.subuserid.Length == 0)
+			return true;
+
+		if (mirandamainmenu.subuservisiblescenes != null && mirandamainmenu.subuservisiblescenes.Length > 0) {
+			string[] sep = mirandamainmenu.subuservisiblescenes.Split (new char[] { ';' });
+			for (int i = 0; i < sep.Length; i++) {
+				// An empty entry, such as one from a trailing ';', matches every name.
+				if (o.Length >= sep [i].Length && o.Substring (0, sep[i].Length).Equals (sep [i], System.StringComparison.OrdinalIgnoreCase))
+					return true;
+			}
+			return false;
+		}
+		if (o.Substring(0,1) == ":")
+			return true;
+		return false;
+	}
+}
