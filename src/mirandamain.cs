@@ -603,4 +603,264 @@ public partial class mirandamain : MonoBehaviour {
 			return true;
 		return false;
 	}
+
+	// Interaction flags, counters and editor state read or set by other classes
+	public static bool pleaseenableinteract;
+	public static bool pleasedisableinteract;
+	public static int scratchcycles;
+	public static int pleaserefreshpanelobject;
+	public static bool inpythonedit;
+
+	// Binary records: int and Color32 4 bytes, Vector3 12, Quaternion 16
+	public static void push( ref byte[] buff, int v )
+	{
+		pushbytes( ref buff, BitConverter.GetBytes( v ) );
+	}
+
+	public static void push( ref byte[] buff, Color32 v )
+	{
+		pushbytes( ref buff, new byte[] { v.r, v.g, v.b, v.a } );
+	}
+
+	public static void push( ref byte[] buff, Vector3 v )
+	{
+		push( ref buff, new float[] { v.x, v.y, v.z } );
+	}
+
+	public static void push( ref byte[] buff, Quaternion v )
+	{
+		push( ref buff, new float[] { v.x, v.y, v.z, v.w } );
+	}
+
+	static void push( ref byte[] buff, float[] f )
+	{
+		for( int i = 0; i < f.Length; i++ )
+		{
+			pushbytes( ref buff, BitConverter.GetBytes( f[i] ) );
+		}
+	}
+
+	/// <summary>
+	/// Appends b to buff, which grows (a null buff starts empty).
+	/// </summary>
+	static void pushbytes( ref byte[] buff, byte[] b )
+	{
+		int l = buff == null ? 0 : buff.Length;
+		Array.Resize( ref buff, l + b.Length );
+		Array.Copy( b, 0, buff, l, b.Length );
+	}
+
+	/// <summary>
+	/// Each pop reads at pos and moves pos past the value; false when buff is too short.
+	/// </summary>
+	public static bool pop( ref byte[] buff, ref int pos, ref int v )
+	{
+		if( !canpop( buff, pos, 4 ) )
+		{
+			return false;
+		}
+		v = BitConverter.ToInt32( buff, pos );
+		pos += 4;
+		return true;
+	}
+
+	public static bool pop( ref byte[] buff, ref int pos, ref Color32 v )
+	{
+		if( !canpop( buff, pos, 4 ) )
+		{
+			return false;
+		}
+		v = new Color32( buff[pos], buff[pos + 1], buff[pos + 2], buff[pos + 3] );
+		pos += 4;
+		return true;
+	}
+
+	public static bool pop( ref byte[] buff, ref int pos, ref Vector3 v )
+	{
+		if( !canpop( buff, pos, 12 ) )
+		{
+			return false;
+		}
+		v = new Vector3( popf( buff, ref pos ), popf( buff, ref pos ), popf( buff, ref pos ) );
+		return true;
+	}
+
+	public static bool pop( ref byte[] buff, ref int pos, ref Quaternion v )
+	{
+		if( !canpop( buff, pos, 16 ) )
+		{
+			return false;
+		}
+		v = new Quaternion( popf( buff, ref pos ), popf( buff, ref pos ), popf( buff, ref pos ), popf( buff, ref pos ) );
+		return true;
+	}
+
+	static bool canpop( byte[] buff, int pos, int n )
+	{
+		return buff != null && pos >= 0 && pos + n <= buff.Length;
+	}
+
+	static float popf( byte[] buff, ref int pos )
+	{
+		pos += 4;
+		return BitConverter.ToSingle( buff, pos - 4 );
+	}
+
+	public static void applymatcol( Material m, Color32 col )
+	{
+		m.SetColor( "_Color", col );
+	}
+
+	/// <summary>
+	/// The plainest stand-in of the Windows shell call: appends the user's profile folder, whatever
+	/// the folder id, and returns 1.
+	/// </summary>
+	static int SHGetSpecialFolderPath( IntPtr hwndOwner, System.Text.StringBuilder lpszPath, int nFolder, int fCreate )
+	{
+		lpszPath.Append( Environment.GetFolderPath( Environment.SpecialFolder.UserProfile ) );
+		return 1;
+	}
+
+	// Back-end client and relay client
+	public xyz xyz;
+	remote Remote;
+
+	bool notfirst;
+	int offsettick;
+
+	// Status messages
+	string[] msgs;
+
+	public void showmsg( string msg, float time, string extra = null )
+	{
+		// TODO(issue 11)
+	}
+
+	void processmsgdisplay()
+	{
+		// TODO(issue 11)
+	}
+
+	// Multi-user guest side
+	int multiuserclientconnected;
+	string multiuserclientsessionid;
+	bool waitformultiusersessionconnection;
+	int lasttimeremoteclient;
+	string remoteclientserver;
+	string remoteclientslot;
+	int remoteclientslotnum;
+	string remoteclientwssession;
+	int remoteclientwssessionnum;
+	msystem[] remoteclientms;
+	string[] remoteclientmsdisplayname;
+	int[] remotemsclientstatus;
+	int[] remotemsclientsclient;
+	int remoteclientoffsettick;
+	bool remoteclientnotfirst;
+	int remoteclientfirsttimesttamp;
+	int pleaseloaddefered;
+	byte[] loadbuffer;
+	public GameObject playeronlyloadbutton;
+	public GameObject webiconclient;
+
+	/// <summary>
+	/// Checks a project buffer and collects the custom devices and media it needs; 0 when it is good.
+	/// </summary>
+	int bytestoproject( byte[] buff, ref List<int> customdevicesids, ref List<int> mediasids, bool multiuser )
+	{
+		// TODO(issue 7)
+		return 0;
+	}
+
+	// Multi-user host side
+	public static int gnremote;
+	int isremotesession;
+	int remotesessionid;
+	int lasttimeremotemaster;
+	msystem[] remotems;
+	int[] remotemsclients;
+	string[] remotemsdisplayname;
+	int[] remotemsstatus;
+	byte[][] remotemsinitialprog;
+	int[] remotemsprogchanged;
+	int curslot32;
+	bool remotenotfirst;
+	int remoteoffsettick;
+	int remotelasttick;
+	public GameObject webicon;
+	public InputField multiusercodeinputtext;
+
+	void bytestoprogram( byte[] prog, List<GameObject> targets )
+	{
+		// TODO(issue 7)
+	}
+
+	void bytestosolutionmultiuser( byte[] data, string slot )
+	{
+		// TODO(issue 7)
+	}
+
+	void stopanyprogram( GameObject o )
+	{
+		// TODO(issue 7)
+	}
+
+	void restoreoneobject( GameObject o )
+	{
+		// TODO(issue 7)
+	}
+
+	public void sendsession()
+	{
+		// TODO(issue 7)
+	}
+
+	// Player-mode split view and library panel
+	bool playermode;
+	public Slider split;
+	bool autosplit;
+	float setsplitgoal;
+	bool splithasbeenchangedmanually;
+	public GameObject library;
+	bool showlib;
+	bool endoverlib;
+	int poslib;
+	int pleasehidelib;
+	int lasttimerefreshinrun;
+
+	// Send to a real board, export and import (file browser callbacks)
+	string pleasedosendreal;
+	int _pleasedosendreal;
+	string pleasedosendrealpython;
+	int _pleasedosendrealpython;
+
+	public void cancelsendtoreal()
+	{
+		// TODO(issue 9)
+	}
+
+	public void cancelsendtorealpython()
+	{
+		// TODO(issue 9)
+	}
+
+	public void doexport( string path, bool exist, bool delete, bool ro, int id )
+	{
+		// TODO(issue 8)
+	}
+
+	public void cancelexport()
+	{
+		// TODO(issue 8)
+	}
+
+	public void doimport( string path, bool exist, bool delete, bool ro, int id )
+	{
+		// TODO(issue 8)
+	}
+
+	public void cancelimport()
+	{
+		// TODO(issue 8)
+	}
 }

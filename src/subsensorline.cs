@@ -1,0 +1,6 @@
+/// <summary>
+/// Line sensor part: the line is seen while incontact is not empty.
+/// </summary>
+public class subsensorline : contactmanager
+{
+}
