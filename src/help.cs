@@ -168,6 +168,10 @@ public class help :  MonoBehaviour
 		tutomode = 0;
 		tutopanel[tutophase].SetActive(false);
 		helpbuttonobj.SetActive(true);
+		// Ends the simulated hover, so that tooltips work again and the pinned one goes.
+		highlightandtooltip.simulate = false;
+		sceneeditormainmenubuttonhltooltip.simulateon = false;
+		sceneeditormainmenubuttonhltooltip.OnPointerExit( null );
 	}
 
 	public void continuetuto()

@@ -728,17 +728,42 @@ public partial class mirandamain : MonoBehaviour {
 	bool notfirst;
 	int offsettick;
 
-	// Status messages
-	string[] msgs;
+	// Status messages, by MSG_* index; shown in msgdisplay until msgendtime
+	string[] msgs = {
+		language.gettranslation( "Chargement terminé" ),
+		language.gettranslation( "Enregistrement terminé" ),
+		language.gettranslation( "Erreur au chargement" ),
+		language.gettranslation( "Erreur à l'enregistrement" ),
+		language.gettranslation( "Chargement en cours..." ),
+		language.gettranslation( "Enregistrement en cours..." ),
+		language.gettranslation( "Clonage terminé" ),
+		language.gettranslation( "Suppression en cours..." ),
+		language.gettranslation( "Suppression terminée" ),
+		language.gettranslation( "Erreur à la suppression" ),
+		language.gettranslation( "Envoi vers la carte en cours..." ),
+		language.gettranslation( "Envoi vers la carte terminé" ),
+		language.gettranslation( "Erreur à l'envoi vers la carte" )
+	};
+	public Text msgdisplay;
+	int msgendtime;
 
+	/// <summary>
+	/// Shows msg, and extra on a second line, for time seconds (0 gives 3 s).
+	/// </summary>
 	public void showmsg( string msg, float time, string extra = null )
 	{
-		// TODO(issue 11)
+		msgdisplay.text = string.IsNullOrEmpty( extra ) ? msg : msg + "\n" + extra;
+		msgdisplay.gameObject.SetActive( true );
+		msgendtime = Environment.TickCount + (int)( ( time > 0f ? time : 3f ) * 1000f );
 	}
 
 	void processmsgdisplay()
 	{
-		// TODO(issue 11)
+		if( msgendtime != 0 && Environment.TickCount - msgendtime >= 0 )
+		{
+			msgendtime = 0;
+			msgdisplay.gameObject.SetActive( false );
+		}
 	}
 
 	// Multi-user guest side
@@ -816,10 +841,10 @@ public partial class mirandamain : MonoBehaviour {
 	}
 
 	// Player-mode split view and library panel
-	bool playermode;
+	public bool playermode;
 	public Slider split;
-	bool autosplit;
-	float setsplitgoal;
+	public bool autosplit;
+	public float setsplitgoal;
 	bool splithasbeenchangedmanually;
 	public GameObject library;
 	bool showlib;
@@ -827,6 +852,24 @@ public partial class mirandamain : MonoBehaviour {
 	int poslib;
 	int pleasehidelib;
 	int lasttimerefreshinrun;
+
+	// The split slider's change handler: a move by the user
+	public void onsplitchanged( float v )
+	{
+		splithasbeenchangedmanually = true;
+	}
+
+	// Pointer entering and leaving the library panel
+	public void onenterlib()
+	{
+		showlib = true;
+		endoverlib = false;
+	}
+
+	public void onexitlib()
+	{
+		endoverlib = true;
+	}
 
 	// Send to a real board, export and import (file browser callbacks)
 	string pleasedosendreal;
