@@ -15,7 +15,13 @@ public class contactmanager : MonoBehaviour
 	// Start is called before the first frame update
 	void Start()
     {
-		msystem m = gameObject.GetComponent<msystem>();
+		// A part reaches its system through the msubsystem parents.
+		GameObject o = gameObject;
+		while( !o.GetComponent<msystem>() && o.GetComponent<msubsystem>() && o.transform.parent )
+		{
+			o = o.transform.parent.gameObject;
+		}
+		msystem m = o.GetComponent<msystem>();
 		if( m )
 		{
 			m.externwarmupeevent += warmup;

@@ -98,6 +98,9 @@ public class cube :  MonoBehaviour
 			M.externload += load;
 			M.externsave += save;
 			M.externclone += clone;
+			M.externgetnetworkpacketlen += getnetworkpacketlen;
+			M.externgetnetworkpacket += getnetworkpacket;
+			M.externreceivenetworkpacket += receivenetworkpacket;
 		}
 	}
 
@@ -114,8 +117,8 @@ public class cube :  MonoBehaviour
 
 	public int getnetworkpacketlen( bool forsending )
 	{
-		// 4-byte length, a 12-byte Vector3 and a 16-byte Quaternion: 4 + 12 + 16 = 28.
-		return 28;
+		// 4-byte length, a 12-byte Vector3 and a 16-byte Quaternion: 4 + 12 + 16 = 32.
+		return 32;
 	}
 
 	public byte[] getnetworkpacket()
@@ -143,7 +146,7 @@ public class cube :  MonoBehaviour
 			mirandamain.pop( ref b, ref pos, ref totlen );
 		}
 
-		// Packets whose length header or real size differs from 28 are dropped without any change,
+		// Packets whose length header or real size differs from 32 are dropped without any change,
 		// including ones too short to hold the header.
 		if( totlen != getnetworkpacketlen(false) )
 		{

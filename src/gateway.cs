@@ -41,7 +41,7 @@ public class gateway: MonoBehaviour
 	    		int l = (int)data[1];
 	    		// Requires at least one payload byte beyond the 2-byte header counted with l,
 	    		// before the name is decoded.
-	    		if( data.Length > l+2+1 )
+	    		if( data.Length > l*2+2 )
 	    		{
 	    			string name = System.Text.Encoding.Unicode.GetString( subArray( data, 2, l*2 ) );
 	    

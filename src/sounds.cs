@@ -8,8 +8,9 @@ public class sounds : MonoBehaviour
 	public int frequency;
 	public int duration;
 
+	// No audio here: the tone is written to the console.
 	public void startplay()
 	{
-		// TODO(issue 4)
+		Debug.Log( "tone " + frequency + " Hz " + duration + " ms" );
 	}
 }

@@ -10,6 +10,6 @@ public class subledrgb : MonoBehaviour
 
 	public void refresh()
 	{
-		// TODO(issue 4)
+		mirandamain.applymatcol( GetComponent<Renderer>().material, ledcolor );
 	}
 }

@@ -1,15 +1,27 @@
+using UnityEngine;
+
 /// <summary>
 /// Distance sensor part: tracks what touches its volume, as contactmanager does.
 /// </summary>
 public class subsensordistance : contactmanager
 {
+	// Full scale in metres (the gateway reads a fraction of it as 400 cm).
+	public float range = 4f;
+
 	/// <summary>
 	/// False when nothing is detected; else the shortest distance as a fraction of the range.
 	/// </summary>
 	public bool getshortest( out float distance )
 	{
-		// TODO(issue 4)
 		distance = 0;
-		return false;
+		for( int i = 0; i < incontact.Count; i++ )
+		{
+			float d = Vector3.Distance( incontact[i].transform.position, transform.position ) / range;
+			if( i == 0 || d < distance )
+			{
+				distance = d;
+			}
+		}
+		return incontact.Count > 0;
 	}
 }
