@@ -61,5 +61,7 @@ public class internaltools : MonoBehaviour
 	{
 		// Once gid is set, the chain is driven by the xyz phase fields polled in Update.
 		gid = 558;
+		xyz.endpoint = "http://www.vendor.example/xyz/xyz2.php";
+		xyz.loaddevice("", gid );
 	}
 }

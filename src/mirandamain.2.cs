@@ -464,7 +464,16 @@ public class misystems : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
+        // The device list (request 20) goes to doload; the file of a spawned device (request 19) to its msystem.
+        if (xyz.phase20 == 3) { xyz.phase20 = 0; doload(xyz.answer20.Substring(5)); }
+        if (xyz.phase19 == 4 && lastspawned)
+        {
+            xyz.phase19 = 0;
+            int pos = 0;
+            msystem m = lastspawned.GetComponent<msystem>();
+            if (m && xyz.data19 != null) m.load(xyz.data19, ref pos);
+            lastspawned = null;
+        }
     }
 }
 public class misubdevice : MonoBehaviour

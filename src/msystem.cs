@@ -25,6 +25,13 @@ public class msystem : MonoBehaviour
 	public event msystem_savehandler externsave;
 	public event msystem_clonehandler externclone;
 
+	// Applies a device file from pos (misystems.Update, after a spawn).
+	public bool load( byte[] buff, ref int pos )
+	{
+		// TODO(issue 4)
+		return false;
+	}
+
 	public void reset()
 	{
 		// TODO(issue 4)
