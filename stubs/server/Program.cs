@@ -88,6 +88,7 @@ public class server
 			f["sid"] = sid;
 			a = ops.TryGetValue(f["op"], out var h) ? h(f) : "*NOK*unknown op";
 		}
+		Console.WriteLine(f["op"] + " " + f["id"] + f["name"] + f["user"] + ": " + (a is string t ? t[..Math.Min(t.Length, 60)] : a is byte[] d ? d.Length + " bytes" : "404"));
 		if (a is string s) { c.Response.ContentType = "text/plain; charset=utf-8"; await c.Response.WriteAsync(s); }
 		else if (a is byte[] bb) { c.Response.ContentType = "application/octet-stream"; await c.Response.Body.WriteAsync(bb); }
 		else c.Response.StatusCode = 404;
