@@ -311,6 +311,10 @@ public partial class host
 						Image i when i.color.a > 0f => (g.GetComponent<Button>() ? "Button " : "Image ") + rgba(i.color),
 						RawImage r => "RawImage " + rgba(r.color),
 						Slider sl => "Slider " + sl.value.ToString(CultureInfo.InvariantCulture),
+						subbasicwheel w => "Wheel gm " + w.gm + (w.externaldriving ? " external" : ""),
+						subledrgb d => "Led " + rgba(d.GetComponent<Renderer>().material.color),
+						contactmanager cm => "Contacts entered " + cm.entered.Count + " incontact " + cm.incontact.Count,
+						collisiondetection cd => "Collision " + cd.collision,
 						_ => null
 					};
 					if (s != null)

@@ -127,7 +127,7 @@ public partial class host
 		ms.MM = m;
 		add<gateway>("Gateway");
 		internaltools it = add<internaltools>("InternalTools");
-		it.xyz = x;
+		it.xyz = add<xyz>("InternalToolsXyz"); // its own: doit rewrites the endpoint
 		it.bdoit = button("DoItButton", null, it.doit, false);
 		add<collisiondetection>("CollisionDetection").gameObject.AddComponent<Collider>();
 		add<devicecache>("DeviceCache");
@@ -136,6 +136,8 @@ public partial class host
 		msystem s = add<msystem>("Mbot");
 		s.displayname = s.internalname = "Mbot";
 		GameObject b = s.gameObject;
+		s.miniconsole = text("MiniConsole", b, "");
+		s.miniconsole.gameObject.SetActive(false);
 		Collider col = b.AddComponent<Collider>();
 		b.AddComponent<Renderer>();
 		ipython py = b.AddComponent<ipython>();
@@ -148,12 +150,12 @@ public partial class host
 		b.AddComponent<contactmanager>().collider = col;
 		part<subbasicwheel>("LeftWheel", b);
 		part<subbasicwheel>("RightWheel", b);
-		part<subsensorline>("LeftLineSensor", b);
 		part<subsensorline>("RightLineSensor", b);
+		part<subsensorline>("LeftLineSensor", b);
 		part<subsensordistance>("DistanceSensor", b);
 		part<subsensorlightintensity>("LightSensor", b);
-		part<subledrgb>("LeftLed", b);
-		part<subledrgb>("RightLed", b);
+		part<subledrgb>("RightLed", b).gameObject.AddComponent<Renderer>();
+		part<subledrgb>("LeftLed", b).gameObject.AddComponent<Renderer>();
 		part<sounds>("Buzzer", b);
 	}
 

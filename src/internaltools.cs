@@ -12,7 +12,6 @@ public class internaltools : MonoBehaviour
 	}
 	void Update()
 	{
-		if( gid == 0 ) return; // nothing before doit (the xyz may be shared)
 		// Phase 3 ends an upload: on "*OKI1*" it moves on to the next id, otherwise the same id is
 		// loaded again.
 		if( xyz.phase18 == 3 )

@@ -35,13 +35,6 @@ public class msystem : MonoBehaviour
 	public event msystem_packethandler externgetnetworkpacket;
 	public event msystem_receivehandler externreceivenetworkpacket;
 
-	// Applies a device file from pos (misystems.Update, after a spawn).
-	public bool load( byte[] buff, ref int pos )
-	{
-		// TODO(issue 4)
-		return false;
-	}
-
 	public void reset()
 	{
 		closeminisconsole();
