@@ -805,15 +805,17 @@ public class interpretor : MonoBehaviour
 
                     case 112 * 1024 * 1024 + 3:
                         {
-                            // If runs its body when true, otherwise goes straight to its
-                            // successor; the body's last block rejoins the successor through links
-                            // built in warmup.
+                            // If runs its body when true, otherwise (or when the body is empty)
+                            // goes straight to its successor; the body's last block rejoins the
+                            // successor through links built in warmup.
                             if (computebvalue(ref piS, (uint)pos, 1) != 0)
 								{
 									int ttobeactivated = piS._iSis[pos].after2;
 
 									if (ttobeactivated != -1)
 										tobeactivated = ttobeactivated;
+									else
+										tobeactivated = theafter;
 								}
                             else
                                 if (theafter != -1)
@@ -835,6 +837,8 @@ public class interpretor : MonoBehaviour
 
 									if (ttobeactivated != -1)
 										tobeactivated = ttobeactivated;
+									else
+										tobeactivated = theafter;
 								}
                             else
 								{
@@ -842,6 +846,8 @@ public class interpretor : MonoBehaviour
 
 									if (ttobeactivated != -1)
 										tobeactivated = ttobeactivated;
+									else
+										tobeactivated = theafter;
 								}
 
                 			{
@@ -854,10 +860,9 @@ public class interpretor : MonoBehaviour
 
                     case 112 * 1024 * 1024 + 2:
                         {
-							// Forever passes control to next, which warmup set to the body start
-							// or to itself.
-							if (theafter != -1)
-								tobeactivated = theafter;
+							// Forever passes control to its body start, or to itself when the body
+							// is empty; its next is not read, as the joins of outer blocks change it.
+							tobeactivated = piS._iSis[pos].after2 != -1 ? piS._iSis[pos].after2 : pos;
 
 							{
 							    iscratch._iSi iSi = piS._iSis[pos];
@@ -869,14 +874,16 @@ public class interpretor : MonoBehaviour
 
                     case 112 * 1024 * 1024 + 6:
                         {
-                            // Repeat-until runs its body while the condition is false and leaves
-                            // once it is true.
+                            // Repeat-until runs its body (or, when empty, itself) while the
+                            // condition is false and leaves once it is true.
                             if (computebvalue(ref piS, (uint)pos, 1) == 0)
 								{
 									int ttobeactivated = piS._iSis[pos].after2;
 
 									if (ttobeactivated != -1)
 										tobeactivated = ttobeactivated;
+									else
+										tobeactivated = pos;
 								}
                             else
                                 if (theafter != -1)
@@ -903,6 +910,8 @@ public class interpretor : MonoBehaviour
 								nextidvar = piS._iSis[pos].after2;
 								if (nextidvar != -1)
 									tobeactivated = nextidvar;
+								else
+									tobeactivated = pos;
 	                		}
 							else
 							{
@@ -1265,13 +1274,9 @@ public class interpretor : MonoBehaviour
                 iscratch._iSi iSi = piS._iSis[pos];
 
                 int next1 = iSi.after2;
-				// A repeat with an empty body links to itself; otherwise it steps into the body
-				// and the last body block links back to the repeat.
-				if (next1 == -1)
-					iSi.next = pos;
-				else
+				// A repeat keeps next as its exit; the last body block links back to the repeat.
+				if (next1 != -1)
 				{
-					iSi.next = next1;
 					int nextprev;
 					do
 					{
@@ -1390,23 +1395,6 @@ public class interpretor : MonoBehaviour
     }
     while (++lloop < 100);
 
-	count = piS._iSis.Count;
-	for (pos = 0; pos < count; pos++)
-	{
-        int type = piS._iSis[(int)pos].type;
-
-		// After the joins are built, a repeat's next is set to its body start; is_cycle does not
-		// read next for the repeat block, it uses after2 and after directly.
-		if (type == 7)
-		{
-            //repeat 
-            iscratch._iSi iSi = piS._iSis[pos];
-			iSi.next = piS._iSis[(int)pos].after2;
-
-            piS._iSis[pos] = iSi;
-		}
-	}
-
 			return(0);
 	}
 
@@ -1420,6 +1408,25 @@ public class interpretor : MonoBehaviour
 
         is_initprog();
         first = 1;
+
+        // The program is saved and loaded with its system.
+        msystem M = base.gameObject.GetComponent<msystem>();
+        if (M)
+        {
+            M.externsave += save;
+            M.externload += load;
+        }
+    }
+
+    public bool save(ref byte[] buff)
+    {
+        mirandamain.push(ref buff, mirandamain.programtobytes(myiS));
+        return true;
+    }
+
+    public bool load(ref byte[] buff, ref int pos)
+    {
+        return mirandamain.bytestoiS(buff, ref pos, ref myiS);
     }
 
     // Update is called once per frame
@@ -1975,6 +1982,8 @@ public class interpretor : MonoBehaviour
         tpos = myiS._iSis[(int)pos].valuesblock[(int)posvalue];
         if (tpos != -1)
         {
+            // A block in a slot is bracketed, so (1+2)*3 and not (a and b) keep their order.
+            result+="(";
              switch(myiS._iSis[tpos].id)
             {
                 case (128*1024*1024+6):
@@ -2017,6 +2026,7 @@ public class interpretor : MonoBehaviour
 					result += "rightlinesensor()";
 					break;
 			}
+            result+=")";
         }
     }
 
@@ -2033,6 +2043,7 @@ public class interpretor : MonoBehaviour
         tpos = myiS._iSis[(int)pos].valuesblock[(int)posvalue];
         if (tpos != -1)
         {
+            result+="(";
              switch(myiS._iSis[tpos].id)
             {
                 case (128*1024*1024+6):
@@ -2085,6 +2096,7 @@ public class interpretor : MonoBehaviour
 					result += ")";
 					break;
             }
+            result+=")";
         }
     }
 
@@ -2100,6 +2112,7 @@ public class interpretor : MonoBehaviour
         }
         else
         {
+            result+="(";
             id=myiS._iSis[tpos].id;
 
             if ((id > (1024 * 1024 * 256)) && (id < (256+256)*1024 * 1024))
@@ -2151,6 +2164,7 @@ public class interpretor : MonoBehaviour
                         break;
                 }
             }
+            result+=")";
         }
     }
 
@@ -2166,6 +2180,7 @@ public class interpretor : MonoBehaviour
         }
         else
         {
+            result+="(";
             id=myiS._iSis[tpos].id;
 
             if ((id > (1024 * 1024 * 256)) && (id < (256+256)*1024 * 1024))
@@ -2215,6 +2230,7 @@ public class interpretor : MonoBehaviour
                         break;
                 }
             }
+            result+=")";
         }
     }
 

@@ -60,10 +60,31 @@ public class iscratch
 	}
 
 	/// <summary>
-	/// Splits a block label into its parts, one per entry of the block's values.
+	/// Splits a block label (or its whole palette line "kind#category#hexid#label#colour1#colour2")
+	/// into its units, one per entry of the block's values: each text run and each {...} slot; a
+	/// slot {V[a;b;c]:a} gets the options "a;b;c". The closing {2:...} (second line) is no unit.
 	/// </summary>
 	public static void iS_parseblockname( string name, ref List<_iSu> iSus )
 	{
-		// TODO(issue 8)
+		string[] f = name.Split( '#' );
+		string l = f.Length > 3 ? f[3] : name;
+		int i = 0;
+		while( i < l.Length )
+		{
+			int b = l.IndexOf( '{', i );
+			if( b != i )
+			{
+				iSus.Add( new _iSu() { options = "" } );
+			}
+			int e = b < 0 ? -1 : l.IndexOf( '}', b );
+			if( e < 0 || l.Substring( b + 1 ).StartsWith( "2:" ) )
+			{
+				break;
+			}
+			string t = l.Substring( b + 1, e - b - 1 );
+			int o = t.IndexOf( '[' ), c = t.IndexOf( ']' );
+			iSus.Add( new _iSu() { options = o >= 0 && c > o ? t.Substring( o + 1, c - o - 1 ) : "" } );
+			i = e + 1;
+		}
 	}
 }

@@ -846,21 +846,193 @@ public partial class mirandamain : MonoBehaviour {
 
 	public void doexport( string path, bool exist, bool delete, bool ro, int id )
 	{
-		// TODO(issue 8)
+		iseditor.disable = false;
+		interpretor r = selectedinterpretor();
+		if( r == null )
+		{
+			return;
+		}
+		if( path.EndsWith( ".json", StringComparison.OrdinalIgnoreCase ) )
+		{
+			System.IO.File.WriteAllText( path, r.exportmblock5() );
+		}
+		else
+		{
+			System.IO.File.WriteAllBytes( path, programtobytes( r.myiS ) );
+		}
 	}
 
 	public void cancelexport()
 	{
-		// TODO(issue 8)
+		iseditor.disable = false;
 	}
 
+	// A file that is not a program leaves the selected system's program as it was.
 	public void doimport( string path, bool exist, bool delete, bool ro, int id )
 	{
-		// TODO(issue 8)
+		iseditor.disable = false;
+		interpretor r = selectedinterpretor();
+		iscratch._iS p = new iscratch._iS();
+		int pos = 0;
+		if( r == null || !exist || !bytestoiS( System.IO.File.ReadAllBytes( path ), ref pos, ref p ) )
+		{
+			return;
+		}
+		if( r.isrunning() )
+		{
+			r.stop();
+		}
+		r.myiS = p;
+		scenechanged = true;
 	}
 
 	public void cancelimport()
 	{
-		// TODO(issue 8)
+		iseditor.disable = false;
+	}
+
+	static interpretor selectedinterpretor()
+	{
+		return selectedObjects.Count == 1 ? selectedObjects[0].GetComponent<interpretor>() : null;
+	}
+
+	/// <summary>
+	/// A program's bytes (program file version 1): the version, the blocks (id, type, name, values
+	/// with their slot blocks, before, after, after2, after3, x, y) and the variables (name, isnum,
+	/// value, svalue). A string is its UTF-8 bytes pushed as a byte array.
+	/// </summary>
+	public static byte[] programtobytes( iscratch._iS p )
+	{
+		byte[] b = new byte[0];
+		push( ref b, progfileversion );
+		push( ref b, p._iSis == null ? 0 : p._iSis.Count );
+		for( int i = 0; p._iSis != null && i < p._iSis.Count; i++ )
+		{
+			iscratch._iSi s = p._iSis[i];
+			push( ref b, (int)s.id );
+			push( ref b, s.type );
+			push( ref b, System.Text.Encoding.UTF8.GetBytes( s.name ) );
+			push( ref b, s.values.Count );
+			for( int j = 0; j < s.values.Count; j++ )
+			{
+				push( ref b, System.Text.Encoding.UTF8.GetBytes( s.values[j] ) );
+				push( ref b, s.valuesblock[j] );
+			}
+			foreach( int v in new int[] { s.before, s.after, s.after2, s.after3, s.x, s.y } )
+			{
+				push( ref b, v );
+			}
+		}
+		push( ref b, p._iVis == null ? 0 : p._iVis.Count );
+		for( int i = 0; p._iVis != null && i < p._iVis.Count; i++ )
+		{
+			push( ref b, System.Text.Encoding.UTF8.GetBytes( p._iVis[i].name ) );
+			push( ref b, p._iVis[i].isnum );
+			pushbytes( ref b, BitConverter.GetBytes( p._iVis[i].value ) );
+			push( ref b, System.Text.Encoding.UTF8.GetBytes( p._iVis[i].svalue ?? "" ) );
+		}
+		return b;
+	}
+
+	/// <summary>
+	/// Reads a program written by programtobytes at pos into p, as a new program that is not
+	/// running; false (and p unchanged) when the bytes are not one.
+	/// </summary>
+	public static bool bytestoiS( byte[] b, ref int pos, ref iscratch._iS p )
+	{
+		iscratch._iS r = new iscratch._iS();
+		r._iSis = new List<iscratch._iSi>();
+		r._iVis = new List<iscratch._iVi>();
+		int v = 0, n = 0;
+		if( !pop( ref b, ref pos, ref v ) || v != progfileversion || !pop( ref b, ref pos, ref n ) )
+		{
+			return false;
+		}
+		for( int i = 0; i < n; i++ )
+		{
+			iscratch._iSi s = new iscratch._iSi();
+			s.values = new List<string>();
+			s.valuesblock = new List<int>();
+			s.varindex = new List<int>();
+			s.isnum = new List<int>();
+			s.pcvalues = new List<double>();
+			s.pccvalues = new List<int>();
+			s.lastdebuginfos = "";
+			int id = 0, nv = 0, vb = 0;
+			string t = null;
+			if( !pop( ref b, ref pos, ref id ) || !pop( ref b, ref pos, ref s.type ) || !pops( b, ref pos, ref s.name ) || !pop( ref b, ref pos, ref nv ) )
+			{
+				return false;
+			}
+			s.id = (uint)id;
+			for( int j = 0; j < nv; j++ )
+			{
+				if( !pops( b, ref pos, ref t ) || !pop( ref b, ref pos, ref vb ) )
+				{
+					return false;
+				}
+				s.values.Add( t );
+				s.valuesblock.Add( vb );
+			}
+			if( !pop( ref b, ref pos, ref s.before ) || !pop( ref b, ref pos, ref s.after ) || !pop( ref b, ref pos, ref s.after2 )
+				|| !pop( ref b, ref pos, ref s.after3 ) || !pop( ref b, ref pos, ref s.x ) || !pop( ref b, ref pos, ref s.y ) )
+			{
+				return false;
+			}
+			s.next = -1;
+			r._iSis.Add( s );
+		}
+		if( !pop( ref b, ref pos, ref n ) )
+		{
+			return false;
+		}
+		for( int i = 0; i < n; i++ )
+		{
+			iscratch._iVi x = new iscratch._iVi();
+			if( !pops( b, ref pos, ref x.name ) || !pop( ref b, ref pos, ref x.isnum ) || !canpop( b, pos, 8 ) )
+			{
+				return false;
+			}
+			x.value = BitConverter.ToDouble( b, pos );
+			pos += 8;
+			if( !pops( b, ref pos, ref x.svalue ) )
+			{
+				return false;
+			}
+			r._iVis.Add( x );
+		}
+		p = r;
+		return true;
+	}
+
+	static bool pops( byte[] b, ref int pos, ref string s )
+	{
+		byte[] t = null;
+		if( !pop( ref b, ref pos, ref t ) )
+		{
+			return false;
+		}
+		s = System.Text.Encoding.UTF8.GetString( t );
+		return true;
+	}
+
+	// A byte array: its length, then its bytes
+	public static void push( ref byte[] buff, byte[] b )
+	{
+		push( ref buff, b.Length );
+		pushbytes( ref buff, b );
+	}
+
+	public static bool pop( ref byte[] buff, ref int pos, ref byte[] b )
+	{
+		int n = 0, p = pos;
+		if( !pop( ref buff, ref p, ref n ) || n < 0 || !canpop( buff, p, n ) )
+		{
+			return false;
+		}
+		b = new byte[n];
+		Array.Copy( buff, p, b, 0, n );
+		pos = p + n;
+		return true;
 	}
 }

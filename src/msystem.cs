@@ -72,4 +72,14 @@ public class msystem : MonoBehaviour
 	{
 		// TODO(issue 4)
 	}
+
+	// The engine's click on the system: it becomes the selection when the player may select it.
+	void OnMouseDown()
+	{
+		if( playercanselect )
+		{
+			mirandamain.selectedObjects.Clear();
+			mirandamain.selectedObjects.Add( gameObject );
+		}
+	}
 }
