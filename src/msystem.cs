@@ -187,4 +187,14 @@ public class msystem : MonoBehaviour
 			}
 		}
 	}
+
+	// The engine's click on the system: it becomes the selection when the player may select it.
+	void OnMouseDown()
+	{
+		if( playercanselect )
+		{
+			mirandamain.selectedObjects.Clear();
+			mirandamain.selectedObjects.Add( gameObject );
+		}
+	}
 }
