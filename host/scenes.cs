@@ -145,6 +145,7 @@ public partial class host
 		interpretor ip = b.AddComponent<interpretor>();
 		ip.IPY = py;
 		ip.debugtxt = text("DebugText", null, "");
+		iseditor.console = text("EditorConsole", null, "");
 		cube cb = b.AddComponent<cube>();
 		cb.bodycolor = button("BodyColor", null, cb.setbodycolor).GetComponent<Image>();
 		b.AddComponent<contactmanager>().collider = col;
