@@ -2,6 +2,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 
 public partial class host
 {
@@ -120,8 +121,15 @@ public partial class host
 		m.webiconclient = add<Image>("WebIconClient", null, false).gameObject;
 		m.multiusercodeinputtext = add<InputField>("MultiUserCodeText");
 		m.split = add<Slider>("Split");
+		m.split.onValueChanged.AddListener(m.onsplitchanged);
+		m.msgdisplay = add<Text>("Message", null, false);
 		m.library = go("Library");
 		m.library.AddComponent<RectTransform>().rect = new Rect(0f, 0f, 400f, 200f);
+		EventTrigger lt = m.library.AddComponent<EventTrigger>();
+		lt.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.PointerEnter });
+		lt.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.PointerExit });
+		lt.triggers[0].callback.AddListener(d => m.onenterlib());
+		lt.triggers[1].callback.AddListener(d => m.onexitlib());
 		misystems ms = add<misystems>("MiSystems");
 		ms.xyz = x;
 		ms.MM = m;

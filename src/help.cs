@@ -168,10 +168,11 @@ public class help :  MonoBehaviour
 		tutomode = 0;
 		tutopanel[tutophase].SetActive(false);
 		helpbuttonobj.SetActive(true);
-		// Ends the simulated hover, so that tooltips work again and the pinned one goes.
+		// Ends the simulated hover, so that tooltips work again; the pinned one and the arrow go.
 		highlightandtooltip.simulate = false;
 		sceneeditormainmenubuttonhltooltip.simulateon = false;
 		sceneeditormainmenubuttonhltooltip.OnPointerExit( null );
+		tutoarrow.SetActive(false);
 	}
 
 	public void continuetuto()

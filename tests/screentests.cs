@@ -127,4 +127,13 @@ public class screentests
 		Physics.autoSimulation = true;
 		Assert.Equal(n + 2, display.pleaseinvalidate);
 	}
+
+	[Fact]
+	public void splitandmessagerunfromthestart()
+	{
+		string o = host.run("run 1\npress PlayButton\nrun 1\nset Main mirandamain playermode true\nset Main mirandamain setsplitgoal 0.3\n" +
+			"set Main mirandamain autosplit true\nrun 10\ncall Main mirandamain showmsg Chargé 0.05 \"\"\nrun 1\nshow\nwait 100\nshow\n");
+		Assert.Contains("Split: Slider 0.3", o);
+		Assert.Equal(2, o.Split("Message: Text \"Chargé\"").Length);
+	}
 }

@@ -228,4 +228,13 @@ public class uitests : IDisposable
 		call(l, "OnGUI");
 		Assert.Equal("2.0 ms (500 fps)", GUI.labels[0]);
 	}
+
+	[Fact]
+	public void helpandtooltiprunfromthestart()
+	{
+		string o = host.run("run 1\npress HelpButton\npress ManualButton\nshow\nmousepos 300 500\nenter PlayButton\nwait 600\nshow\n");
+		Assert.Contains("ManualButton: Button", o);
+		Assert.Contains("OpenURL: http://docs.vendor.example/", o);
+		Assert.Contains("Tooltip: Text \"Lance le joueur de simulations\"", o);
+	}
 }
