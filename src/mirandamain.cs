@@ -730,19 +730,19 @@ public partial class mirandamain : MonoBehaviour {
 
 	// Status messages, by MSG_* index; shown in msgdisplay until msgendtime
 	string[] msgs = {
-		language.gettranslation( "Chargement terminé" ),
-		language.gettranslation( "Enregistrement terminé" ),
-		language.gettranslation( "Erreur au chargement" ),
-		language.gettranslation( "Erreur à l'enregistrement" ),
-		language.gettranslation( "Chargement en cours..." ),
-		language.gettranslation( "Enregistrement en cours..." ),
-		language.gettranslation( "Clonage terminé" ),
-		language.gettranslation( "Suppression en cours..." ),
-		language.gettranslation( "Suppression terminée" ),
-		language.gettranslation( "Erreur à la suppression" ),
-		language.gettranslation( "Envoi vers la carte en cours..." ),
-		language.gettranslation( "Envoi vers la carte terminé" ),
-		language.gettranslation( "Erreur à l'envoi vers la carte" )
+		"Chargement terminé",
+		"Enregistrement terminé",
+		"Erreur au chargement",
+		"Erreur à l'enregistrement",
+		"Chargement en cours...",
+		"Enregistrement en cours...",
+		"Clonage terminé",
+		"Suppression en cours...",
+		"Suppression terminée",
+		"Erreur à la suppression",
+		"Envoi vers la carte en cours...",
+		"Envoi vers la carte terminé",
+		"Erreur à l'envoi vers la carte"
 	};
 	public Text msgdisplay;
 	int msgendtime;
