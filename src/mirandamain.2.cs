@@ -292,8 +292,9 @@ public class mirandamainmenu : MonoBehaviour
         {
             xyz.phase21 = 0;
             // Clearing insublogin without setting sublogged makes a refused login prompt again on
-            // the next frame.
+            // the next frame. Refused stored credentials are forgotten, so the prompt asks for others.
             insublogin = false;
+            if (xyz.answer21.Length < 6 || xyz.answer21.Substring(0, 4) != "*OKI") login.connectionpassword = "";
             if (xyz.answer21.Length >= 6)
             {
                 if (xyz.answer21.Substring(0, 4) == "*OKI")
@@ -308,6 +309,7 @@ public class mirandamainmenu : MonoBehaviour
                     if (idx > 0)
                     {
                         string grpname=subusername.Substring(0, idx);
+                        insublogin = true; // no new login while the group answer is pending
                         xyz.getgrpprops(login.mirandauserid, grpname);
                     }
                     else

@@ -1,18 +1,36 @@
 using System;
+using System.Linq;
+using Microsoft.AspNetCore.Builder;
 using Xunit;
 
 // The main menu's jobs (issue 10): licence line, renewal reminder, device editor rights, sub-user login.
 // login's statics are set here only, and reset after each test.
 public class menutests : IDisposable
 {
+	WebApplication app;
+
 	public void Dispose()
 	{
+		app?.StopAsync().Wait();
 		login.mirandauserstatus = "5";
 		login.mirandamainuserstatus = login.mirandauserid = login.mirandausername = login.mirandafullname = "";
 		login.lastconnectioncode = login.connectionusername = login.connectionpassword = "";
 		login.pleaseselectmode = null;
 		mirandamainmenu.subuserid = null;
 		language.newlang = "fr";
+	}
+
+	// the menu against the web service stand-in (main account "7"), with a connection code
+	string sub(string commands)
+	{
+		if (app == null)
+		{
+			app = server.start("http://127.0.0.1:0");
+			new System.Net.Http.HttpClient().PostAsync(app.Urls.First(), null).Wait(); // warms the service and the client
+		}
+		login.mirandauserid = "7";
+		login.lastconnectioncode = "ABCD";
+		return host.run("set xyz xyz endpoint " + app.Urls.First() + "/xyz/xyz.php\n" + commands);
 	}
 
 	static string day(int n) => DateTime.Today.AddDays(n).ToString("yyyy-MM-dd");
@@ -80,5 +98,100 @@ public class menutests : IDisposable
 			Assert.Equal(2, mirandamainmenu.mode);
 			Assert.DoesNotContain("msgbox:", o);
 		}
+	}
+
+	static int count(string o, string s) => (o.Length - o.Replace(s, "").Length) / s.Length;
+
+	[Fact]
+	public void subuserloginwithstoredcredentials()
+	{
+		login.connectionusername = "bob";
+		login.connectionpassword = "b1";
+		string o = sub("run 1\nshow\nwait 1000\nshow\n");
+		Assert.DoesNotContain("msgbox:", o);
+		Assert.Equal(1, count(o, "checksubuser bob: *OKI*72"));
+		Assert.Equal("72", mirandamainmenu.subuserid);
+	}
+
+	[Fact]
+	public void arefusedloginasksagain()
+	{
+		string o = sub("run 1\nshow\nmsgbox prompt bob bad\nwait 1000\nshow\nmsgbox prompt bob b1\nwait 1000\nshow\n");
+		// the prompt before and after the refusal, none after the login
+		Assert.Equal(2, count(o, "msgbox: \"\" [1] OK [2] Annuler prompt \"Nom d'utilisateur\" \"Mot de passe\""));
+		Assert.Equal(2, count(o, "msgbox:"));
+		Assert.Contains("checksubuser bob: *NOK*", o);
+		Assert.Equal("72", mirandamainmenu.subuserid);
+		// refused stored credentials: asked once, then the prompt asks (in English here)
+		language.newlang = "en";
+		login.connectionusername = "bob";
+		login.connectionpassword = "bad";
+		o = sub("run 1\nwait 1000\nshow\n");
+		Assert.Equal(1, count(o, "checksubuser bob: *NOK*"));
+		Assert.Contains("msgbox: \"\" [1] OK [2] Cancel prompt \"User Name\" \"Password\"", o);
+	}
+
+	[Fact]
+	public void cancellingthepromptdisconnects()
+	{
+		sub("");
+		int n = server.logins.Count;
+		string o = sub("run 1\nmsgbox prompt bob bad\nwait 1000\nmsgbox 2\nrun 1\n");
+		Assert.Contains("checksubuser bob: *NOK*", o);
+		Assert.Contains("scene 1 is not part of this program", o);
+		// the login session that the refused check opened ends
+		System.Diagnostics.Stopwatch w = System.Diagnostics.Stopwatch.StartNew();
+		while (server.logins.Count > n)
+			Assert.True(w.ElapsedMilliseconds < 10000, "not disconnected");
+	}
+
+	[Fact]
+	public void groupuserrightsshowtheeditorpanels()
+	{
+		string o = sub("run 1\nmsgbox prompt class1:alice a1\nwait 1000\nshow\n");
+		Assert.Contains("getgrpprops : *OKI*$maze;line$1$0", o);
+		Assert.Contains("SceneEditorTitle:", o);
+		Assert.DoesNotContain("DeviceEditorTitle:", o);
+		Assert.DoesNotContain("msgbox:", o);
+		Assert.Equal("71", mirandamainmenu.subuserid);
+		Assert.Equal("maze;line", mirandamainmenu.subuservisiblescenes);
+		server.data.groups[0].caneditor = "0";
+		server.data.groups[0].candeviceeditor = "1";
+		login.connectionusername = "class1:alice";
+		login.connectionpassword = "a1";
+		o = sub("run 1\nwait 1000\nshow\n");
+		Assert.DoesNotContain("SceneEditorTitle:", o);
+		Assert.Contains("DeviceEditorTitle:", o);
+		// a group the service does not know: the login is done all the same (the requested play opens)
+		mirandamainmenu.mode = 0;
+		server.data.subusers.Add(new server.subuser { mainuserid = "7", name = "class2:carol", password = "c1", id = "73" });
+		login.connectionusername = "class2:carol";
+		login.connectionpassword = "c1";
+		login.pleaseselectmode = "2";
+		o = sub("run 1\nwait 1000\nshow\n");
+		Assert.Contains("getgrpprops : *NOK*", o);
+		Assert.Contains("scene 3 ", o);
+		Assert.Equal(1, mirandamainmenu.mode);
+	}
+
+	[Fact]
+	public void arequestedmodeopensafterthelogin()
+	{
+		login.mirandauserstatus = "3";
+		login.pleaseselectmode = "1";
+		mirandamainmenu.mode = 1;
+		string o = sub("run 3\nshow\nmsgbox prompt bob b1\nwait 1000\nshow\n");
+		Assert.Contains("scene 2 ", o);
+		Assert.Contains("scene 3 ", o);
+		Assert.Equal(0, mirandamainmenu.mode);
+		Assert.Null(login.pleaseselectmode);
+		// the scene editor hidden by the licence: nothing opens, the request is dropped
+		login.mirandauserstatus = "5";
+		login.pleaseselectmode = "1";
+		login.connectionusername = "bob";
+		login.connectionpassword = "b1";
+		o = sub("run 1\nwait 1000\nshow\n");
+		Assert.DoesNotContain("scene 3 ", o);
+		Assert.Null(login.pleaseselectmode);
 	}
 }
