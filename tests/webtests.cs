@@ -33,7 +33,7 @@ public class webtests : IDisposable
 	object ask(int n, Action a)
 	{
 		a();
-		Assert.Equal(1, get(x, "phase" + n));
+		Assert.NotEqual(0, get(x, "phase" + n)); // in flight before the call returns
 		until(() => (int)get(x, "phase" + n) >= 3);
 		typeof(xyz).GetField("phase" + n).SetValue(x, 0);
 		return get(x, (n == 19 ? "data" : "answer") + n);
