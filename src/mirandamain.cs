@@ -764,11 +764,106 @@ public partial class mirandamain : MonoBehaviour {
 	public GameObject webiconclient;
 
 	/// <summary>
-	/// Checks a project buffer and collects the custom devices and media it needs; 0 when it is good.
+	/// Joins the session whose code was typed in the menu (request 29; the code gives "=id" back).
 	/// </summary>
-	int bytestoproject( byte[] buff, ref List<int> customdevicesids, ref List<int> mediasids, bool multiuser )
+	void Start()
 	{
-		// TODO(issue 7)
+		StartCoroutine( loaddefered() );
+		if( mirandamainmenu.mode == 1 && !string.IsNullOrEmpty( mirandamainmenu.multiusercode ) )
+		{
+			string plain = "";
+			xyz.CryptString( mirandamainmenu.multiusercode, ref plain, 1 );
+			multiuserclientsessionid = plain.StartsWith( "=" ) ? plain.Substring( 1 ) : mirandamainmenu.multiusercode;
+			xyz.joinremotesession( multiuserclientsessionid, mirandamainmenu.multiuserdisplayname );
+			waitformultiusersessionconnection = true;
+		}
+	}
+
+	// Loads a joined session's project once it has been checked.
+	System.Collections.IEnumerator loaddefered()
+	{
+		while( true )
+		{
+			if( pleaseloaddefered == 1 )
+			{
+				bytestoproject( loadbuffer, ref customdevicesids, ref mediasids, false );
+				pleaseloaddefered = 0;
+			}
+			yield return null;
+		}
+	}
+
+	/// <summary>
+	/// Project bytes (file version 13): the systems of the scene, each as its object name, display
+	/// name, pose and msystem record.
+	/// </summary>
+	byte[] projecttobytes()
+	{
+		byte[] buff = null;
+		msystem[] ms = UnityEngine.Object.FindObjectsOfType<msystem>();
+		push( ref buff, fileversion );
+		push( ref buff, ms.Length );
+		foreach( msystem m in ms )
+		{
+			push( ref buff, m.gameObject.name );
+			push( ref buff, m.displayname );
+			push( ref buff, m.transform.position );
+			push( ref buff, m.transform.rotation );
+			byte[] r = m.save();
+			push( ref buff, r.Length );
+			pushbytes( ref buff, r );
+		}
+		return buff;
+	}
+
+	// A string record: its UTF-8 byte count, then the bytes.
+	static void push( ref byte[] buff, string v )
+	{
+		byte[] b = System.Text.Encoding.UTF8.GetBytes( v ?? "" );
+		push( ref buff, b.Length );
+		pushbytes( ref buff, b );
+	}
+
+	static bool pop( ref byte[] buff, ref int pos, ref string v )
+	{
+		int l = 0;
+		if( !pop( ref buff, ref pos, ref l ) || l < 0 || !canpop( buff, pos, l ) )
+			return false;
+		v = System.Text.Encoding.UTF8.GetString( buff, pos, l );
+		pos += l;
+		return true;
+	}
+
+	/// <summary>
+	/// Checks project bytes; 0 when they are good. Unless only checking (multiuser: the load is
+	/// deferred), each record goes to the scene's system of the same name (only to o when given).
+	/// </summary>
+	int bytestoproject( byte[] buff, ref List<int> customdevicesids, ref List<int> mediasids, bool multiuser, GameObject o = null )
+	{
+		int pos = 0, v = 0, n = 0;
+		if( !pop( ref buff, ref pos, ref v ) || v != fileversion || !pop( ref buff, ref pos, ref n ) )
+			return -1;
+		for( int i = 0; i < n; i++ )
+		{
+			string name = "", dn = "";
+			Vector3 p = Vector3.zero;
+			Quaternion q = Quaternion.identity;
+			int l = 0;
+			if( !pop( ref buff, ref pos, ref name ) || !pop( ref buff, ref pos, ref dn ) || !pop( ref buff, ref pos, ref p ) || !pop( ref buff, ref pos, ref q ) || !pop( ref buff, ref pos, ref l ) || !canpop( buff, pos, l ) )
+				return -1;
+			foreach( msystem m in multiuser ? new msystem[0] : UnityEngine.Object.FindObjectsOfType<msystem>() )
+			{
+				if( m.gameObject.name == name && ( o == null || m.gameObject == o ) )
+				{
+					m.displayname = dn;
+					m.transform.position = p;
+					m.transform.rotation = q;
+					int rp = pos;
+					m.load( buff, ref rp );
+				}
+			}
+			pos += l;
+		}
 		return 0;
 	}
 
@@ -790,29 +885,93 @@ public partial class mirandamain : MonoBehaviour {
 	public GameObject webicon;
 	public InputField multiusercodeinputtext;
 
-	void bytestoprogram( byte[] prog, List<GameObject> targets )
+	// The project as it was when the session was hosted.
+	byte[] remoteproject;
+
+	/// <summary>
+	/// Hosts a session of the scene's systems: a "(REMOTE:n)" display name reserves a system for guest
+	/// slot n. The session is requested now and opens once the simulation runs.
+	/// </summary>
+	public void hostsession()
 	{
-		// TODO(issue 7)
+		// guests map host index k to their own index Length-1-k
+		remotems = UnityEngine.Object.FindObjectsOfType<msystem>();
+		Array.Reverse( remotems );
+		int n = remotems.Length;
+		remotemsclients = new int[n];
+		remotemsstatus = new int[n];
+		remotemsdisplayname = new string[n];
+		remotemsinitialprog = new byte[n][];
+		remotemsprogchanged = new int[maxremoteclient];
+		gnremote = 0;
+		for( int i = 0; i < n; i++ )
+		{
+			remotems[i].remotenum = remotemsclients[i] = remoteslot( remotems[i].displayname );
+			gnremote = Math.Max( gnremote, remotemsclients[i] + 1 );
+			interpretor r = remotems[i].GetComponent<interpretor>();
+			remotemsinitialprog[i] = r ? r.programtobytes() : null;
+		}
+		remotenotfirst = false;
+		remoteproject = projecttobytes();
+		xyz.createremotesession( remoteproject, gnremote );
+		isremotesession = 1;
 	}
 
+	// n-1 for a display name holding "(REMOTE:n" with n in 1..maxremoteclient, else -1
+	static int remoteslot( string dn )
+	{
+		int pos = dn.IndexOf( "(REMOTE:" ), j = pos + 8, n = 0;
+		while( pos >= 0 && j < dn.Length && char.IsDigit( dn[j] ) )
+			n = n * 10 + dn[j++] - '0';
+		return n >= 1 && n <= maxremoteclient ? n - 1 : -1;
+	}
+
+	// Loads a program into each target; one that was running restarts with it.
+	void bytestoprogram( byte[] prog, List<GameObject> targets )
+	{
+		foreach( GameObject o in targets )
+		{
+			interpretor r = o.GetComponent<interpretor>();
+			if( r && prog != null )
+			{
+				bool run = r.isrunning();
+				r.stop();
+				r.bytestoprogram( prog );
+				if( run )
+					r.run();
+			}
+		}
+	}
+
+	// A guest's program goes to the systems reserved for its slot (1-based).
 	void bytestosolutionmultiuser( byte[] data, string slot )
 	{
-		// TODO(issue 7)
+		List<GameObject> l = new List<GameObject>();
+		for( int j = 0; j < remotems.Length; j++ )
+		{
+			if( ( remotemsclients[j] + 1 ).ToString() == slot )
+				l.Add( remotems[j].gameObject );
+		}
+		bytestoprogram( data, l );
 	}
 
 	void stopanyprogram( GameObject o )
 	{
-		// TODO(issue 7)
+		interpretor r = o.GetComponent<interpretor>();
+		if( r )
+			r.stop();
 	}
 
+	// Puts a system back as it was when the session was hosted.
 	void restoreoneobject( GameObject o )
 	{
-		// TODO(issue 7)
+		bytestoproject( remoteproject, ref customdevicesids, ref mediasids, false, o );
 	}
 
+	// The "send by email" button: a mail with the session code.
 	public void sendsession()
 	{
-		// TODO(issue 7)
+		Application.OpenURL( "mailto:?subject=" + Uri.EscapeDataString( language.gettranslation( "Code de session en multi utilisateurs :" ) ) + "&body=" + Uri.EscapeDataString( multiusercodeinputtext.text ) );
 	}
 
 	// Player-mode split view and library panel
