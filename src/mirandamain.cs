@@ -29,7 +29,7 @@ public partial class mirandamain : MonoBehaviour {
 	/// </summary>
 	void FixedUpdate () {
 		if (Debug.isDebugBuild) {
-			if (UnityEngine.Input.GetKey (KeyCode.F2)) {
+			if (UnityEngine.Input.GetKey (KeyCode.F2) && Remote != null) {
 				byte[] pingpacket = new byte[128];
 				Array.Copy (BitConverter.GetBytes (0x55554444u), 0, pingpacket, 0, 4);
 				Array.Copy (BitConverter.GetBytes (Environment.TickCount), 0, pingpacket, 4, 4);
@@ -830,8 +830,8 @@ public partial class mirandamain : MonoBehaviour {
 		push( ref buff, ms.Length );
 		foreach( msystem m in ms )
 		{
-			push( ref buff, m.gameObject.name );
-			push( ref buff, m.displayname );
+			push( ref buff, System.Text.Encoding.UTF8.GetBytes( m.gameObject.name ) );
+			push( ref buff, System.Text.Encoding.UTF8.GetBytes( m.displayname ) );
 			push( ref buff, m.transform.position );
 			push( ref buff, m.transform.rotation );
 			byte[] r = m.save();
@@ -839,24 +839,6 @@ public partial class mirandamain : MonoBehaviour {
 			pushbytes( ref buff, r );
 		}
 		return buff;
-	}
-
-	// A string record: its UTF-8 byte count, then the bytes.
-	static void push( ref byte[] buff, string v )
-	{
-		byte[] b = System.Text.Encoding.UTF8.GetBytes( v ?? "" );
-		push( ref buff, b.Length );
-		pushbytes( ref buff, b );
-	}
-
-	static bool pop( ref byte[] buff, ref int pos, ref string v )
-	{
-		int l = 0;
-		if( !pop( ref buff, ref pos, ref l ) || l < 0 || !canpop( buff, pos, l ) )
-			return false;
-		v = System.Text.Encoding.UTF8.GetString( buff, pos, l );
-		pos += l;
-		return true;
 	}
 
 	/// <summary>
@@ -874,7 +856,7 @@ public partial class mirandamain : MonoBehaviour {
 			Vector3 p = Vector3.zero;
 			Quaternion q = Quaternion.identity;
 			int l = 0;
-			if( !pop( ref buff, ref pos, ref name ) || !pop( ref buff, ref pos, ref dn ) || !pop( ref buff, ref pos, ref p ) || !pop( ref buff, ref pos, ref q ) || !pop( ref buff, ref pos, ref l ) || !canpop( buff, pos, l ) )
+			if( !pops( buff, ref pos, ref name ) || !pops( buff, ref pos, ref dn ) || !pop( ref buff, ref pos, ref p ) || !pop( ref buff, ref pos, ref q ) || !pop( ref buff, ref pos, ref l ) || !canpop( buff, pos, l ) )
 				return -1;
 			foreach( msystem m in multiuser ? new msystem[0] : UnityEngine.Object.FindObjectsOfType<msystem>() )
 			{
@@ -934,7 +916,7 @@ public partial class mirandamain : MonoBehaviour {
 			remotems[i].remotenum = remotemsclients[i] = remoteslot( remotems[i].displayname );
 			gnremote = Math.Max( gnremote, remotemsclients[i] + 1 );
 			interpretor r = remotems[i].GetComponent<interpretor>();
-			remotemsinitialprog[i] = r ? r.programtobytes() : null;
+			remotemsinitialprog[i] = r ? programtobytes( r.myiS ) : null;
 		}
 		remotenotfirst = false;
 		remoteproject = projecttobytes();
@@ -957,11 +939,13 @@ public partial class mirandamain : MonoBehaviour {
 		foreach( GameObject o in targets )
 		{
 			interpretor r = o.GetComponent<interpretor>();
-			if( r && prog != null )
+			iscratch._iS p = new iscratch._iS();
+			int pos = 0;
+			if( r && prog != null && bytestoiS( prog, ref pos, ref p ) )
 			{
 				bool run = r.isrunning();
 				r.stop();
-				r.bytestoprogram( prog );
+				r.myiS = p;
 				if( run )
 					r.run();
 			}
@@ -987,10 +971,14 @@ public partial class mirandamain : MonoBehaviour {
 			r.stop();
 	}
 
-	// Puts a system back as it was when the session was hosted.
+	// Puts a system back as it was when the session was hosted; a running program starts again.
 	void restoreoneobject( GameObject o )
 	{
+		interpretor r = o.GetComponent<interpretor>();
+		bool run = r && r.isrunning();
 		bytestoproject( remoteproject, ref customdevicesids, ref mediasids, false, o );
+		if( run )
+			r.run();
 	}
 
 	// The "send by email" button: a mail with the session code.

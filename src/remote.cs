@@ -229,8 +229,8 @@ public class remote : MonoBehaviour
                     Debug.LogError ("Unknow packet received");
             }
         };
-        websocket.Connect();
         connecting=true;
+        websocket.Connect();
         Debug.Log ("remote: websocket connection...");
         return 0 ;
     }
@@ -293,8 +293,9 @@ public class remote : MonoBehaviour
         byte [] bCode = new byte[8] ;
         System.Array.Copy (System.BitConverter.GetBytes(OPENSESSION), 0, bCode, 0, 4);
         System.Array.Copy (System.BitConverter.GetBytes(ncli), 0, bCode, 4, 4);
-        sendtrame (bCode);
+        // Set before sending: the reply may arrive on another thread before sendtrame returns.
         sessionopening = true;
+        sendtrame (bCode);
         Debug.Log ("remote: websocket opening remote session...");
         return 0;
     }
@@ -312,9 +313,9 @@ public class remote : MonoBehaviour
         System.Array.Copy (System.BitConverter.GetBytes(OPENCLIENTSESSION), 0, bCode, 0, 4);
         System.Array.Copy (System.BitConverter.GetBytes(msession), 0, bCode, 4, 4);
         System.Array.Copy (System.BitConverter.GetBytes(ncli), 0, bCode, 8, 4);
+        clientsessionopening = true;
         sendtrame (bCode);
 
-        clientsessionopening = true;
         Debug.Log ("remote: websocket opening remote session...");
         return 0;
     }

@@ -72,6 +72,18 @@ public class xyz : MonoBehaviour
 		request( 18, false, "savedevicebin", ("id", name), ("data", Convert.ToBase64String( data )) );
 	}
 
+	// A multi-user session of the project's bytes with nslots guest slots: answer28 "*OKI*<id>".
+	public void createremotesession( byte[] project, int nslots )
+	{
+		request( 28, false, "createremotesession", ("project", Convert.ToBase64String( project )), ("nslots", nslots.ToString()) );
+	}
+
+	// Joins session sessionid: answer29 "*OKI*<slot>*<relay>*<relay session>*<hex project>", "*NO4*" when full.
+	public void joinremotesession( string sessionid, string displayname )
+	{
+		request( 29, false, "joinremotesession", ("sessionid", sessionid), ("name", displayname) );
+	}
+
 	public void updatemasterremotesession( string sessionid, string status, string wssessionid )
 	{
 		request( 30, false, "updatemasterremotesession", ("sessionid", sessionid), ("status", status), ("wssessionid", wssessionid) );

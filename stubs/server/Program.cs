@@ -62,6 +62,7 @@ public class server
 		foreach (device d in data.devices)
 			if (d.preview.StartsWith("#")) d.preview = CompressString.StringCompressor.CompressString(string.Concat(Enumerable.Repeat(d.preview.Substring(1), 10000)));
 		logins.Clear();
+		sessions.add(ops);
 		WebApplicationBuilder b = WebApplication.CreateBuilder();
 		b.Logging.SetMinimumLevel(LogLevel.Warning);
 		b.WebHost.UseUrls(url);
@@ -99,6 +100,7 @@ public class server
 		string url = new ConfigurationBuilder().AddCommandLine(args).Build()["urls"] ?? "http://127.0.0.1:8080";
 		WebApplication app = start(url);
 		Console.WriteLine("web service stand-in on " + url);
+		relay.start();
 		app.WaitForShutdown();
 	}
 }

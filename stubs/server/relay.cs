@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 
 public class relay
@@ -63,6 +64,7 @@ public class relay
 		return r;
 	}
 
+	// drops every socket, as a relay that goes away
 	public void stop()
 	{
 		app.StopAsync().Wait();
@@ -77,7 +79,7 @@ public class relay
 		{
 			while( true )
 			{
-				WebSocketReceiveResult r = await ws.ReceiveAsync( new ArraySegment<byte>( buf ), CancellationToken.None );
+				WebSocketReceiveResult r = await ws.ReceiveAsync( new ArraySegment<byte>( buf ), app.Lifetime.ApplicationStopping );
 				if( r.MessageType == WebSocketMessageType.Close )
 					break;
 				m.Write( buf, 0, r.Count );
