@@ -29,7 +29,7 @@ public partial class mirandamain : MonoBehaviour {
 	/// </summary>
 	void FixedUpdate () {
 		if (Debug.isDebugBuild) {
-			if (UnityEngine.Input.GetKey (KeyCode.F2)) {
+			if (UnityEngine.Input.GetKey (KeyCode.F2) && Remote != null) {
 				byte[] pingpacket = new byte[128];
 				Array.Copy (BitConverter.GetBytes (0x55554444u), 0, pingpacket, 0, 4);
 				Array.Copy (BitConverter.GetBytes (Environment.TickCount), 0, pingpacket, 4, 4);
@@ -789,11 +789,88 @@ public partial class mirandamain : MonoBehaviour {
 	public GameObject webiconclient;
 
 	/// <summary>
-	/// Checks a project buffer and collects the custom devices and media it needs; 0 when it is good.
+	/// Joins the session whose code was typed in the menu (request 29; the code gives "=id" back).
 	/// </summary>
-	int bytestoproject( byte[] buff, ref List<int> customdevicesids, ref List<int> mediasids, bool multiuser )
+	void Start()
 	{
-		// TODO(issue 7)
+		StartCoroutine( loaddefered() );
+		if( mirandamainmenu.mode == 1 && !string.IsNullOrEmpty( mirandamainmenu.multiusercode ) )
+		{
+			string plain = "";
+			xyz.CryptString( mirandamainmenu.multiusercode, ref plain, 1 );
+			multiuserclientsessionid = plain.StartsWith( "=" ) ? plain.Substring( 1 ) : mirandamainmenu.multiusercode;
+			xyz.joinremotesession( multiuserclientsessionid, mirandamainmenu.multiuserdisplayname );
+			waitformultiusersessionconnection = true;
+		}
+	}
+
+	// Loads a joined session's project once it has been checked.
+	System.Collections.IEnumerator loaddefered()
+	{
+		while( true )
+		{
+			if( pleaseloaddefered == 1 )
+			{
+				bytestoproject( loadbuffer, ref customdevicesids, ref mediasids, false );
+				pleaseloaddefered = 0;
+			}
+			yield return null;
+		}
+	}
+
+	/// <summary>
+	/// Project bytes (file version 13): the systems of the scene, each as its object name, display
+	/// name, pose and msystem record.
+	/// </summary>
+	byte[] projecttobytes()
+	{
+		byte[] buff = null;
+		msystem[] ms = UnityEngine.Object.FindObjectsOfType<msystem>();
+		push( ref buff, fileversion );
+		push( ref buff, ms.Length );
+		foreach( msystem m in ms )
+		{
+			push( ref buff, System.Text.Encoding.UTF8.GetBytes( m.gameObject.name ) );
+			push( ref buff, System.Text.Encoding.UTF8.GetBytes( m.displayname ) );
+			push( ref buff, m.transform.position );
+			push( ref buff, m.transform.rotation );
+			byte[] r = m.save();
+			push( ref buff, r.Length );
+			pushbytes( ref buff, r );
+		}
+		return buff;
+	}
+
+	/// <summary>
+	/// Checks project bytes; 0 when they are good. Unless only checking (multiuser: the load is
+	/// deferred), each record goes to the scene's system of the same name (only to o when given).
+	/// </summary>
+	int bytestoproject( byte[] buff, ref List<int> customdevicesids, ref List<int> mediasids, bool multiuser, GameObject o = null )
+	{
+		int pos = 0, v = 0, n = 0;
+		if( !pop( ref buff, ref pos, ref v ) || v != fileversion || !pop( ref buff, ref pos, ref n ) )
+			return -1;
+		for( int i = 0; i < n; i++ )
+		{
+			string name = "", dn = "";
+			Vector3 p = Vector3.zero;
+			Quaternion q = Quaternion.identity;
+			int l = 0;
+			if( !pops( buff, ref pos, ref name ) || !pops( buff, ref pos, ref dn ) || !pop( ref buff, ref pos, ref p ) || !pop( ref buff, ref pos, ref q ) || !pop( ref buff, ref pos, ref l ) || !canpop( buff, pos, l ) )
+				return -1;
+			foreach( msystem m in multiuser ? new msystem[0] : UnityEngine.Object.FindObjectsOfType<msystem>() )
+			{
+				if( m.gameObject.name == name && ( o == null || m.gameObject == o ) )
+				{
+					m.displayname = dn;
+					m.transform.position = p;
+					m.transform.rotation = q;
+					int rp = pos;
+					m.load( buff, ref rp );
+				}
+			}
+			pos += l;
+		}
 		return 0;
 	}
 
@@ -815,29 +892,99 @@ public partial class mirandamain : MonoBehaviour {
 	public GameObject webicon;
 	public InputField multiusercodeinputtext;
 
-	void bytestoprogram( byte[] prog, List<GameObject> targets )
+	// The project as it was when the session was hosted.
+	byte[] remoteproject;
+
+	/// <summary>
+	/// Hosts a session of the scene's systems: a "(REMOTE:n)" display name reserves a system for guest
+	/// slot n. The session is requested now and opens once the simulation runs.
+	/// </summary>
+	public void hostsession()
 	{
-		// TODO(issue 7)
+		// guests map host index k to their own index Length-1-k
+		remotems = UnityEngine.Object.FindObjectsOfType<msystem>();
+		Array.Reverse( remotems );
+		int n = remotems.Length;
+		remotemsclients = new int[n];
+		remotemsstatus = new int[n];
+		remotemsdisplayname = new string[n];
+		remotemsinitialprog = new byte[n][];
+		remotemsprogchanged = new int[maxremoteclient];
+		gnremote = 0;
+		for( int i = 0; i < n; i++ )
+		{
+			remotems[i].remotenum = remotemsclients[i] = remoteslot( remotems[i].displayname );
+			gnremote = Math.Max( gnremote, remotemsclients[i] + 1 );
+			interpretor r = remotems[i].GetComponent<interpretor>();
+			remotemsinitialprog[i] = r ? programtobytes( r.myiS ) : null;
+		}
+		remotenotfirst = false;
+		remoteproject = projecttobytes();
+		xyz.createremotesession( remoteproject, gnremote );
+		isremotesession = 1;
 	}
 
+	// n-1 for a display name holding "(REMOTE:n" with n in 1..maxremoteclient, else -1
+	static int remoteslot( string dn )
+	{
+		int pos = dn.IndexOf( "(REMOTE:" ), j = pos + 8, n = 0;
+		while( pos >= 0 && j < dn.Length && char.IsDigit( dn[j] ) )
+			n = n * 10 + dn[j++] - '0';
+		return n >= 1 && n <= maxremoteclient ? n - 1 : -1;
+	}
+
+	// Loads a program into each target; one that was running restarts with it.
+	void bytestoprogram( byte[] prog, List<GameObject> targets )
+	{
+		foreach( GameObject o in targets )
+		{
+			interpretor r = o.GetComponent<interpretor>();
+			iscratch._iS p = new iscratch._iS();
+			int pos = 0;
+			if( r && prog != null && bytestoiS( prog, ref pos, ref p ) )
+			{
+				bool run = r.isrunning();
+				r.stop();
+				r.myiS = p;
+				if( run )
+					r.run();
+			}
+		}
+	}
+
+	// A guest's program goes to the systems reserved for its slot (1-based).
 	void bytestosolutionmultiuser( byte[] data, string slot )
 	{
-		// TODO(issue 7)
+		List<GameObject> l = new List<GameObject>();
+		for( int j = 0; j < remotems.Length; j++ )
+		{
+			if( ( remotemsclients[j] + 1 ).ToString() == slot )
+				l.Add( remotems[j].gameObject );
+		}
+		bytestoprogram( data, l );
 	}
 
 	void stopanyprogram( GameObject o )
 	{
-		// TODO(issue 7)
+		interpretor r = o.GetComponent<interpretor>();
+		if( r )
+			r.stop();
 	}
 
+	// Puts a system back as it was when the session was hosted; a running program starts again.
 	void restoreoneobject( GameObject o )
 	{
-		// TODO(issue 7)
+		interpretor r = o.GetComponent<interpretor>();
+		bool run = r && r.isrunning();
+		bytestoproject( remoteproject, ref customdevicesids, ref mediasids, false, o );
+		if( run )
+			r.run();
 	}
 
+	// The "send by email" button: a mail with the session code.
 	public void sendsession()
 	{
-		// TODO(issue 7)
+		Application.OpenURL( "mailto:?subject=" + Uri.EscapeDataString( language.gettranslation( "Code de session en multi utilisateurs :" ) ) + "&body=" + Uri.EscapeDataString( multiusercodeinputtext.text ) );
 	}
 
 	// Player-mode split view and library panel
