@@ -116,7 +116,7 @@ public partial class host
 		m.xyz = x;
 		m.playeronlyloadbutton = go("PlayerLoadButton");
 		m.playeronlyloadbutton.AddComponent<Image>();
-		m.playeronlyloadbutton.AddComponent<Button>(); // TODO(issue 7): its onClick, once mirandamain has the player's load
+		m.playeronlyloadbutton.AddComponent<Button>(); // its handler, the player's load dialog, is not among the files
 		m.webicon = add<Image>("WebIcon", null, false).gameObject;
 		m.webiconclient = add<Image>("WebIconClient", null, false).gameObject;
 		m.multiusercodeinputtext = add<InputField>("MultiUserCodeText");
