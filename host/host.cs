@@ -270,11 +270,17 @@ public partial class host
 	static GameObject active(GameObject g) => g.activeInHierarchy ? g : throw new Exception(g.name + " is not active");
 	static Component comp(GameObject g, string type) => g.components.FirstOrDefault(c => c.GetType().Name == type) ?? throw new Exception("no " + type + " on " + g.name);
 
-	// a typed value as the parameter or field type wants it: numbers, bool, string, enum, colour "r,g,b[,a]"
+	// a typed value as the parameter or field type wants it: numbers, bool, string, enum, colour "r,g,b[,a]",
+	// position "x,y,z", rotation as Euler angles "x,y,z"
 	static object conv(string s, Type t)
 	{
 		if (t.IsEnum)
 			return Enum.Parse(t, s, true);
+		if (t == typeof(Vector3) || t == typeof(Quaternion))
+		{
+			float[] f = s.Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+			return t == typeof(Vector3) ? new Vector3(f[0], f[1], f[2]) : Quaternion.Euler(f[0], f[1], f[2]);
+		}
 		if (t == typeof(Color32) || t == typeof(Color))
 		{
 			byte[] v = s.Split(',').Select(byte.Parse).ToArray();
@@ -315,6 +321,7 @@ public partial class host
 						subledrgb d => "Led " + rgba(d.GetComponent<Renderer>().material.color),
 						contactmanager cm => "Contacts entered " + cm.entered.Count + " incontact " + cm.incontact.Count,
 						collisiondetection cd => "Collision " + cd.collision,
+						msystem ms => "System at " + vec(ms.transform.position) + " turned " + vec(ms.transform.rotation.eulerAngles),
 						_ => null
 					};
 					if (s != null)
@@ -330,6 +337,8 @@ public partial class host
 		foreach (string l in GUI.labels)
 			Console.WriteLine("label: " + q(l));
 	}
+
+	static string vec(Vector3 v) => string.Format(CultureInfo.InvariantCulture, "{0:0.##},{1:0.##},{2:0.##}", v.x, v.y, v.z);
 
 	static string q(string s) => "\"" + (s ?? "").Replace("\r", "").Replace("\n", "\\n") + "\"";
 	static string rgba(Color32 c) => c.r + "," + c.g + "," + c.b + "," + c.a;
