@@ -834,14 +834,59 @@ public partial class mirandamain : MonoBehaviour {
 	string pleasedosendrealpython;
 	int _pleasedosendrealpython;
 
+	// The send countdowns: at 0 the program goes to the stored path (one frame draws the message first)
+	void Update()
+	{
+		if( _pleasedosendreal > 0 && --_pleasedosendreal == 0 )
+			StartCoroutine( sendreal( pleasedosendreal, false ) );
+		if( _pleasedosendrealpython > 0 && --_pleasedosendrealpython == 0 )
+			StartCoroutine( sendreal( pleasedosendrealpython, true ) );
+	}
+
+	/// <summary>
+	/// Loads the templates, then writes the selected system's program: .hex or .py for a micro:bit
+	/// (from the Scratch program, or the Python editor's text when python), .c for Arduino.
+	/// </summary>
+	System.Collections.IEnumerator sendreal( string path, bool python )
+	{
+		interpretor.load1end = interpretor.load2end = 0;
+		StartCoroutine( interpretor.pleaseload1() );
+		StartCoroutine( interpretor.pleaseload2() );
+		while( interpretor.load1end == 0 || interpretor.load2end == 0 )
+			yield return null;
+		try
+		{
+			interpretor r = selectedObjects[0].GetComponent<interpretor>();
+			midevice md = selectedObjects[0].GetComponent<midevice>();
+			string s;
+			// Scratch to C: mode 0 (mBot, with its LED set-up) or 2 (an Arduino board)
+			if( path.EndsWith( ".c" ) )
+				s = r.exportarduino( inpythonedit ? 1 : md && md.catname == "Arduino" ? 2 : 0 );
+			else
+				s = r.exportmicrobit( ( python ? 2 : 0 ) + ( path.EndsWith( ".py" ) ? 1 : 0 ) );
+			if( s == null || s.Contains( "!Code too long" ) )
+				throw new Exception( s == null ? "Python syntax error" : "!Code too long" );
+			// the path may be built with Windows separators
+			path = path.Replace( '\\', System.IO.Path.DirectorySeparatorChar );
+			System.IO.Directory.CreateDirectory( System.IO.Path.GetDirectoryName( path ) );
+			System.IO.File.WriteAllText( path, s );
+			showmsg( msgs[MSG_REALUPLOAOK], 2f );
+		}
+		catch( Exception e )
+		{
+			showmsg( msgs[MSG_REALUPLOADERR], 2f, e.Message );
+		}
+		iseditor.disable = false;
+	}
+
 	public void cancelsendtoreal()
 	{
-		// TODO(issue 9)
+		iseditor.disable = false;
 	}
 
 	public void cancelsendtorealpython()
 	{
-		// TODO(issue 9)
+		iseditor.disable = false;
 	}
 
 	public void doexport( string path, bool exist, bool delete, bool ro, int id )

@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using SimpleFileBrowser;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The jobs of issue 9: a program sent to a board (micro:bit .hex/.py, Arduino C) and the Python of scripted blocks.
+public class boardtests
+{
+	const uint whenrun = 0x06000001, setvar = 0x10000000, scripted = 0x20000000;
+
+	static iscratch._iSi block(uint id, int type, int after, params string[] values) => new iscratch._iSi
+	{
+		id = id, type = type, name = "", values = values.ToList(), valuesblock = values.Select(v => -1).ToList(),
+		before = -1, after = after, after2 = -1, after3 = -1, varindex = new List<int>(), isnum = new List<int>(),
+		pcvalues = new List<double>(), pccvalues = new List<int>()
+	};
+
+	// a selected system (variable v) with its interpretor and Python runner
+	static interpretor system(string devicename, string internalname, params iscratch._iSi[] blocks)
+	{
+		GameObject g = new GameObject("Board");
+		g.AddComponent<msystem>().internalname = internalname;
+		g.AddComponent<midevice>().devicename = devicename;
+		ipython py = g.AddComponent<ipython>();
+		py.pythonprog = g.AddComponent<InputField>();
+		interpretor ip = g.AddComponent<interpretor>();
+		ip.IPY = py;
+		ip.myiS._iSis = blocks.ToList();
+		ip.myiS._iVis = new List<iscratch._iVi> { new iscratch._iVi { name = "v", svalue = "" } };
+		mirandamain.selectedObjects = new List<GameObject> { g };
+		MonoBehaviour.coroutines.Clear();
+		mirandamain.inpythonedit = false;
+		return ip;
+	}
+
+	static mirandamain main()
+	{
+		mirandamain m = new GameObject("Main").AddComponent<mirandamain>();
+		FieldInfo f = typeof(mirandamain).GetField("msgs", BindingFlags.NonPublic | BindingFlags.Instance);
+		if (f.GetValue(m) == null)
+			f.SetValue(m, new string[13]);
+		return m;
+	}
+
+	// n frames: mirandamain's Update, then the coroutines
+	static void frames(mirandamain m, int n = 12)
+	{
+		for (; n > 0; n--)
+		{
+			typeof(mirandamain).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m, null);
+			MonoBehaviour.stepcoroutines();
+		}
+	}
+
+	static string temp() => Directory.CreateTempSubdirectory().FullName;
+	static string asset(string name) => File.ReadAllText(Path.Combine(Application.streamingAssetsPath, name));
+
+	[Fact]
+	public void scratchtomicrobithexandpy()
+	{
+		system("Codok", "", block(whenrun, 1, 1, "When starts up"), block(scripted + 1, 2, -1, "Speed ", "50", " and ", "-50"));
+		mirandamain m = main();
+		string dir = temp();
+		m.sendtoreal();
+		Assert.True(FileBrowser.isopen && FileBrowser.save && iseditor.disable);
+		FileBrowser.answer(Path.Combine(dir, "p.hex"));
+		frames(m);
+		string[] hex = File.ReadAllLines(Path.Combine(dir, "p.hex"));
+		Assert.Equal(":020000040003F7", hex[0]);
+		Assert.StartsWith(":10E00000", hex[1]);
+		byte[] data = hex.Skip(1).TakeWhile(l => l.StartsWith(":10")).SelectMany(l => Convert.FromHexString(l.Substring(9, 32))).ToArray();
+		Assert.Equal("MP", Encoding.ASCII.GetString(data, 0, 2));
+		string script = Encoding.ASCII.GetString(data, 4, data[2] + 256 * data[3]);
+		Assert.StartsWith(asset("mirtopy.bytes"), script);
+		Assert.Contains("\t\tsetspeed(0,50)\n\t\tsetspeed(1,-50)\n", script);
+		Assert.Equal(":00000001FF", hex.Last());
+		Assert.False(iseditor.disable);
+		m.sendtoreal();
+		FileBrowser.answer(Path.Combine(dir, "p.py"));
+		frames(m);
+		Assert.Equal(script, File.ReadAllText(Path.Combine(dir, "p.py")));
+	}
+
+	[Fact]
+	public void pythontomaqueen()
+	{
+		system("Maqueen", "").IPY.pythonprog.text = "import maqueen\nmaqueen.leftwheel.setpower(50)\nif maqueen.sleft.islinedetected():\n    maqueen.bottomled0.setcolor(100,0,0)\nx = true\n";
+		mirandamain m = main();
+		string dir = temp();
+		m.sendtorealpython();
+		FileBrowser.answer(Path.Combine(dir, "m.py"));
+		frames(m);
+		Assert.Equal(asset("mirtopymaqueen.bytes") + "\nsetspeed(0,50)\nif leftlinesensor():\n    setrgbled(0,100,0,0)\nx = True\n", File.ReadAllText(Path.Combine(dir, "m.py")));
+	}
+
+	[Fact]
+	public void mbotscratchtoarduinocindownloads()
+	{
+		system("", "Mbot", block(whenrun, 1, 1, "When starts up"), block(setvar, 2, -1, "Set ", "v", " to value ", "3"));
+		mirandamain m = main();
+		string home = Environment.GetEnvironmentVariable("HOME"), dir = temp();
+		Environment.SetEnvironmentVariable("HOME", dir);
+		try
+		{
+			m.sendtoreal();
+			frames(m);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("HOME", home);
+		}
+		string c = File.ReadAllText(Path.Combine(dir, "Downloads", "mirandatoarduino.c"));
+		Assert.StartsWith(asset("mirtocmbot.bytes") + "float __0=0;\nint _0=0;\nvoid setup()\n{\nrgbled_7.fillPixelsBak(0, 2, 1);\n}\nvoid loop()\n{\n", c);
+		Assert.Contains("__0=3;", c);
+	}
+
+	[Fact]
+	public void scriptedblocksrunpython()
+	{
+		// mode 1, a reporter: result = arg1; mode 2, a regular block: keeps running twice (gotonext 0), then passes on
+		interpretor ip = system("", "", block(whenrun, 1, 1, "When starts up"), block(scripted + 2, 2, 2, "Wait"),
+			block(setvar, 2, -1, "Set ", "v", " to value ", ""), block(scripted + 1, 3, -1, "7"));
+		iscratch._iSi set = ip.myiS._iSis[2];
+		set.valuesblock[3] = 3;
+		GameObject s = new GameObject("Script");
+		s.transform.SetParent(ip.transform);
+		s.AddComponent<scratchinterface>().scratchblockname =
+			"if gvarp['mode'] == '1':\n\tgvarp['result'] = gvarp['arg1']\nelse:\n\tn = globals().get('n', 0) + 1\n\tgvarp['gotonext'] = '1' if n > 2 else '0'\n";
+		ip.run();
+		for (int i = 0; i < 2; i++)
+			typeof(interpretor).GetMethod("FixedUpdate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ip, null);
+		Assert.Equal(2, ip.myiS._iSis[1].stat);
+		Assert.Equal(0, ip.myiS._iVis[0].value);
+		typeof(interpretor).GetMethod("FixedUpdate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ip, null);
+		Assert.Equal(7, ip.myiS._iVis[0].value);
+	}
+
+	[Fact]
+	public void nothingsentwithoutaboardorwhencancelled()
+	{
+		system("Uno", "");
+		mirandamain m = main();
+		m.sendtoreal();
+		Assert.False(FileBrowser.isopen);
+		system("Codok", "");
+		m.sendtoreal();
+		FileBrowser.cancel();
+		frames(m);
+		Assert.False(iseditor.disable);
+		Assert.Empty(MonoBehaviour.coroutines);
+	}
+
+	[Fact]
+	public void scriptsthatdonotcompileortoolongwritenothing()
+	{
+		ipython py = system("Codok", "", block(whenrun, 1, -1, "When starts up")).IPY;
+		py.prog = "def f(:\n";
+		StringWriter o = new StringWriter();
+		TextWriter old = Console.Out;
+		Console.SetOut(o);
+		int r = py.pythonprepare2("block");
+		Console.SetOut(old);
+		Assert.NotEqual(0, r);
+		Assert.Contains("python: block: Python syntax error, line 1", o.ToString());
+		mirandamain m = main();
+		string dir = temp();
+		py.pythonprog.text = "x = 1\n" + new string('#', 9000);
+		m.sendtorealpython();
+		FileBrowser.answer(Path.Combine(dir, "long.hex"));
+		frames(m);
+		Assert.False(File.Exists(Path.Combine(dir, "long.hex")));
+		// Python to C is refused: nothing written
+		system("", "Mbot");
+		mirandamain.inpythonedit = true;
+		string home = Environment.GetEnvironmentVariable("HOME");
+		Environment.SetEnvironmentVariable("HOME", dir);
+		m.sendtorealpython();
+		frames(m);
+		Environment.SetEnvironmentVariable("HOME", home);
+		mirandamain.inpythonedit = false;
+		Assert.False(File.Exists(Path.Combine(dir, "Downloads", "mirandatoarduino.c")));
+		Assert.False(iseditor.disable);
+	}
+}
