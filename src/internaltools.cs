@@ -12,6 +12,7 @@ public class internaltools : MonoBehaviour
 	}
 	void Update()
 	{
+		if( gid == 0 ) return; // nothing before doit (the xyz may be shared)
 		// Phase 3 ends an upload: on "*OKI1*" it moves on to the next id, otherwise the same id is
 		// loaded again.
 		if( xyz.phase18 == 3 )
@@ -61,5 +62,7 @@ public class internaltools : MonoBehaviour
 	{
 		// Once gid is set, the chain is driven by the xyz phase fields polled in Update.
 		gid = 558;
+		xyz.endpoint = "http://www.vendor.example/xyz/xyz2.php";
+		xyz.loaddevice("", gid );
 	}
 }
