@@ -125,20 +125,22 @@ public class boardtests
 	{
 		// mode 1, a reporter: result = arg1; mode 2, a regular block: keeps running twice (gotonext 0), then passes on
 		interpretor ip = system("", "", block(whenrun, 1, 1, "When starts up"), block(scripted + 2, 2, 2, "Wait"),
-			block(setvar, 2, -1, "Set ", "v", " to value ", ""), block(scripted + 1, 3, -1, "7"));
-		iscratch._iSi set = ip.myiS._iSis[2];
-		set.valuesblock[3] = 3;
+			block(0x0FFF0003, 2, -1, "Print ", ""), block(scripted + 1, 3, -1, "7"));
+		ip.myiS._iSis[2].valuesblock[1] = 3;
+		Text console = ip.gameObject.AddComponent<Text>();
+		ip.GetComponent<msystem>().miniconsole = console;
 		GameObject s = new GameObject("Script");
 		s.transform.SetParent(ip.transform);
 		s.AddComponent<scratchinterface>().scratchblockname =
 			"if gvarp['mode'] == '1':\n\tgvarp['result'] = gvarp['arg1']\nelse:\n\tn = globals().get('n', 0) + 1\n\tgvarp['gotonext'] = '1' if n > 2 else '0'\n";
 		ip.run();
-		for (int i = 0; i < 2; i++)
-			typeof(interpretor).GetMethod("FixedUpdate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ip, null);
+		MethodInfo tick = typeof(interpretor).GetMethod("FixedUpdate", BindingFlags.NonPublic | BindingFlags.Instance);
+		tick.Invoke(ip, null);
+		tick.Invoke(ip, null);
 		Assert.Equal(2, ip.myiS._iSis[1].stat);
-		Assert.Equal(0, ip.myiS._iVis[0].value);
-		typeof(interpretor).GetMethod("FixedUpdate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ip, null);
-		Assert.Equal(7, ip.myiS._iVis[0].value);
+		Assert.Equal("", console.text);
+		tick.Invoke(ip, null);
+		Assert.Equal("7", console.text);
 	}
 
 	[Fact]
