@@ -35,13 +35,6 @@ public class msystem : MonoBehaviour
 	public event msystem_packethandler externgetnetworkpacket;
 	public event msystem_receivehandler externreceivenetworkpacket;
 
-	// Applies a device file from pos (misystems.Update, after a spawn).
-	public bool load( byte[] buff, ref int pos )
-	{
-		// TODO(issue 4)
-		return false;
-	}
-
 	public void reset()
 	{
 		closeminisconsole();
@@ -192,6 +185,16 @@ public class msystem : MonoBehaviour
 				pos += len;
 				h( b );
 			}
+		}
+	}
+
+	// The engine's click on the system: it becomes the selection when the player may select it.
+	void OnMouseDown()
+	{
+		if( playercanselect )
+		{
+			mirandamain.selectedObjects.Clear();
+			mirandamain.selectedObjects.Add( gameObject );
 		}
 	}
 }
