@@ -834,7 +834,7 @@ public partial class mirandamain : MonoBehaviour {
 	string pleasedosendrealpython;
 	int _pleasedosendrealpython;
 
-	// The send countdowns: at 0 the program goes to the stored path (one frame draws the message first)
+	// The send countdowns (the message is drawn first): at 0 the program goes to the stored path
 	void Update()
 	{
 		if( _pleasedosendreal > 0 && --_pleasedosendreal == 0 )
