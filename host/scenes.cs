@@ -157,6 +157,8 @@ public partial class host
 		cube cb = b.AddComponent<cube>();
 		cb.bodycolor = button("BodyColor", null, cb.setbodycolor).GetComponent<Image>();
 		b.AddComponent<contactmanager>().collider = col;
+		b.AddComponent<midevice>(); // no board until its devicename is set (Codok, Maqueen)
+		add<scratchinterface>("Script", b); // the Python of its scripted blocks, "" for none
 		part<subbasicwheel>("LeftWheel", b);
 		part<subbasicwheel>("RightWheel", b);
 		part<subsensorline>("RightLineSensor", b);

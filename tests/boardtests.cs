@@ -42,9 +42,7 @@ public class boardtests
 	static mirandamain main()
 	{
 		mirandamain m = new GameObject("Main").AddComponent<mirandamain>();
-		FieldInfo f = typeof(mirandamain).GetField("msgs", BindingFlags.NonPublic | BindingFlags.Instance);
-		if (f.GetValue(m) == null)
-			f.SetValue(m, new string[13]);
+		m.msgdisplay = new GameObject("Message").AddComponent<Text>();
 		return m;
 	}
 
@@ -80,6 +78,7 @@ public class boardtests
 		Assert.StartsWith(asset("mirtopy.bytes"), script);
 		Assert.Contains("\t\tsetspeed(0,50)\n\t\tsetspeed(1,-50)\n", script);
 		Assert.Equal(":00000001FF", hex.Last());
+		Assert.Equal("Envoi vers la carte terminé", m.msgdisplay.text);
 		Assert.False(iseditor.disable);
 		m.sendtoreal();
 		FileBrowser.answer(Path.Combine(dir, "p.py"));
@@ -177,6 +176,7 @@ public class boardtests
 		FileBrowser.answer(Path.Combine(dir, "long.hex"));
 		frames(m);
 		Assert.False(File.Exists(Path.Combine(dir, "long.hex")));
+		Assert.Equal("Erreur à l'envoi vers la carte\n!Code too long", m.msgdisplay.text);
 		// Python to C is refused: nothing written
 		system("", "Mbot");
 		mirandamain.inpythonedit = true;
@@ -187,6 +187,7 @@ public class boardtests
 		Environment.SetEnvironmentVariable("HOME", home);
 		mirandamain.inpythonedit = false;
 		Assert.False(File.Exists(Path.Combine(dir, "Downloads", "mirandatoarduino.c")));
+		Assert.Equal("Erreur à l'envoi vers la carte\nPython to C conversion is not available", m.msgdisplay.text);
 		Assert.False(iseditor.disable);
 	}
 }
