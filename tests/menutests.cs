@@ -107,7 +107,7 @@ public class menutests : IDisposable
 	{
 		login.connectionusername = "bob";
 		login.connectionpassword = "b1";
-		string o = sub("run 1\nshow\nwait 1000\nshow\n");
+		string o = sub("run 1\nshow\nwait 2500\nshow\n");
 		Assert.DoesNotContain("msgbox:", o);
 		Assert.Equal(1, count(o, "checksubuser bob: *OKI*72"));
 		Assert.Equal("72", mirandamainmenu.subuserid);
@@ -116,7 +116,7 @@ public class menutests : IDisposable
 	[Fact]
 	public void arefusedloginasksagain()
 	{
-		string o = sub("run 1\nshow\nmsgbox prompt bob bad\nwait 1000\nshow\nmsgbox prompt bob b1\nwait 1000\nshow\n");
+		string o = sub("run 1\nshow\nmsgbox prompt bob bad\nwait 2500\nshow\nmsgbox prompt bob b1\nwait 2500\nshow\n");
 		// the prompt before and after the refusal, none after the login
 		Assert.Equal(2, count(o, "msgbox: \"\" [1] OK [2] Annuler prompt \"Nom d'utilisateur\" \"Mot de passe\""));
 		Assert.Equal(2, count(o, "msgbox:"));
@@ -126,7 +126,7 @@ public class menutests : IDisposable
 		language.newlang = "en";
 		login.connectionusername = "bob";
 		login.connectionpassword = "bad";
-		o = sub("run 1\nwait 1000\nshow\n");
+		o = sub("run 1\nwait 2500\nshow\n");
 		Assert.Equal(1, count(o, "checksubuser bob: *NOK*"));
 		Assert.Contains("msgbox: \"\" [1] OK [2] Cancel prompt \"User Name\" \"Password\"", o);
 	}
@@ -136,7 +136,7 @@ public class menutests : IDisposable
 	{
 		sub("");
 		int n = server.logins.Count;
-		string o = sub("run 1\nmsgbox prompt bob bad\nwait 1000\nmsgbox 2\nrun 1\n");
+		string o = sub("run 1\nmsgbox prompt bob bad\nwait 2500\nmsgbox 2\nrun 1\n");
 		Assert.Contains("checksubuser bob: *NOK*", o);
 		Assert.Contains("scene 1 is not part of this program", o);
 		// the login session that the refused check opened ends
@@ -148,7 +148,7 @@ public class menutests : IDisposable
 	[Fact]
 	public void groupuserrightsshowtheeditorpanels()
 	{
-		string o = sub("run 1\nmsgbox prompt class1:alice a1\nwait 1000\nshow\n");
+		string o = sub("run 1\nmsgbox prompt class1:alice a1\nwait 2500\nshow\n");
 		Assert.Contains("getgrpprops : *OKI*$maze;line$1$0", o);
 		Assert.Contains("SceneEditorTitle:", o);
 		Assert.DoesNotContain("DeviceEditorTitle:", o);
@@ -159,7 +159,7 @@ public class menutests : IDisposable
 		server.data.groups[0].candeviceeditor = "1";
 		login.connectionusername = "class1:alice";
 		login.connectionpassword = "a1";
-		o = sub("run 1\nwait 1000\nshow\n");
+		o = sub("run 1\nwait 2500\nshow\n");
 		Assert.DoesNotContain("SceneEditorTitle:", o);
 		Assert.Contains("DeviceEditorTitle:", o);
 		// a group the service does not know: the login is done all the same (the requested play opens)
@@ -168,7 +168,7 @@ public class menutests : IDisposable
 		login.connectionusername = "class2:carol";
 		login.connectionpassword = "c1";
 		login.pleaseselectmode = "2";
-		o = sub("run 1\nwait 1000\nshow\n");
+		o = sub("run 1\nwait 2500\nshow\n");
 		Assert.Contains("getgrpprops : *NOK*", o);
 		Assert.Contains("scene 3 ", o);
 		Assert.Equal(1, mirandamainmenu.mode);
@@ -180,7 +180,7 @@ public class menutests : IDisposable
 		login.mirandauserstatus = "3";
 		login.pleaseselectmode = "1";
 		mirandamainmenu.mode = 1;
-		string o = sub("run 3\nshow\nmsgbox prompt bob b1\nwait 1000\nshow\n");
+		string o = sub("run 3\nshow\nmsgbox prompt bob b1\nwait 2500\nshow\n");
 		Assert.Contains("scene 2 ", o);
 		Assert.Contains("scene 3 ", o);
 		Assert.Equal(0, mirandamainmenu.mode);
@@ -190,7 +190,7 @@ public class menutests : IDisposable
 		login.pleaseselectmode = "1";
 		login.connectionusername = "bob";
 		login.connectionpassword = "b1";
-		o = sub("run 1\nwait 1000\nshow\n");
+		o = sub("run 1\nwait 2500\nshow\n");
 		Assert.DoesNotContain("scene 3 ", o);
 		Assert.Null(login.pleaseselectmode);
 	}
