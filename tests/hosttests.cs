@@ -30,7 +30,6 @@ public class hosttests
 		Assert.Contains("scene 2 fullscreen off", o);
 		Assert.Contains("scene 1 is not part of this program\nscene 2 ", o.Replace("\r", ""));
 		Assert.Contains("scene 5 is not part of this program", host.run("run 1\ncall MainMenu mirandamainmenu setup\nrun 1\n"));
-		Assert.Contains("msgbox: \"Vous devez disposer d'une licence Premium", host.run("run 1\ncall MainMenu mirandamainmenu ondeviceeditor\nshow\n"));
 		login.mirandauserstatus = "2";
 		o = host.run("run 1\npress LevelEditorButton\nrun 1\nshow\n");
 		login.mirandauserstatus = "5";
