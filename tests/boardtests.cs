@@ -70,14 +70,19 @@ public class boardtests
 		FileBrowser.answer(Path.Combine(dir, "p.hex"));
 		frames(m);
 		string[] hex = File.ReadAllLines(Path.Combine(dir, "p.hex"));
-		Assert.Equal(":020000040003F7", hex[0]);
-		Assert.StartsWith(":10E00000", hex[1]);
-		byte[] data = hex.Skip(1).TakeWhile(l => l.StartsWith(":10")).SelectMany(l => Convert.FromHexString(l.Substring(9, 32))).ToArray();
+		// the runtime (its records up to the 0x30000 segment), the script at 0x3E000, the closing records
+		string[] fw = asset("mpfw.bytes").Split('\n', StringSplitOptions.RemoveEmptyEntries);
+		Assert.Equal(new[] { ":020000040000FA", ":1000000000400020D9CC010015CD010017CD010022" }, hex.Take(2));
+		Assert.Equal(fw, hex.Take(fw.Length));
+		Assert.Equal(":020000040003F7", fw.Last(l => l.StartsWith(":02000004")));
+		Assert.StartsWith(":10E00000", hex[fw.Length]);
+		byte[] data = hex.Skip(fw.Length).TakeWhile(l => l.StartsWith(":10")).SelectMany(l => Convert.FromHexString(l.Substring(9, 32))).ToArray();
 		Assert.Equal("MP", Encoding.ASCII.GetString(data, 0, 2));
 		string script = Encoding.ASCII.GetString(data, 4, data[2] + 256 * data[3]);
 		Assert.StartsWith(asset("mirtopy.bytes"), script);
 		Assert.Contains("\t\tsetspeed(0,50)\n\t\tsetspeed(1,-50)\n", script);
-		Assert.Equal(":00000001FF", hex.Last());
+		Assert.Equal(new[] { ":020000041000EA", ":1010C0007CB0EE17FFFFFFFF0A0000000000E30006", ":0C10D000FFFFFFFF2D6D0300000000007B", ":0400000500018E2147", ":00000001FF" }, hex.TakeLast(5));
+		Assert.Equal(fw.Length + data.Length / 16 + 5, hex.Length);
 		Assert.Equal("Envoi vers la carte terminé", m.msgdisplay.text);
 		Assert.False(iseditor.disable);
 		m.sendtoreal();
