@@ -607,6 +607,8 @@ public partial class mirandamain : MonoBehaviour {
 	// Interaction flags, counters and editor state read or set by other classes
 	public static bool pleaseenableinteract;
 	public static bool pleasedisableinteract;
+	// Scene interaction (a click selects a system) is off between the two requests
+	public static bool interactoff;
 	public static int scratchcycles;
 	public static int pleaserefreshpanelobject;
 	public static bool inpythonedit;
@@ -793,6 +795,8 @@ public partial class mirandamain : MonoBehaviour {
 	/// </summary>
 	void Start()
 	{
+		playermode = mirandamainmenu.mode == 1;
+		interactoff = pleasedisableinteract = pleaseenableinteract = false;
 		StartCoroutine( loaddefered() );
 		if( mirandamainmenu.mode == 1 && !string.IsNullOrEmpty( mirandamainmenu.multiusercode ) )
 		{
@@ -1024,9 +1028,15 @@ public partial class mirandamain : MonoBehaviour {
 	string pleasedosendrealpython;
 	int _pleasedosendrealpython;
 
-	// The send countdowns (the message is drawn first): at 0 the program goes to the stored path
+	// The interaction requests are taken; the send countdowns (the message is drawn first): at 0 the
+	// program goes to the stored path
 	void Update()
 	{
+		if( pleasedisableinteract )
+			interactoff = true;
+		if( pleaseenableinteract )
+			interactoff = false;
+		pleasedisableinteract = pleaseenableinteract = false;
 		if( _pleasedosendreal > 0 && --_pleasedosendreal == 0 )
 			StartCoroutine( sendreal( pleasedosendreal, false ) );
 		if( _pleasedosendrealpython > 0 && --_pleasedosendrealpython == 0 )

@@ -37,8 +37,24 @@ namespace UnityEngine.UI
 
 	public class Slider : MonoBehaviour
 	{
-		public float value, minValue, maxValue = 1f;
+		public float minValue, maxValue = 1f;
 		public UnityEvent<float> onValueChanged = new UnityEvent<float>();
+		float v;
+
+		// kept within its range; a change fires onValueChanged, as the engine's does
+		public float value
+		{
+			get => v;
+			set
+			{
+				float n = System.Math.Min(System.Math.Max(value, minValue), maxValue);
+				if (n != v)
+				{
+					v = n;
+					onValueChanged.Invoke(n);
+				}
+			}
+		}
 	}
 }
 

@@ -51,10 +51,12 @@ public class screentests
 		Assert.Equal(0.12f, mm.split.value);
 		Assert.False(mm.autosplit);
 		Assert.False((bool)get(mm, "splithasbeenchangedmanually"));
+		mm.split.value = 0.3f;
+		Assert.True((bool)get(mm, "splithasbeenchangedmanually"));
 	}
 
 	[Fact]
-	public void splitmovesdownonlyinplayermodeandahandmovecounts()
+	public void splitmovesdownonlyinplayermode()
 	{
 		mm.split.value = 0.5f;
 		mm.autosplit = true;
@@ -64,8 +66,6 @@ public class screentests
 		mm.playermode = true;
 		step(3);
 		Assert.Equal(0.42f, mm.split.value);
-		mm.split.onValueChanged.Invoke(0.3f);
-		Assert.True((bool)get(mm, "splithasbeenchangedmanually"));
 	}
 
 	[Fact]
@@ -131,7 +131,7 @@ public class screentests
 	[Fact]
 	public void splitandmessagerunfromthestart()
 	{
-		string o = host.run("run 1\npress PlayButton\nrun 1\nset Main mirandamain playermode true\nset Main mirandamain setsplitgoal 0.3\n" +
+		string o = host.run("run 1\npress PlayButton\nrun 1\nset Main mirandamain setsplitgoal 0.3\n" +
 			"set Main mirandamain autosplit true\nrun 10\ncall Main mirandamain showmsg Chargé 0.05 \"\"\nrun 1\nshow\nwait 100\nshow\n");
 		Assert.Contains("Split: Slider 0.3", o);
 		Assert.Equal(2, o.Split("Message: Text \"Chargé\"").Length);
