@@ -153,7 +153,9 @@ public partial class host
 		interpretor ip = b.AddComponent<interpretor>();
 		ip.IPY = py;
 		ip.debugtxt = text("DebugText", null, "");
-		iseditor.console = text("EditorConsole", null, "");
+		iseditor ed = add<iseditor>("Editor");
+		ed.editorconsole = text("EditorConsole", null, "");
+		button("PythonEditorButton", null, ed.onpythoneditor);
 		cube cb = b.AddComponent<cube>();
 		cb.bodycolor = button("BodyColor", null, cb.setbodycolor).GetComponent<Image>();
 		b.AddComponent<contactmanager>().collider = col;
@@ -168,6 +170,7 @@ public partial class host
 		part<subledrgb>("RightLed", b).gameObject.AddComponent<Renderer>();
 		part<subledrgb>("LeftLed", b).gameObject.AddComponent<Renderer>();
 		part<sounds>("Buzzer", b);
+		go("(vup#1)mBot.a", b).AddComponent<msubsystem>(); // its body, as collisiondetection names it
 	}
 
 	static T part<T>(string name, GameObject system) where T : Component

@@ -14,8 +14,21 @@ public class iseditor : MonoBehaviour
 	// The editor console: its last lines, also shown in console when one is wired.
 	public static List<string> lines = new List<string>();
 	public static Text console;
+	// The console of this scene, wired as the inspector does
+	public Text editorconsole;
 
 	static string[] langs = { "fr", "en", "cn", "sp", "cl", "cr", "pt" };
+
+	void Start()
+	{
+		console = editorconsole;
+	}
+
+	// The switch between the block and the Python editor
+	public void onpythoneditor()
+	{
+		mirandamain.inpythonedit = !mirandamain.inpythonedit;
+	}
 
 	public static void cout( string text )
 	{

@@ -188,10 +188,11 @@ public class msystem : MonoBehaviour
 		}
 	}
 
-	// The engine's click on the system: it becomes the selection when the player may select it.
+	// The engine's click on the system: it becomes the selection when the player may select it
+	// and the scene takes clicks.
 	void OnMouseDown()
 	{
-		if( playercanselect )
+		if( playercanselect && !mirandamain.interactoff )
 		{
 			mirandamain.selectedObjects.Clear();
 			mirandamain.selectedObjects.Add( gameObject );

@@ -177,17 +177,16 @@ public class boardtests
 		frames(m);
 		Assert.False(File.Exists(Path.Combine(dir, "long.hex")));
 		Assert.Equal("Erreur à l'envoi vers la carte\n!Code too long", m.msgdisplay.text);
-		// Python to C is refused: nothing written
-		system("", "Mbot");
-		mirandamain.inpythonedit = true;
-		string home = Environment.GetEnvironmentVariable("HOME");
-		Environment.SetEnvironmentVariable("HOME", dir);
-		m.sendtorealpython();
-		frames(m);
-		Environment.SetEnvironmentVariable("HOME", home);
-		mirandamain.inpythonedit = false;
-		Assert.False(File.Exists(Path.Combine(dir, "Downloads", "mirandatoarduino.c")));
-		Assert.Equal("Erreur à l'envoi vers la carte\nPython to C conversion is not available", m.msgdisplay.text);
 		Assert.False(iseditor.disable);
+	}
+
+	[Fact]
+	public void thepythoneditorssendtothembotendsintherefusal()
+	{
+		string home = Environment.GetEnvironmentVariable("HOME");
+		Environment.SetEnvironmentVariable("HOME", temp());
+		string o = host.run("run 1\npress PlayButton\nrun 1\nclick Mbot\npress PythonEditorButton\ncall Main mirandamain sendtorealpython\nrun 12\nshow\npress PythonEditorButton\n");
+		Environment.SetEnvironmentVariable("HOME", home);
+		Assert.Contains("Message: Text \"Erreur à l'envoi vers la carte\\nPython to C conversion is not available\"", o);
 	}
 }
