@@ -254,6 +254,11 @@ public partial class host
 				case "physics":
 					Physics.autoSimulation = a[1] == "on";
 					break;
+				case "lang":
+					// the login page's part: the language chosen, then the menu
+					language.newlang = a[1];
+					load(menuscene);
+					break;
 				default:
 					Console.WriteLine("? unknown command " + a[0]);
 					break;
@@ -321,6 +326,7 @@ public partial class host
 						subledrgb d => "Led " + rgba(d.GetComponent<Renderer>().material.color),
 						contactmanager cm => "Contacts entered " + cm.entered.Count + " incontact " + cm.incontact.Count,
 						collisiondetection cd => "Collision " + cd.collision,
+						inspectorgroup ig => "Group " + (ig.opened ? "open" : "closed") + ", button turned " + vec(ig.openclose.transform.rotation.eulerAngles),
 						msystem ms => "System at " + vec(ms.transform.position) + " turned " + vec(ms.transform.rotation.eulerAngles),
 						_ => null
 					};

@@ -230,6 +230,12 @@ public class uitests : IDisposable
 	}
 
 	[Fact]
+	public void themenuisinenglishafterlangen()
+	{
+		Assert.Contains("CodeLabel: Text \"Multi users simulation code\"", host.run("run 1\nlang en\nrun 1\nshow\n"));
+	}
+
+	[Fact]
 	public void helpandtooltiprunfromthestart()
 	{
 		string o = host.run("run 1\npress HelpButton\npress ManualButton\nshow\nmousepos 300 500\nenter PlayButton\nwait 600\nshow\n");
