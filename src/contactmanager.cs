@@ -13,7 +13,7 @@ public class contactmanager : MonoBehaviour
 	public Collider collider;
 	
 	// Start is called before the first frame update
-	void Start()
+	protected void Start()
     {
 		// A part reaches its system through the msubsystem parents.
 		GameObject o = gameObject;

@@ -14,7 +14,7 @@ public class interptests
 	const uint HAT = 0x06000001, KEYDOWN = 0x06000002, KEYUP = 0x06000003, WAIT = 0x07000001, FOREVER = 0x07000002,
 		IF = 0x07000003, IFELSE = 0x07000004, UNTIL = 0x07000006, REPEAT = 0x07000007, PLUS = 0x08000002, MINUS = 0x08000003,
 		TIMES = 0x08000004, DIV = 0x08000005, LT = 0x08000006, EQ = 0x08000007, GT = 0x08000008, AND = 0x08000009, OR = 0x0800000a,
-		NOT = 0x0800000b, SET = 0x10000000, VAR = 0x10000001, PRINT = 0x03000001, MOTORS = 0x0E000008;
+		NOT = 0x0800000b, SET = 0x10000000, VAR = 0x10000001, PRINT = 0x03000001, MOTORS = 0x0E000008, DIST = 0x0E000000, CONSOLE = 0x0FFF0001, SAY = 0x0FFF0003;
 
 	GameObject go;
 	interpretor it;
@@ -317,5 +317,36 @@ public class interptests
 		string py = it.exportmicrobit( 1 );
 		Assert.Contains( "((1+2)*3)", py );
 		Assert.Contains( "(not ((1<2) and (1>2)))", py );
+	}
+
+	// The program built here, from the start: a click on the robot, the import of its .ics file, run; then the commands.
+	string start( string commands )
+	{
+		string ics = Path.GetTempFileName() + ".ics";
+		File.WriteAllBytes( ics, mirandamain.programtobytes( it.myiS ) );
+		return host.run( "run 1\npress PlayButton\nrun 2\nclick Mbot\ncall Main mirandamain importscratchprog\nfile " + ics + "\ncall Mbot interpretor run\n" + commands );
+	}
+	int say( int a, string t ) => seq( a, b( SAY, 2, "Print {V}", t ) );
+
+	[Fact]
+	public void motorsandledsfromaprogram()
+	{
+		int m = seq( seq( hat(), b( CONSOLE, 2, "Open console" ) ), b( MOTORS, 2, "Right mot. {V:100}% and Left. mot. {V:100}%", "50", "40" ) );
+		say( seq( m, b( MOTORS + 1, 2, "Right led R{V:100}% G{V:0}% B{V:0}%", "100", "50", "0" ) ), "\"ok\"" );
+		string o = start( "run 2\nshow\n" );
+		Assert.Contains( "LeftWheel: Wheel gm 102\nRightWheel: Wheel gm 127\n", o );
+		Assert.Contains( "RightLed: Led 255,127,0,255", o );
+		Assert.Contains( "MiniConsole: Text \"ok\"", o );
+	}
+
+	[Fact]
+	public void distanceandlinesensorreporters()
+	{
+		Func<int, uint, int> rep = ( a, id ) => slot( say( a, "" ), 1, b( id, id == DIST ? 3 : 4, "sensor" ) );
+		int w = slot( seq( rep( rep( seq( hat(), b( CONSOLE, 2, "Open console" ) ), DIST ), DIST + 1 ), b( WAIT + 4, 2, "Wait until {B}", "" ) ), 1, b( DIST + 1, 4, "sensor" ) );
+		rep( rep( w, DIST ), DIST + 1 );
+		string o = start( "set KeyStats Transform position 2,0,0\ntouch DistanceSensor KeyStats\ntouch RightLineSensor KeyStats\nrun 2\n" +
+			"part DistanceSensor KeyStats\npart RightLineSensor KeyStats\nrun 2\nshow\n" );
+		Assert.Contains( "MiniConsole: Text \"200.0000\\n0.0000\\n400.0000\\n1.0000\"", o );
 	}
 }
