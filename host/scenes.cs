@@ -154,6 +154,9 @@ public partial class host
 		ip.IPY = py;
 		ip.debugtxt = text("DebugText", null, "");
 		iseditor.console = text("EditorConsole", null, "");
+		iseditor ed = add<iseditor>("Editor");
+		button("PauseButton", null, ed.onpause);
+		button("StepButton", null, ed.onstep);
 		cube cb = b.AddComponent<cube>();
 		cb.bodycolor = button("BodyColor", null, cb.setbodycolor).GetComponent<Image>();
 		b.AddComponent<contactmanager>().collider = col;

@@ -1451,9 +1451,25 @@ public class interpretor : MonoBehaviour
 
     			myiS.step = 0;
 
+				if (debugtxt)
+					debugtxt.text = debuginfos();
+
         	}
 		}
     }
+
+	// The debug info of the program's blocks, one "block: info" line each.
+	string debuginfos()
+	{
+		string r = "";
+		for (int pos = 0; pos < myiS._iSis.Count; pos++)
+		{
+			string info = is_getdebuginfo(ref myiS._iSis, ref myiS._iVis, pos);
+			if (info.Length > 0)
+				r += string.Concat(myiS._iSis[pos].values).Trim() + ": " + info + "\n";
+		}
+		return r;
+	}
 
     public bool isrunning()
     {
@@ -1508,6 +1524,9 @@ public class interpretor : MonoBehaviour
             context.progmondechange(false);
 
         myiS.runing =0;
+
+		if (debugtxt)
+			debugtxt.text = "";
     }
 
     string randomstring()

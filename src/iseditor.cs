@@ -4,7 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The Scratch block editor: its output console, its input lock and the option fix-up of a program.
+/// The Scratch block editor: its output console, its input lock, the option fix-up of a program, its pause and step
+/// buttons.
 /// </summary>
 public class iseditor : MonoBehaviour
 {
@@ -78,6 +79,31 @@ public class iseditor : MonoBehaviour
 				break;
 			}
 		}
+	}
+
+	// The pause button: pauses the selected system's running program, or resumes it.
+	public void onpause()
+	{
+		interpretor it = selected();
+		if( it )
+		{
+			it.myiS.pause = it.isrunning() && it.myiS.pause == 0 ? 1 : 0;
+		}
+	}
+
+	// The step button: one tick of the selected system's paused program.
+	public void onstep()
+	{
+		interpretor it = selected();
+		if( it && it.myiS.pause != 0 )
+		{
+			it.myiS.step = 1;
+		}
+	}
+
+	static interpretor selected()
+	{
+		return mirandamain.selectedObjects.Count == 1 ? mirandamain.selectedObjects[0].GetComponent<interpretor>() : null;
 	}
 
 	static string[] rows( string cell )

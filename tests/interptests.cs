@@ -349,4 +349,22 @@ public class interptests
 			"part DistanceSensor KeyStats\npart RightLineSensor KeyStats\nrun 2\nshow\n" );
 		Assert.Contains( "MiniConsole: Text \"200.0000\\n0.0000\\n400.0000\\n1.0000\"", o );
 	}
+
+	[Fact]
+	public void debugtextofrepeatandwait()
+	{
+		int r = seq( seq( hat(), b( SET, 2, "Set {V} to value {V}", "v", "3" ) ), b( REPEAT, 7, "Repeat {V} times{2:^}", "2" ) );
+		seq( r, b( WAIT, 2, "Wait {V} seconds", "1" ), 2 );
+		string o = start( "wait 100\nshow\ncall Mbot interpretor stop\nshow\n" );
+		Assert.Matches( "DebugText: Text \"Set v to value 3: 3\\\\nRepeat 2 times: 1\\\\nWait 1 seconds: 0[.,][0-9]{2} s", o );
+		Assert.Contains( "DebugText: Text \"\"", o );
+	}
+
+	[Fact]
+	public void pausestepandresume()
+	{
+		seq( seq( seq( hat(), b( CONSOLE, 2, "Open console" ) ), b( FOREVER, 8, "Forever{2:^}" ) ), b( SAY, 2, "Print {V}", "x" ), 2 );
+		string o = start( "run 2\npress PauseButton\nrun 3\nshow\npress StepButton\nrun 3\nshow\npress PauseButton\nrun 2\nshow\n" );
+		Assert.Equal( new[] { 2, 3, 5 }, Regex.Matches( o, "MiniConsole: Text \"(.*)\"" ).Select( m => m.Groups[1].Value.Split( "\\n" ).Length ) );
+	}
 }
