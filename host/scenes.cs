@@ -156,6 +156,8 @@ public partial class host
 		iseditor ed = add<iseditor>("Editor");
 		ed.editorconsole = text("EditorConsole", null, "");
 		button("PythonEditorButton", null, ed.onpythoneditor);
+		button("PauseButton", null, ed.onpause);
+		button("StepButton", null, ed.onstep);
 		cube cb = b.AddComponent<cube>();
 		cb.bodycolor = button("BodyColor", null, cb.setbodycolor).GetComponent<Image>();
 		b.AddComponent<contactmanager>().collider = col;
