@@ -251,6 +251,12 @@ public partial class host
 					if (!done)
 						Console.WriteLine("? no colour picker");
 					break;
+				case "spawn":
+					// the level-design asset places a catalogue entry: an instance of its prefab, handed to misystems
+					RLD.RTPrefab pf = misystems.prefabs?.FirstOrDefault(x => x.UnityPrefab.name == a[1]) ?? throw new Exception(a[1] + " is not in the catalogue");
+					GameObject si = UnityEngine.Object.Instantiate(pf.UnityPrefab);
+					prog(() => UnityEngine.Object.FindObjectsOfType<misystems>()[0].spawn(si), "misystems.spawn");
+					break;
 				case "physics":
 					Physics.autoSimulation = a[1] == "on";
 					break;
@@ -327,6 +333,9 @@ public partial class host
 					if (s != null)
 						Console.WriteLine(g.name + ": " + s);
 				}
+		if (scene == simulationscene)
+			for (int i = 0; i < (misystems.prefabs?.Length ?? 0); i++)
+				Console.WriteLine("catalogue: " + misystems.prefabs[i].UnityPrefab.name + " (" + misystems.catnames[i] + ")");
 		EasyMessageBox m = EasyMessageBox.current;
 		if (m != null)
 			Console.WriteLine("msgbox: " + q(m.message) + " [1] " + (m.btn1Text ?? "OK") + (m.btn2Text != null ? " [2] " + m.btn2Text : "") + (m.input1Caption != null ? " prompt " + q(m.input1Caption) + " " + q(m.input2Caption) : ""));

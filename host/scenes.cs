@@ -136,7 +136,7 @@ public partial class host
 		add<gateway>("Gateway");
 		internaltools it = add<internaltools>("InternalTools");
 		it.xyz = add<xyz>("InternalToolsXyz"); // its own: doit rewrites the endpoint
-		it.bdoit = button("DoItButton", null, it.doit, false);
+		it.bdoit = button("DoItButton", null, it.doit);
 		add<collisiondetection>("CollisionDetection").gameObject.AddComponent<Collider>();
 		add<devicecache>("DeviceCache");
 

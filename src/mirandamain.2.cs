@@ -342,6 +342,8 @@ public class misystems : MonoBehaviour
         ids = new List<string>();
         userids = new List<string>();
         catnames = new List<string>();
+        // The catalogue of the signed-in user, with the shared devices.
+        load(login.mirandauserid);
     }
 
     public int load(string user)
@@ -365,6 +367,12 @@ public class misystems : MonoBehaviour
         {
             if (prefabs[i].UnityPrefab.name == ss)
             {
+                // The instance becomes a system of the scene, named after the device; its file is loaded into it (Update).
+                if (!o.GetComponent<msystem>())
+                {
+                    msystem m = o.AddComponent<msystem>();
+                    m.displayname = m.internalname = ss;
+                }
                 xyz.loaddevice(ss, -1);
                 lastspawned = o;
                 return 0;

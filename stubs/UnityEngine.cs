@@ -34,6 +34,30 @@ namespace UnityEngine
 
 		// components of T on active objects, in creation order
 		public static T[] FindObjectsOfType<T>() where T : Object => GameObject.find<T>(true);
+
+		// a copy of o at the root, named "<name>(Clone)": its pose, its components' fields and its children
+		public static GameObject Instantiate(GameObject o)
+		{
+			GameObject g = copy(o);
+			g.name = o.name + "(Clone)";
+			return g;
+		}
+
+		static GameObject copy(GameObject o)
+		{
+			GameObject g = new GameObject(o.name) { activeSelf = o.activeSelf };
+			g.transform.position = o.transform.position;
+			g.transform.rotation = o.transform.rotation;
+			for (int i = 1; i < o.components.Count; i++)
+			{
+				Component c = (Component)o.components[i].MemberwiseClone();
+				c.gameObject = g;
+				g.components.Add(c);
+			}
+			foreach (Transform t in o.transform.children)
+				copy(t.gameObject).transform.SetParent(g.transform);
+			return g;
+		}
 	}
 
 	public class GameObject : Object

@@ -155,8 +155,8 @@ public class menutests : IDisposable
 		Assert.DoesNotContain("msgbox:", o);
 		Assert.Equal("71", mirandamainmenu.subuserid);
 		Assert.Equal("maze;line", mirandamainmenu.subuservisiblescenes);
-		server.data.groups[0].caneditor = "0";
-		server.data.groups[0].candeviceeditor = "1";
+		server.store("/xyz/xyz.php").groups[0].caneditor = "0";
+		server.store("/xyz/xyz.php").groups[0].candeviceeditor = "1";
 		login.connectionusername = "class1:alice";
 		login.connectionpassword = "a1";
 		o = sub("run 1\nwait 2500\nshow\n");
@@ -164,7 +164,7 @@ public class menutests : IDisposable
 		Assert.Contains("DeviceEditorTitle:", o);
 		// a group the service does not know: the login is done all the same (the requested play opens)
 		mirandamainmenu.mode = 0;
-		server.data.subusers.Add(new server.subuser { mainuserid = "7", name = "class2:carol", password = "c1", id = "73" });
+		server.store("/xyz/xyz.php").subusers.Add(new server.subuser { mainuserid = "7", name = "class2:carol", password = "c1", id = "73" });
 		login.connectionusername = "class2:carol";
 		login.connectionpassword = "c1";
 		login.pleaseselectmode = "2";

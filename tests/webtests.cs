@@ -72,7 +72,7 @@ public class webtests : IDisposable
 		o.AddComponent<msystem>();
 		Assert.Equal(0, ms.spawn(o));
 		until(() => x.phase19 == 4);
-		Assert.Equal("gripper", Encoding.ASCII.GetString(x.data19, 4, 7));
+		Assert.Equal(new byte[] { 4, 0, 0, 0, 64, 64, 64, 255 }, x.data19);
 		msg(ms, "Update");
 		Assert.Equal(0, x.phase19);
 		Assert.Null(ms.lastspawned);
@@ -88,7 +88,7 @@ public class webtests : IDisposable
 		HttpClient.DefaultProxy = new WebProxy(app.Urls.First());
 		try
 		{
-			server.data.devices[1].locked = true;
+			server.store("/xyz/xyz22.php").devices[1].locked = true;
 			internaltools it = new GameObject("tools").AddComponent<internaltools>();
 			it.xyz = x;
 			it.doit();
@@ -98,13 +98,46 @@ public class webtests : IDisposable
 				if (x.phase18 == 3 && ups.Count < 9)
 				{
 					ups.Add(get(it, "gid") + x.answer18);
-					if (ups.Count == 3) server.data.devices[1].locked = false;
+					if (ups.Count == 3) server.store("/xyz/xyz22.php").devices[1].locked = false;
 				}
 				msg(it, "Update");
 				return (int)get(it, "gid") == 1000 && x.phase19 == 0;
 			});
-			Assert.Equal(new[] { "558*OKI1*", "559*NO1*", "559*NO1*", "559*OKI1*" }, ups);
-			Assert.Equal("AQAAAGdyaXBwZXI=", server.data.devices[1].blob);
+			Assert.Equal(new[] { "558*OKI1*", "559*NO1*", "559*NO1*", "559*OKI1*", "560*OKI1*" }, ups);
+		}
+		finally { HttpClient.DefaultProxy = old; }
+	}
+
+	// the simulation from the start, its client pointed at this service
+	string sim(string commands) => host.run("run 1\npress PlayButton\nrun 1\nset xyz xyz endpoint " + app.Urls.First() + "/xyz/xyz.php\nwait 1500\n" + commands);
+
+	[Fact]
+	public void thesimulationstartshowsthesharedcatalogue()
+	{
+		string o = sim("show\n");
+		Assert.Contains("catalogue: gripper (Arms)", o);
+		Assert.DoesNotContain("catalogue: ledstrip", o);
+	}
+
+	[Fact]
+	public void aspawnedcataloguedeviceisasystem()
+	{
+		string o = sim("spawn ledstrip\nspawn gripper\nwait 1500\nshow\n");
+		Assert.Contains("? ledstrip is not in the catalogue", o);
+		Assert.Contains("loaddevice -1gripper: 8 bytes", o);
+		Assert.Contains("gripper(Clone): System at 0,0,0", o);
+	}
+
+	[Fact]
+	public void doitcopiesadevicetotheotheraddress()
+	{
+		IWebProxy old = HttpClient.DefaultProxy;
+		HttpClient.DefaultProxy = new WebProxy(app.Urls.First());
+		try
+		{
+			Assert.DoesNotContain(server.store("/xyz/xyz22.php").devices, d => d.id == 560);
+			Assert.Contains("sent ok #560", host.run("run 1\npress PlayButton\nrun 2\npress DoItButton\nwait 2500\n"));
+			Assert.Equal("BAAAAACA//8=", server.store("/xyz/xyz22.php").devices.Single(d => d.id == 560).blob);
 		}
 		finally { HttpClient.DefaultProxy = old; }
 	}

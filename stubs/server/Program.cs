@@ -18,8 +18,8 @@ public class server
 	public class user { public string id, username, password, fullname, status, expiry; }
 	public class subuser { public string mainuserid, name, password, id; }
 	public class group { public string mainuserid, name, visiblescenes, caneditor, candeviceeditor; }
-	// A locked device refuses uploads.
-	public class device { public int id; public string name = "", desc = "", owner = "", category = "", preview = "", blob = ""; public bool shared, locked; }
+	// A locked device refuses uploads; a device with a path is kept in that path's store only.
+	public class device { public int id; public string name = "", desc = "", owner = "", category = "", preview = "", blob = "", path = ""; public bool shared, locked; }
 	public class state { public List<user> users = new(); public List<subuser> subusers = new(); public List<group> groups = new(); public List<device> devices = new(); }
 	// The request's fields; a missing one reads "".
 	public class fields : Dictionary<string, string>
@@ -27,7 +27,11 @@ public class server
 		public new string this[string k] { get => TryGetValue(k, out string v) ? v : ""; set => base[k] = value; }
 	}
 
+	// One store per request path, each filled from data.json (read at the start) on its first request; data is the
+	// store of the request being answered.
 	public static state data;
+	public static Dictionary<string, state> stores = new();
+	static string json;
 	// Login sessions: cookie "sid" -> start; the first request without a known cookie opens one.
 	public static Dictionary<string, DateTime> logins = new();
 
@@ -57,10 +61,8 @@ public class server
 
 	public static WebApplication start(string url)
 	{
-		data = JsonSerializer.Deserialize<state>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")), new JsonSerializerOptions { IncludeFields = true });
-		// a preview stored as "#RRGGBB" is a plain 100x100 image of that colour
-		foreach (device d in data.devices)
-			if (d.preview.StartsWith("#")) d.preview = CompressString.StringCompressor.CompressString(string.Concat(Enumerable.Repeat(d.preview.Substring(1), 10000)));
+		json = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json"));
+		stores.Clear();
 		logins.Clear();
 		sessions.add(ops);
 		WebApplicationBuilder b = WebApplication.CreateBuilder();
@@ -70,6 +72,18 @@ public class server
 		app.Run(answer);
 		app.Start();
 		return app;
+	}
+
+	public static state store(string path)
+	{
+		if (stores.TryGetValue(path, out state s))
+			return s;
+		s = stores[path] = JsonSerializer.Deserialize<state>(json, new JsonSerializerOptions { IncludeFields = true });
+		s.devices.RemoveAll(d => d.path != "" && d.path != path);
+		// a preview stored as "#RRGGBB" is a plain 100x100 image of that colour
+		foreach (device d in s.devices)
+			if (d.preview.StartsWith("#")) d.preview = CompressString.StringCompressor.CompressString(string.Concat(Enumerable.Repeat(d.preview.Substring(1), 10000)));
+		return s;
 	}
 
 	static async Task answer(HttpContext c)
@@ -87,6 +101,7 @@ public class server
 				c.Response.Cookies.Append("sid", sid);
 			}
 			f["sid"] = sid;
+			data = store(c.Request.Path);
 			a = ops.TryGetValue(f["op"], out var h) ? h(f) : "*NOK*unknown op";
 		}
 		Console.WriteLine(f["op"] + " " + f["id"] + f["name"] + f["user"] + ": " + (a is string t ? t[..Math.Min(t.Length, 60)] : a is byte[] d ? d.Length + " bytes" : "404"));
