@@ -303,6 +303,19 @@ public class multitests : IDisposable
 	}
 
 	[Fact]
+	public void asilentguestsslotgoestoanewguest()
+	{
+		// bob is not heard from: the host's heartbeat frees his slot and the relay tells him
+		peer g = hostandjoin();
+		Assert.Equal( 0, BitConverter.ToInt32( g.next( this, CLOSESESSION ), 12 ) );
+		string[] a = post( "op", "joinremotesession", "sessionid", "1", "name", "eve" ).Split( '*' );
+		Assert.Equal( "1", a[2] );
+		peer e = new peer();
+		e.send( OPENCLIENTSESSION, new[] { int.Parse( a[4] ), 1 } );
+		Assert.Equal( 0, BitConverter.ToInt32( e.next( this, OPENCLIENTSESSION ), 12 ) );
+	}
+
+	[Fact]
 	public void alostrelayendsthesession()
 	{
 		peer g = hostandjoin();

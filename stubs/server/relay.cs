@@ -35,6 +35,8 @@ public class relay
 
 	// The relay that the web service names in its join answers: host[:port].
 	public static string address = "127.0.0.1";
+	// The relay of this process, which the web service tells of the guests it drops.
+	public static relay current;
 	public int maxsessions = 100;
 	Dictionary<uint, session> sessions = new Dictionary<uint, session>();
 	uint lastid;
@@ -60,6 +62,7 @@ public class relay
 		} );
 		r.app.StartAsync().Wait();
 		address = port == 80 ? "127.0.0.1" : "127.0.0.1:" + port;
+		current = r;
 		Console.WriteLine( "relay: ws://" + address );
 		return r;
 	}
@@ -227,6 +230,22 @@ public class relay
 			Array.Copy( BitConverter.GetBytes( c.slot ), 0, f, 16, 4 );
 			Array.Copy( BitConverter.GetBytes( 41 ), 0, f, 20, 4 );
 			await send( s.members[0], f );
+		}
+	}
+
+	// The web service freed the slot of session id: its guest is detached and told, as when the host closes the session.
+	public async Task drop( string id, int slot )
+	{
+		conn c = null;
+		lock( sessions )
+		{
+			if( uint.TryParse( id, out uint i ) && sessions.TryGetValue( i, out session s ) && slot < s.members.Length )
+				c = s.members[slot];
+		}
+		if( c != null )
+		{
+			await leave( c, false );
+			await reply( c, CLOSESESSION, 0 );
 		}
 	}
 

@@ -29,7 +29,28 @@ public static class sessions
 
 	static session find( string id )
 	{
+		sweep();
 		return int.TryParse( id, out int i ) && i >= 1 && i <= all.Count ? all[i - 1] : null;
+	}
+
+	// Frees the slots of the guests not heard from, and of every guest of a session closed for its host's silence;
+	// the relay drops them.
+	static void sweep()
+	{
+		foreach( session s in all )
+		{
+			for( int i = 0; i < s.slots.Length; i++ )
+			{
+				slot x = s.slots[i];
+				if( x.occupied && ( DateTime.Now - x.seen > timeout || !open( s ) ) )
+				{
+					x.occupied = false;
+					x.name = "";
+					x.status = "0";
+					_ = relay.current?.drop( s.wss, i + 1 );
+				}
+			}
+		}
 	}
 
 	static bool open( session s )
@@ -63,12 +84,6 @@ public static class sessions
 			s.wss = f["wssessionid"];
 			s.hoststatus = f["status"];
 			s.hostseen = DateTime.Now;
-			foreach( slot x in s.slots.Where( x => x.occupied && DateTime.Now - x.seen > timeout ) )
-			{
-				x.occupied = false;
-				x.name = "";
-				x.status = "0";
-			}
 			return records( s, true );
 		};
 		ops["joinremotesession"] = f =>
