@@ -43,9 +43,10 @@ public class webtests : IDisposable
 	{
 		misystems ms = new GameObject("misystems").AddComponent<misystems>();
 		ms.xyz = x;
-		msg(ms, "Start");
 		MonoSingleton<RTPrefabLibDb>.Get.libs.Clear();
-		ms.load("7");
+		login.mirandauserid = "7";
+		msg(ms, "Start");
+		login.mirandauserid = "";
 		until(() => { msg(ms, "Update"); return misystems.prefabs != null; });
 		return ms;
 	}
@@ -85,7 +86,7 @@ public class webtests : IDisposable
 	{
 		// internaltools posts to the vendor's addresses: the proxy sends them to the stand-in.
 		IWebProxy old = HttpClient.DefaultProxy;
-		HttpClient.DefaultProxy = new WebProxy(app.Urls.First());
+		HttpClient.DefaultProxy = new WebProxy(app.Urls.First()) { BypassProxyOnLocal = true }; // no_proxy=127.0.0.1
 		try
 		{
 			server.store("/xyz/xyz22.php").devices[1].locked = true;
@@ -132,7 +133,7 @@ public class webtests : IDisposable
 	public void doitcopiesadevicetotheotheraddress()
 	{
 		IWebProxy old = HttpClient.DefaultProxy;
-		HttpClient.DefaultProxy = new WebProxy(app.Urls.First());
+		HttpClient.DefaultProxy = new WebProxy(app.Urls.First()) { BypassProxyOnLocal = true }; // no_proxy=127.0.0.1
 		try
 		{
 			Assert.DoesNotContain(server.store("/xyz/xyz22.php").devices, d => d.id == 560);
