@@ -3,12 +3,13 @@ using UnityEngine;
 public class PlayerCamera : MonoBehaviour {
 	
 	/// <summary>
-	/// Reads Camera.main when the field is initialised.
+	/// Reads Camera.main when the component starts.
 	/// </summary>
-	Camera cam = Camera.main;
+	Camera cam;
 
 	// Use this for initialization
 	void Start () {
+		cam = Camera.main;
 		}
 	
 	// Update is called once per frame

@@ -11,6 +11,8 @@ public class contactmanager : MonoBehaviour
 	public List<GameObject> entered = new List<GameObject>();
 	public List<GameObject> incontact = new List<GameObject>();
 	public Collider collider;
+	// The colliders touching now: a system stays in contact while one of its colliders does.
+	List<GameObject> touching = new List<GameObject>();
 	
 	// Start is called before the first frame update
 	protected void Start()
@@ -53,6 +55,7 @@ public class contactmanager : MonoBehaviour
 	{
 		entered = new List<GameObject>();
 		incontact = new List<GameObject>();
+		touching = new List<GameObject>();
 	}
 	
 	void addtolist( ref List<GameObject> l, GameObject o )
@@ -125,11 +128,20 @@ public class contactmanager : MonoBehaviour
 	{
 		addtolist(ref this.entered, other.gameObject );
 		addtolist(ref this.incontact, other.gameObject );
+		touching.Add( other.gameObject );
 	}
 	
 	protected void OnTriggerExit( Collider other )
 	{	
 		// entered is never cleared on exit.
+		touching.Remove( other.gameObject );
 		removefromlist(ref this.incontact, other.gameObject );
+		foreach( GameObject t in touching )
+		{
+			if( t )
+			{
+				addtolist(ref this.incontact, t );
+			}
+		}
 	}
 }

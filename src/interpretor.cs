@@ -116,8 +116,8 @@ public class interpretor : MonoBehaviour
 
 	/// <summary>
 	/// Evaluates a value slot as text. A literal slot returns its raw value text; a variable
-	/// reporter returns its number or string; a join block concatenates slots 0 and 2; any other
-	/// block gives an empty string.
+	/// reporter returns its number or string; an addition block sums two numbers and otherwise
+	/// concatenates slots 0 and 2; any other block gives an empty string.
 	/// </summary>
 	public string computestrvalue(ref iscratch._iS piS, uint pos, uint posvalue)
 	{
@@ -188,7 +188,10 @@ public class interpretor : MonoBehaviour
 		if (typevalueblock == (128 * 1024 * 1024 + 2))
 		{
 			res = computestrvalue(ref piS, (uint)positionblock, 0);
-			res += computestrvalue(ref piS, (uint)positionblock, 2);
+			string res2 = computestrvalue(ref piS, (uint)positionblock, 2);
+			if (isnum(res ?? "") != 0 && isnum(res2 ?? "") != 0)
+				return (computevalue(ref piS, pos, posvalue).ToString());
+			res += res2;
 		}
 
         return (res);
@@ -291,9 +294,9 @@ public class interpretor : MonoBehaviour
 		switch (typevalueblock)
 		{
 			case (uint)128*1024*1024 + 12:
-                // The random range comes from slots 1 and 3; the float result is cut to an
-                // integer, and Random.Range with floats can return the top bound.
-                res = (int)UnityEngine.Random.Range((float)computevalue(ref piS, (uint)positionblock, (uint)1), (float)computevalue(ref piS, (uint)positionblock, (uint)3));
+                // The random range comes from slots 1 and 3, cut to integers; both bounds can
+                // be returned.
+                res = UnityEngine.Random.Range((int)computevalue(ref piS, (uint)positionblock, (uint)1), (int)computevalue(ref piS, (uint)positionblock, (uint)3) + 1);
 				break;
 			case (uint)128*1024*1024 + 2:
 				res = computevalue(ref piS, (uint)positionblock, 0) + computevalue(ref piS, (uint)positionblock, 2);
@@ -2212,36 +2215,35 @@ public class interpretor : MonoBehaviour
                 switch (myiS._iSis[tpos].id)
                 {
                     case (128*1024*1024+12):
-                        result+="random.randomint(";
-                        // Nested values under arithmetic blocks go through the Python generator,
-                        // so a C-only reporter inside them is not produced here.
-                        generatevalue(tpos,1,ref result);
+                        // The core's random(min, max) leaves max out, so the top bound gets 1.
+                        result+="random(";
+                        generatecvalue(tpos,1,ref result);
                         result+=",";
-                        generatevalue(tpos,3,ref result);
-                        result+=")";
+                        generatecvalue(tpos,3,ref result);
+                        result+="+1)";
                         break;
 
                     case (128*1024*1024+2):
-                        generatevalue(tpos,0,ref result);
+                        generatecvalue(tpos,0,ref result);
                         result+="+";
-                        generatevalue(tpos,2,ref result);
+                        generatecvalue(tpos,2,ref result);
                     break;
 
                     case (128*1024*1024+3):
-                        generatevalue(tpos,0,ref result);
+                        generatecvalue(tpos,0,ref result);
                         result+="-";
-                        generatevalue(tpos,2,ref result);
+                        generatecvalue(tpos,2,ref result);
                     break;
                     case (128*1024*1024+4):
-                        generatevalue(tpos,0,ref result);
+                        generatecvalue(tpos,0,ref result);
                         result+="*";
-                        generatevalue(tpos,2,ref result);
+                        generatecvalue(tpos,2,ref result);
                     break;
 
                     case (128*1024*1024+5):
-                        generatevalue(tpos,0,ref result);
+                        generatecvalue(tpos,0,ref result);
                         result+="/";
-                        generatevalue(tpos,2,ref result);
+                        generatecvalue(tpos,2,ref result);
                     break;
 
                     case (224 * 1024 * 1024):

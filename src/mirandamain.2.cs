@@ -451,7 +451,7 @@ public class misystems : MonoBehaviour
                     if (tex)
                     {
                         prefabs[prefabs.Length - 1].PreviewTexture = tex;
-                        prefabs[prefabs.Length - 1].PreviewSprite = Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height), new Vector2(tex.width, tex.height));
+                        prefabs[prefabs.Length - 1].PreviewSprite = Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height), new Vector2(0.5f, 0.5f));
                     }
                     prefabs[prefabs.Length - 1].UnityPrefab = new GameObject(items[0]);
                     if (prefabs[prefabs.Length - 1].UnityPrefab)

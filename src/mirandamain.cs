@@ -94,9 +94,9 @@ public partial class mirandamain : MonoBehaviour {
 					if(pos>=0){
 						string code = myremoteclientms [i].displayname.Substring (pos + 8);
 						int j = 0;
-						// The digit scan has no end check, so it relies on a non-digit (the
-						// closing parenthesis) following the number.
-						while (code[j] >= '0' && code [j] <= '9')
+						// The digit scan stops at the first non-digit (the closing parenthesis)
+						// or at the end of the name.
+						while (j < code.Length && code[j] >= '0' && code [j] <= '9')
 							j++;
 						code=code.Substring (0,j);
 
@@ -160,15 +160,16 @@ public partial class mirandamain : MonoBehaviour {
 						// Replay clock: a frame stamped T is due once local elapsed time reaches T
 						// minus the first frame's stamp plus remoteclientdeltatime. With a first
 						// stamp of 5000, a delta of 200 and a frame stamped 5300, it plays once
-						// 500 ms have passed locally.
-						if (thistimestamp >= remote.receivepackettimestamps [i] - remoteclientfirsttimesttamp + remoteclientdeltatime)
+						// 500 ms have passed locally. The scan stops at the first frame not yet due.
+						if (thistimestamp < remote.receivepackettimestamps [i] - remoteclientfirsttimesttamp + remoteclientdeltatime)
 							break;
 						i++;
 					}
 
+					// i is the newest due frame
+					i--;
 
-
-					if(i<remote.receivepackets.Count){
+					if(i>=0){
 						int j=16;
 						// Frame layout after the 16-byte header: repeated [int32 device id][int32
 						// length][payload]. A length that is negative or runs past the buffer ends
@@ -219,9 +220,8 @@ public partial class mirandamain : MonoBehaviour {
 
 		if(xyz.phase31==3){
 			xyz.phase31=0;
-			// Answers shorter than 5 characters fall into the else branch and are parsed as
-			// success.
-			if (xyz.answer31.Length >= 5 && xyz.answer31.Substring (0, 5) != "*OKI*") {
+			// Answers shorter than 5 characters fail as any answer without "*OKI*" does.
+			if (xyz.answer31.Length < 5 || xyz.answer31.Substring (0, 5) != "*OKI*") {
 				Debug.Log ("remote client update failed");
 			} else {
 				if(remoteclientms!=null){
@@ -388,7 +388,7 @@ public partial class mirandamain : MonoBehaviour {
 
 					if (xyz.phase30 == 3) {
 						xyz.phase30 = 0;
-						if (xyz.answer30.Length >= 5 && xyz.answer30.Substring (0, 5) != "*OKI*") {
+						if (xyz.answer30.Length < 5 || xyz.answer30.Substring (0, 5) != "*OKI*") {
 							Debug.Log ("remote master update failed");
 						} else {
 							string[] mybreakconfig = xyz.answer30.Substring (5).Split (new char[] { '$' });

@@ -14,7 +14,7 @@ public class interptests
 	const uint HAT = 0x06000001, KEYDOWN = 0x06000002, KEYUP = 0x06000003, WAIT = 0x07000001, FOREVER = 0x07000002,
 		IF = 0x07000003, IFELSE = 0x07000004, UNTIL = 0x07000006, REPEAT = 0x07000007, PLUS = 0x08000002, MINUS = 0x08000003,
 		TIMES = 0x08000004, DIV = 0x08000005, LT = 0x08000006, EQ = 0x08000007, GT = 0x08000008, AND = 0x08000009, OR = 0x0800000a,
-		NOT = 0x0800000b, SET = 0x10000000, VAR = 0x10000001, PRINT = 0x03000001, MOTORS = 0x0E000008, DIST = 0x0E000000, CONSOLE = 0x0FFF0001, SAY = 0x0FFF0003;
+		NOT = 0x0800000b, RANDOM = 0x0800000c, SET = 0x10000000, VAR = 0x10000001, PRINT = 0x03000001, MOTORS = 0x0E000008, DIST = 0x0E000000, CONSOLE = 0x0FFF0001, SAY = 0x0FFF0003;
 
 	GameObject go;
 	interpretor it;
@@ -228,7 +228,8 @@ public class interptests
 	public void valuesjoinscomparisonsandlogic()
 	{
 		seq( hat(), b( SET, 2, "Set {V} to value {V}", "V", "4" ) );
-		int h = print( "" ), v = b( VAR, 3, "v" ), join = slot( op( PLUS, "v = ", "" ), 2, b( VAR, 3, "v" ) );
+		int h = print( "" ), v = b( VAR, 3, "v" ), join = slot( op( PLUS, "v = ", "" ), 2, b( VAR, 3, "v" ) ), sum = op( PLUS, "2", "3" );
+		int random = b( RANDOM, 3, "Random value between {V:0} and {V:100}", "1", "2" );
 		int[] nums = { slot( op( TIMES, "", "3" ), 0, op( PLUS, "1", "2" ) ), op( DIV, "5", "0" ), op( DIV, "5", "2" ), op( MINUS, "2", "3" ) };
 		int[] cmp = { op( LT, "1", "2" ), op( LT, "2", "2" ), op( EQ, "2", "2.0" ), op( GT, "1", "2" ), op( GT, "3", "2" ) };
 		int t = op( EQ, "1", "1" ), f = op( EQ, "1", "2" );
@@ -240,6 +241,10 @@ public class interptests
 		Assert.Equal( 4, val( v ) );
 		val( join );
 		Assert.Equal( "v = 4", it.computestrvalue( ref it.myiS, (uint)h, 1 ) );
+		// two numbers are summed, as text too; a random value takes both bounds
+		val( sum );
+		Assert.Equal( "5", it.computestrvalue( ref it.myiS, (uint)h, 1 ) );
+		Assert.Equal( new double[] { 1, 2 }, Enumerable.Range( 0, 60 ).Select( x => val( random ) ).Distinct().OrderBy( x => x ) );
 		Assert.Equal( new double[] { 9, 0, 2.5, -1 }, nums.Select( val ) );
 		Assert.Equal( new double[] { 1, 0, 1, 0, 1 }, cmp.Select( val ) );
 		Assert.Equal( new double[] { 1, 0, 1, 0, 0, 1 }, logic.Select( val ) );
@@ -313,10 +318,31 @@ public class interptests
 	{
 		int s = seq( hat(), b( SET, 2, "Set {V} to value {V}", "v", "" ) );
 		slot( s, 3, slot( op( TIMES, "", "3" ), 0, op( PLUS, "1", "2" ) ) );
-		seq( s, slot( b( IF, 5, "If {B} then", "" ), 1, slot( op( NOT, "", "" ), 1, slot( slot( op( AND, "", "" ), 0, op( LT, "1", "2" ) ), 2, op( GT, "1", "2" ) ) ) ) );
-		string py = it.exportmicrobit( 1 );
+		int f = seq( s, slot( b( IF, 5, "If {B} then", "" ), 1, slot( op( NOT, "", "" ), 1, slot( slot( op( AND, "", "" ), 0, op( LT, "1", "2" ) ), 2, op( GT, "1", "2" ) ) ) ) );
+		slot( seq( f, b( SET, 2, "Set {V} to value {V}", "v", "" ) ), 3, slot( op( PLUS, "", "1" ), 0, b( RANDOM, 3, "Random value between {V:0} and {V:100}", "0", "9" ) ) );
+		string py = it.exportmicrobit( 1 ), c = it.exportarduino( 0 );
 		Assert.Contains( "((1+2)*3)", py );
 		Assert.Contains( "(not ((1<2) and (1>2)))", py );
+		Assert.Contains( "__0=((1+2)*3);", c );
+		Assert.Contains( "(! ((1<2) && (1>2)))", c );
+		// the core's random leaves its top bound out
+		Assert.Contains( "__0=((random(0,9+1))+1);", c );
+	}
+
+	// a program shown in Catalan takes the option of the same rank; in Chinese the right line sensor keeps its name
+	[Fact]
+	public void blocksfollowthelanguageoftheirpalette()
+	{
+		int indicator = b( 0x0E000002, 2, language.langitems.First( l => l._i == 10009 ).en.Split( "\r\n" )[2], "blue", "255" );
+		int line = b( DIST + 1, 4, language.langitems.First( l => l._i == 10003 ).en.Split( "\r\n" )[3] );
+		language.newlang = "cl";
+		it.run();
+		Assert.Equal( "blau", it.myiS._iSis[indicator].values[1] );
+		language.newlang = "cn";
+		it.myiS.optionlangfixed = 0;
+		it.run();
+		language.newlang = "fr";
+		Assert.Contains( "#右侧边线传感器#", it.myiS._iSis[line].name );
 	}
 
 	// The program built here, from the start: a click on the robot, the import of its .ics file, run; then the commands.

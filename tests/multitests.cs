@@ -223,6 +223,21 @@ public class multitests : IDisposable
 		for( int t = 0; t < 5; t++ )
 			h.send( LOG, new[] { t * 20, 0, 32 }, pose );
 		Assert.True( until( () => mbot.transform.position.Equals( new Vector3( 4, 5, 6 ) ) ) );
+		// frames that are all due by the next step: the newest plays, the older ones are skipped
+		for( int t = 0; t < 3; t++ )
+		{
+			byte[] p = null;
+			mirandamain.push( ref p, 32 );
+			mirandamain.push( ref p, new Vector3( t, 0, 0 ) );
+			mirandamain.push( ref p, Quaternion.identity );
+			h.send( LOG, new[] { 100 + t, 0, 32 }, p );
+		}
+		Stopwatch w = Stopwatch.StartNew();
+		while( remote.receivepackets.Count < 3 && w.ElapsedMilliseconds < 5000 )
+			Thread.Sleep( 10 );
+		Thread.Sleep( 200 );
+		frames( 1 );
+		Assert.Equal( new Vector3( 2, 0, 0 ), mbot.transform.position );
 
 		// a key held on the guest reaches the host: session, slot 1, 41 keys
 		Input.keys.Add( KeyCode.A );
