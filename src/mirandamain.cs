@@ -166,7 +166,7 @@ public partial class mirandamain : MonoBehaviour {
 						i++;
 					}
 
-					// i is the newest due frame
+					// i is now the newest due frame, or -1 when none is due.
 					i--;
 
 					if(i>=0){
