@@ -57,7 +57,7 @@ public class cube :  MonoBehaviour
 	{
 		// The int 4 is written ahead of the colour as part of the saved record; load does not read
 		// it back, so whatever calls load must already have consumed it.
-		mirandamain.push( ref buff, (int)4 );
+		mirandamain.push( ref buff, 4 );
 		Color32 col = getbodycolor();
 		mirandamain.push( ref buff, col );
 		return true;
@@ -159,9 +159,9 @@ public class cube :  MonoBehaviour
 			return;
 		}
 
-		Vector3 pos2 = new Vector3(0,0,0);
-	    mirandamain.pop( ref b, ref pos, ref pos2 );
-		transform.position = new Vector3(pos2.x,pos2.y,pos2.z);
+		Vector3 position = new Vector3(0,0,0);
+	    mirandamain.pop( ref b, ref pos, ref position );
+		transform.position = new Vector3(position.x,position.y,position.z);
 
 		Quaternion rot = new Quaternion();
 	    mirandamain.pop( ref b, ref pos, ref rot );

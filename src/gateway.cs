@@ -7,7 +7,7 @@ public class gateway: MonoBehaviour
 	public bool connected;
 	public bool connecting;
 
-	int devicelustpublishtime;
+	int devicelistpublishtime;
 	int lastconnecttime;
 
 	byte[] subArray( byte[] array, int offset, int length )
@@ -38,7 +38,7 @@ public class gateway: MonoBehaviour
 	    {
 	    	if( data.Length > 2 && data[0] == 0xff )
 	    	{
-	    		int l = (int)data[1];
+	    		int l = data[1];
 	    		// Requires at least one payload byte beyond the 2-byte header counted with l,
 	    		// before the name is decoded.
 	    		if( data.Length > l*2+2 )
@@ -86,9 +86,9 @@ public class gateway: MonoBehaviour
 
 	    	// Any non-framed message is treated as text, and only the version query gets an
 	    	// answer.
-	    	string outerr = System.Text.Encoding.UTF8.GetString(data);
+	    	string text = System.Text.Encoding.UTF8.GetString(data);
 
-	    	if( outerr == "whatismirandaversion?" )
+	    	if( text == "whatismirandaversion?" )
 	    	{
 	    		websocket.Send( System.Text.Encoding.UTF8.GetBytes("mirandaversionis1.037") );
 	    	}
@@ -124,7 +124,7 @@ public class gateway: MonoBehaviour
 
 	void Start()
 	{
-		devicelustpublishtime = Environment.TickCount;
+		devicelistpublishtime = Environment.TickCount;
 		try
 		{
 			connect();
@@ -151,7 +151,7 @@ public class gateway: MonoBehaviour
 
 	    	// Every 4 s, lists the display names of mBot systems, separated by ';', so outside
 	    	// tools can pick a target.
-	    	if( connected && websocket != null && Environment.TickCount - devicelustpublishtime > 4000 ) // update list
+	    	if( connected && websocket != null && Environment.TickCount - devicelistpublishtime > 4000 ) // update list
 	    	{
 				string devicelist = "";
 				msystem[] ss = GameObject.FindObjectsOfType<msystem>();
@@ -175,7 +175,7 @@ public class gateway: MonoBehaviour
 
 				websocket.Send(System.Text.Encoding.UTF8.GetBytes("devicelistis:"+devicelist));
 
-				devicelustpublishtime = Environment.TickCount;
+				devicelistpublishtime = Environment.TickCount;
 	    	}
 		}
 		catch( Exception ex )
@@ -234,7 +234,7 @@ public class gateway: MonoBehaviour
 		}
 		pos++;
 
-		if( action == (int)0x1 && device == (int)0x1 ) // ask ultrasonic distance
+		if( action == 0x1 && device == 0x1 ) // ask ultrasonic distance
 		{
 			subsensordistance[] sss = M.gameObject.GetComponentsInChildren<subsensordistance>();
 			// A sensor reply is 0xff 0x55 0x00 0x02, a 4-byte float, then CR LF; the float stays 0
@@ -255,14 +255,14 @@ public class gateway: MonoBehaviour
 				}
 
 				distance = distance * 400f; // cm
-				Array.Copy(BitConverter.GetBytes((float)distance),0,r,4,4); // result in cm
+				Array.Copy(BitConverter.GetBytes(distance),0,r,4,4); // result in cm
 			}
 			r[8] = 0xd;
 			r[9] = 0xa;
 			return r;
 		}
 
-		if( action == (int)0x1 && device == (int)0x3 ) // ask light sensor
+		if( action == 0x1 && device == 0x3 ) // ask light sensor
 		{
 			subsensorlightintensity[] sss = M.gameObject.GetComponentsInChildren<subsensorlightintensity>();
 			r = new byte[10];
@@ -272,14 +272,14 @@ public class gateway: MonoBehaviour
 			r[3] = 0x2;
 			if( sss.Length == 1 )
 			{
-				Array.Copy(BitConverter.GetBytes((float)sss[0].intensity),0,r,4,4);
+				Array.Copy(BitConverter.GetBytes(sss[0].intensity),0,r,4,4);
 			}
 			r[8] = 0xd;
 			r[9] = 0xa;
 			return r;
 		}
 
-		if( action == (int)0x1 && device == (int)0x11 ) // ask lineo
+		if( action == 0x1 && device == 0x11 ) // ask lineo
 		{
 			subsensorline[] sss = M.gameObject.GetComponentsInChildren<subsensorline>();
 			// Starts at 3 and subtracts 1 for the right sensor and 2 for the left, so both in
@@ -302,13 +302,13 @@ public class gateway: MonoBehaviour
 					f -= 2f; // to the left
 				}
 			}
-			Array.Copy(BitConverter.GetBytes((float)f),0,r,4,4);
+			Array.Copy(BitConverter.GetBytes(f),0,r,4,4);
 			r[8] = 0xd;
 			r[9] = 0xa;
 			return r;
 		}
 
-		if( action == (int)0x2 && device == (int)0x5 ) // set speed for 2 motors
+		if( action == 0x2 && device == 0x5 ) // set speed for 2 motors
 		{
 			if( pos+4 > datain.Length )
 			{
@@ -322,9 +322,9 @@ public class gateway: MonoBehaviour
 				Int16 i2 = System.BitConverter.ToInt16(datain,pos+2);
 				// Each wheel takes the other's value, and the second one takes the negated first
 				// value, so both wheels turn forward together.
-				sss[0].gm = (int)i2;
+				sss[0].gm = i2;
 				sss[0].externaldriving = true;
-				sss[1].gm = (int)-i1;
+				sss[1].gm = -i1;
 				sss[1].externaldriving = true;
 			}
 
@@ -336,7 +336,7 @@ public class gateway: MonoBehaviour
 			return r;
 		}
 
-		if( action == (int)0x2 && device == (int)0x22 ) // play tone
+		if( action == 0x2 && device == 0x22 ) // play tone
 		{
 			if( pos+4 > datain.Length )
 			{
@@ -348,8 +348,8 @@ public class gateway: MonoBehaviour
 			{
 				UInt16 i1 = System.BitConverter.ToUInt16(datain,pos);
 				UInt16 i2 = System.BitConverter.ToUInt16(datain,pos+2);
-				sss[0].frequency = (int)i1;
-				sss[0].duration = (int)i2;
+				sss[0].frequency = i1;
+				sss[0].duration = i2;
 				sss[0].startplay();
 			}
 
@@ -361,7 +361,7 @@ public class gateway: MonoBehaviour
 			return r;
 		}
 
-		if( action == (int)0x2 && device == (int)0x8 ) // set led colors
+		if( action == 0x2 && device == 0x8 ) // set led colors
 		{
 			subledrgb[] sss = M.gameObject.GetComponentsInChildren<subledrgb>();
 			// Only a 12-byte command is applied; byte 8 selects 0 for both, 1 for right or 2 for

@@ -16,7 +16,7 @@ public class help :  MonoBehaviour
 	Vector3 movearrowstart = new Vector3(0f,0f,0f);
 	Vector3 movearrowend = new Vector3(0f,0f,0f);
 	int arrowmovestarttime = 0;
-	int arrowmoveendttime = 0;
+	int arrowmoveendtime = 0;
 
 	Button helpbutton;
 	float a = 0f;
@@ -46,16 +46,16 @@ public class help :  MonoBehaviour
 		pleasemovearrow = true;
 		arrowmovestarttime = Environment.TickCount;
 		// The end time is in ms; FixedUpdate interpolates x and y linearly and keeps z.
-		arrowmoveendttime = arrowmovestarttime+(int)(duration*1000f);
+		arrowmoveendtime = arrowmovestarttime+(int)(duration*1000f);
 	}
 
 	void FixedUpdate()
 	{
 		if( pleasemovearrow )
 		{
-			int duration = arrowmoveendttime - arrowmovestarttime;
+			int duration = arrowmoveendtime - arrowmovestarttime;
 			float t = Environment.TickCount - arrowmovestarttime;
-			t = t/(float)duration;
+			t = t/duration;
 			if( t >= 1 )
 			{
 				pleasemovearrow = false;
@@ -98,9 +98,7 @@ public class help :  MonoBehaviour
 
 		if( tutomode == 1 )
 		{
-			int phase = tutophase;
-		
-			switch( phase )
+			switch( tutophase )
 			{
 				case 1:
 					highlightandtooltip.simulate = true;
@@ -181,9 +179,7 @@ public class help :  MonoBehaviour
 		tutopanel[tutophase++].SetActive(false);
 		tutopanel[tutophase].SetActive(true);
 		
-		int phase = tutophase;
-		
-		switch( phase )
+		switch( tutophase )
 		{
 			case 1:
 				movearrow( sceneeditormainmenubutton, 5f );

@@ -35,12 +35,12 @@ public class remote : MonoBehaviour
     public bool clientsessionopening = false;
     uint wslastintramenum = 0;
     int wstramenum = 0;
-    int G = 0 ;
+    int sentcount = 0 ;
     public int lastdatatick = 0;
     public int datarefreshaverage = 0 ;
-    public bool notdirstdatarefresh = false;
+    public bool notfirstdatarefresh = false;
 
-    static int EA = 0 ;
+    static int pingaverage = 0 ;
     int waitingfor = 0 ;
 
     /// <summary>
@@ -117,9 +117,9 @@ public class remote : MonoBehaviour
                     // average with its gap. After that, only gaps under 50 ms move it, by 1/100
                     // with integer division: average 40 and gap 10 gives (3960 + 10) / 100 = 39.
                     int intrarefreshdelta = System.Environment.TickCount - lastdatatick ;
-                    if (notdirstdatarefresh == false)
+                    if (notfirstdatarefresh == false)
                     {
-                        notdirstdatarefresh = true ;
+                        notfirstdatarefresh = true ;
                     }
                     else 
                     {
@@ -136,13 +136,13 @@ public class remote : MonoBehaviour
                         receivepackets.RemoveAt (0);
                         receivepackettimestamps.RemoveAt(0);
                     }
-                    int xnowt = System.BitConverter.ToInt32(bytes, 12);
+                    int timestamp = System.BitConverter.ToInt32(bytes, 12);
                     // lastTS of 0 means no timestamp yet, so lastTSdelta is set only from the
                     // second packet on.
                     if (lastTS != 0)
-                        lastTSdelta = xnowt - lastTS;
-                    lastTS = xnowt ;
-                    receivepackettimestamps.Add(xnowt);
+                        lastTSdelta = timestamp - lastTS;
+                    lastTS = timestamp ;
+                    receivepackettimestamps.Add(timestamp);
                     receivepackets.Add(bytes);
                 }
 
@@ -218,11 +218,11 @@ public class remote : MonoBehaviour
                         int receivedmsticksTS = System.BitConverter.ToInt32(bytes, 12);
                         int delayping = nowms - receivedmsticksTS;
 
-                        // Static running average with weight 1/100 and integer division: EA 100
+                        // Static running average with weight 1/100 and integer division: an average of 100
                         // and a 200 ms delay gives (9900 + 200) / 100 = 101. The delay is only
                         // meaningful if offset 12 holds a TickCount taken on this machine.
-                        EA = (EA * 99 + delayping) / 100;
-                        Debug.Log("ping time: " + delayping.ToString()  + " ms, average : " + EA.ToString());
+                        pingaverage = (pingaverage * 99 + delayping) / 100;
+                        Debug.Log("ping time: " + delayping.ToString()  + " ms, average : " + pingaverage.ToString());
                     }
                 }
                 else
@@ -283,7 +283,7 @@ public class remote : MonoBehaviour
         wstramenum = wstramenum + 1;
         System.Array.Copy (b, 0, bbuffer, 8, blen);
         websocket.Send(bbuffer);
-        G = G + 1;
+        sentcount = sentcount + 1;
         return 0;
     }
     public int opensession (int ncli)

@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The jobs of issue 9: a program sent to a board (micro:bit .hex/.py, Arduino C) and the Python of scripted blocks.
+// The jobs of a board export: a program sent to a board (micro:bit .hex/.py, Arduino C) and the Python of scripted blocks.
 public class boardtests
 {
 	const uint whenrun = 0x06000001, setvar = 0x10000000, scripted = 0x20000000;

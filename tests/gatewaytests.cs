@@ -100,7 +100,7 @@ public class gatewaytests : IDisposable
 		msystem b = new GameObject("b").AddComponent<msystem>();
 		b.displayname = "B";
 		b.internalname = "mbot.mbot";
-		typeof(gateway).GetField("devicelustpublishtime", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(gw, Environment.TickCount - 4100);
+		typeof(gateway).GetField("devicelistpublishtime", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(gw, Environment.TickCount - 4100);
 		msg(gw, "Update");
 		Assert.Equal("devicelistis:Robot;B", Encoding.UTF8.GetString(next()));
 	}

@@ -1,6 +1,6 @@
 using Xunit;
 
-// The jobs of the start (issue 3), driven through the host's typed commands.
+// The jobs of the start, driven through the host's typed commands.
 public class hosttests
 {
 	[Fact]

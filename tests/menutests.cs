@@ -3,7 +3,7 @@ using System.Linq;
 using Microsoft.AspNetCore.Builder;
 using Xunit;
 
-// The main menu's jobs (issue 10): licence line, renewal reminder, device editor rights, sub-user login.
+// The main menu's jobs: licence line, renewal reminder, device editor rights, sub-user login.
 // login's statics are set here only, and reset after each test.
 public class menutests : IDisposable
 {

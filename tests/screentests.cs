@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 11: the simulation screen's split view, library panel, messages and redraw (mirandamain.FixedUpdate)
+// The simulation screen's split view, library panel, messages and redraw (mirandamain.FixedUpdate)
 public class screentests
 {
 	const BindingFlags bf = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;

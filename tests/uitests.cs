@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static screentests;
 
-// Issue 12: help, tutorial, tooltips, inspector groups, on-screen keyboard, translation and FPS
+// Help, tutorial, tooltips, inspector groups, on-screen keyboard, translation and FPS
 public class uitests : IDisposable
 {
 	public uitests() => Dispose();
@@ -118,12 +118,12 @@ public class uitests : IDisposable
 		h.continuetuto();
 		Assert.True(!h.tutopanel[0].activeSelf && h.tutopanel[1].activeSelf && h.tutoarrow.activeSelf);
 		set(h, "arrowmovestarttime", Environment.TickCount - 2500);
-		set(h, "arrowmoveendttime", Environment.TickCount + 2500);
+		set(h, "arrowmoveendtime", Environment.TickCount + 2500);
 		call(h, "FixedUpdate");
 		Assert.Equal(50f, h.tutoarrow.transform.position.x, 0);
 		Assert.False(tt.simulateon);
 		set(h, "arrowmovestarttime", Environment.TickCount - 5000);
-		set(h, "arrowmoveendttime", Environment.TickCount);
+		set(h, "arrowmoveendtime", Environment.TickCount);
 		call(h, "FixedUpdate");
 		call(h, "FixedUpdate");
 		Assert.True(highlightandtooltip.simulate && tt.simulateon);
