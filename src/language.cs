@@ -20,7 +20,7 @@ public class language : MonoBehaviour {
 
 
     /// <summary>
-    /// Every text this class writes passes through here. As shown, it returns its argument
+    /// Every text this class writes passes through here; it returns its argument
     /// unchanged.
     /// </summary>
     static public string byebyemb(string s)
@@ -114,7 +114,7 @@ public class language : MonoBehaviour {
                 { //vérif
                     string source = "";
                     string dest = "";
-                    string t_gtranslate = "";
+                    string oldtext = "";
 
                     // Whatever oldlang is, source is the label's current text. The chain only
                     // decides whether it is read at all, which happens only for the seven known
@@ -130,13 +130,13 @@ public class language : MonoBehaviour {
                     // The comparison column follows oldlang, so the labels must really be showing
                     // the oldlang texts. Otherwise nothing matches and the labels stay as they
                     // are.
-                    if (language.oldlang == "fr") t_gtranslate = langitems[u].fr;
-                    if (language.oldlang == "en") t_gtranslate = langitems[u].en;
-                    if (language.oldlang == "cn") t_gtranslate = langitems[u].cn;
-                    if (language.oldlang == "sp") t_gtranslate = langitems[u].sp;
-                    if (language.oldlang == "cl") t_gtranslate = langitems[u].cl;
-                    if (language.oldlang == "cr") t_gtranslate = langitems[u].cr;
-                    if (language.oldlang == "pt") t_gtranslate = langitems[u].pt;
+                    if (language.oldlang == "fr") oldtext = langitems[u].fr;
+                    if (language.oldlang == "en") oldtext = langitems[u].en;
+                    if (language.oldlang == "cn") oldtext = langitems[u].cn;
+                    if (language.oldlang == "sp") oldtext = langitems[u].sp;
+                    if (language.oldlang == "cl") oldtext = langitems[u].cl;
+                    if (language.oldlang == "cr") oldtext = langitems[u].cr;
+                    if (language.oldlang == "pt") oldtext = langitems[u].pt;
 
                     // The target column follows newlang. An unknown code leaves dest empty, and
                     // then the English fallback below applies.
@@ -157,7 +157,7 @@ public class language : MonoBehaviour {
                     // rewritten at most once per init and cannot be chained through a second row
                     // in the same pass. An empty label, such as an input field's text, matches no
                     // row.
-                    if (!string.IsNullOrEmpty(source) && source == t_gtranslate)
+                    if (!string.IsNullOrEmpty(source) && source == oldtext)
                     {
                         ts[i].text = byebyemb(dest);
                         break;
@@ -179,7 +179,7 @@ public class language : MonoBehaviour {
                 { //vérif
                     string source = "";
                     string dest = "";
-                    string t_gtranslate = "";
+                    string oldtext = "";
 
                     if (language.oldlang == "fr") source = tsm[i].text;
                     if (language.oldlang == "en") source = tsm[i].text;
@@ -189,13 +189,13 @@ public class language : MonoBehaviour {
                     if (language.oldlang == "cr") source = tsm[i].text;
                     if (language.oldlang == "pt") source = tsm[i].text;
 
-                    if (language.oldlang == "fr") t_gtranslate = langitems[u].fr;
-                    if (language.oldlang == "en") t_gtranslate = langitems[u].en;
-                    if (language.oldlang == "cn") t_gtranslate = langitems[u].cn;
-                    if (language.oldlang == "sp") t_gtranslate = langitems[u].sp;
-                    if (language.oldlang == "cl") t_gtranslate = langitems[u].cl;
-                    if (language.oldlang == "cr") t_gtranslate = langitems[u].cr;
-                    if (language.oldlang == "pt") t_gtranslate = langitems[u].pt;
+                    if (language.oldlang == "fr") oldtext = langitems[u].fr;
+                    if (language.oldlang == "en") oldtext = langitems[u].en;
+                    if (language.oldlang == "cn") oldtext = langitems[u].cn;
+                    if (language.oldlang == "sp") oldtext = langitems[u].sp;
+                    if (language.oldlang == "cl") oldtext = langitems[u].cl;
+                    if (language.oldlang == "cr") oldtext = langitems[u].cr;
+                    if (language.oldlang == "pt") oldtext = langitems[u].pt;
 
                     if (language.newlang == "fr") dest = langitems[u].fr;
                     if (language.newlang == "en") dest = langitems[u].en;
@@ -207,7 +207,7 @@ public class language : MonoBehaviour {
 
                     if (string.IsNullOrEmpty(dest)) dest = langitems[u].en;
 
-                    if (!string.IsNullOrEmpty(source) && source == t_gtranslate)
+                    if (!string.IsNullOrEmpty(source) && source == oldtext)
                     {
                         tsm[i].text = byebyemb(dest);
                         break;

@@ -31,7 +31,7 @@ public partial class mirandamain : MonoBehaviour {
 		if (Debug.isDebugBuild) {
 			if (UnityEngine.Input.GetKey (KeyCode.F2) && Remote != null) {
 				byte[] pingpacket = new byte[128];
-				Array.Copy (BitConverter.GetBytes (0x55554444u), 0, pingpacket, 0, 4);
+				Array.Copy (BitConverter.GetBytes (remote.PING), 0, pingpacket, 0, 4);
 				Array.Copy (BitConverter.GetBytes (Environment.TickCount), 0, pingpacket, 4, 4);
 				Remote.sendtrame (pingpacket);
 			}
@@ -100,11 +100,11 @@ public partial class mirandamain : MonoBehaviour {
 							j++;
 						code=code.Substring (0,j);
 
-						int iii = -1;
-						Int32.TryParse (code, out iii);
-						if (iii > 0 && iii <= maxremoteclient) {
-							remotemsclientsclient [i]=iii-1;
-							if (iii != remoteclientslotnum) {
+						int slot = -1;
+						Int32.TryParse (code, out slot);
+						if (slot > 0 && slot <= maxremoteclient) {
+							remotemsclientsclient [i]=slot-1;
+							if (slot != remoteclientslotnum) {
 								// client is reserved, system can't be edited.
 								myremoteclientms [i].playercanattachcamera = false;
 								myremoteclientms [i].playercanselect = false;
@@ -126,11 +126,11 @@ public partial class mirandamain : MonoBehaviour {
 
 
 					// Key states are sent only when one of the 41 entries differs from the last
-					// successful send. The copy into lastsentekeystats happens only after
+					// successful send. The copy into lastsentkeystats happens only after
 					// sendtrame returns, so a failed send is retried on the next step.
 					int ikeydiff = 0;
 					while (ikeydiff < 41) {
-						if (keystats.keystat [ikeydiff] != lastsentekeystats [ikeydiff]){
+						if (keystats.keystat [ikeydiff] != lastsentkeystats [ikeydiff]){
 							break;
 						}
 						ikeydiff++;
@@ -138,15 +138,15 @@ public partial class mirandamain : MonoBehaviour {
 					if(ikeydiff<41){
 						// Guest key packet: 16-byte header (marker, WS session number, slot
 						// number, data length 41) followed by the 41 key bytes, 57 bytes in all.
-						byte[] pingpacket = new byte[41 + 16];
-						Array.Copy (BitConverter.GetBytes (0x22224455u), 0, pingpacket, 0, 4);
-						Array.Copy (BitConverter.GetBytes (remoteclientwssessionnum), 0, pingpacket, 4, 4); // WSSessionId
-						Array.Copy (BitConverter.GetBytes (remoteclientslotnum), 0, pingpacket, 8, 4); // SlotId
-						Array.Copy (BitConverter.GetBytes (41), 0, pingpacket, 12, 4); // Data length
-						Array.Copy (keystats.keystat, 0, pingpacket, 16, 41); // Keystats
+						byte[] keypacket = new byte[41 + 16];
+						Array.Copy (BitConverter.GetBytes (remote.DATA), 0, keypacket, 0, 4);
+						Array.Copy (BitConverter.GetBytes (remoteclientwssessionnum), 0, keypacket, 4, 4); // WSSessionId
+						Array.Copy (BitConverter.GetBytes (remoteclientslotnum), 0, keypacket, 8, 4); // SlotId
+						Array.Copy (BitConverter.GetBytes (41), 0, keypacket, 12, 4); // Data length
+						Array.Copy (keystats.keystat, 0, keypacket, 16, 41); // Keystats
 						try{
-							Remote.sendtrame (pingpacket);
-							Array.Copy(keystats.keystat,lastsentekeystats,41);
+							Remote.sendtrame (keypacket);
+							Array.Copy(keystats.keystat,lastsentkeystats,41);
 						}catch{}
 					}
 
@@ -154,14 +154,14 @@ public partial class mirandamain : MonoBehaviour {
 					int i = 0;
 					while (i < remote.receivepackets.Count) {
 						if (!remoteclientnotfirst) {
-							remoteclientfirsttimesttamp = remote.receivepackettimestamps [i];
+							remoteclientfirsttimestamp = remote.receivepackettimestamps [i];
 							remoteclientnotfirst = true;
 						}
 						// Replay clock: a frame stamped T is due once local elapsed time reaches T
 						// minus the first frame's stamp plus remoteclientdeltatime. With a first
 						// stamp of 5000, a delta of 200 and a frame stamped 5300, it plays once
 						// 500 ms have passed locally. The scan stops at the first frame not yet due.
-						if (thistimestamp < remote.receivepackettimestamps [i] - remoteclientfirsttimesttamp + remoteclientdeltatime)
+						if (thistimestamp < remote.receivepackettimestamps [i] - remoteclientfirsttimestamp + remoteclientdeltatime)
 							break;
 						i++;
 					}
@@ -225,13 +225,13 @@ public partial class mirandamain : MonoBehaviour {
 				Debug.Log ("remote client update failed");
 			} else {
 				if(remoteclientms!=null){
-					string[] mybreakconfig = xyz.answer31.Substring (5).Split (new char[] { '$' });
+					string[] records = xyz.answer31.Substring (5).Split (new char[] { '$' });
 					// Status answers are '$'-separated, one "status*name" record per slot. The
 					// last split element is the text after the final '$' and is not a record,
 					// hence the -1.
-					int miniblen = Math.Min (remoteclientms.Length, mybreakconfig.Length - 1);
-					for (int i = 0; i < miniblen; i++) {
-						string[] info = mybreakconfig [i].Split (new char[] { '*' });
+					int nrecords = Math.Min (remoteclientms.Length, records.Length - 1);
+					for (int i = 0; i < nrecords; i++) {
+						string[] info = records [i].Split (new char[] { '*' });
 						if (info.Length > 1) {
 							for (int j = 0; j < remoteclientms.Length; j++) {
 								if (remotemsclientsclient [j] == i) {
@@ -391,10 +391,10 @@ public partial class mirandamain : MonoBehaviour {
 						if (xyz.answer30.Length < 5 || xyz.answer30.Substring (0, 5) != "*OKI*") {
 							Debug.Log ("remote master update failed");
 						} else {
-							string[] mybreakconfig = xyz.answer30.Substring (5).Split (new char[] { '$' });
-							int miniblen = Math.Min (remotems.Length, mybreakconfig.Length - 1);
-							for (int i = 0; i < miniblen; i++) {
-								string[] info = mybreakconfig [i].Split (new char[] { '*' });
+							string[] records = xyz.answer30.Substring (5).Split (new char[] { '$' });
+							int nrecords = Math.Min (remotems.Length, records.Length - 1);
+							for (int i = 0; i < nrecords; i++) {
+								string[] info = records [i].Split (new char[] { '*' });
 								if (info.Length > 2) {
 									for (int j = 0; j < remotems.Length; j++) {
 										// Host answer records are "status*progcounter*name". A
@@ -458,9 +458,9 @@ public partial class mirandamain : MonoBehaviour {
 							remotelasttick = Environment.TickCount;
 						}
 
-						// Host frames go out at most every remoterefresfrate ms. The tick field is
+						// Host frames go out at most every remoterefreshdelay ms. The tick field is
 						// measured from the first run step, and guests replay against it.
-						if (Environment.TickCount - remotelasttick > remoterefresfrate) {
+						if (Environment.TickCount - remotelasttick > remoterefreshdelay) {
 							remotelasttick  = Environment.TickCount;
 
 							int frametoemitsize = 0;
@@ -477,27 +477,27 @@ public partial class mirandamain : MonoBehaviour {
 									frametoemitsize += 4+4;
 							}
 
-							byte[] pingpacket = new byte[frametoemitsize + 8];
+							byte[] framepacket = new byte[frametoemitsize + 8];
 							int diftick=Environment.TickCount-remoteoffsettick;
-							Array.Copy (BitConverter.GetBytes (0x11224455u), 0, pingpacket, 0, 4);
-							Array.Copy (BitConverter.GetBytes (diftick), 0, pingpacket, 4, 4); // Tick
+							Array.Copy (BitConverter.GetBytes (remote.SENDSTOLOG), 0, framepacket, 0, 4);
+							Array.Copy (BitConverter.GetBytes (diftick), 0, framepacket, 4, 4); // Tick
 							int j = 8;
 							for (int i = 0; i < remotems.Length; i++) {
 								if (msdatalen [i] > 0) {
 									byte[] thismsdata = remotems [i]._getnetworkpacket ();
 									if (thismsdata != null && thismsdata.Length > 0) {
-										Array.Copy (BitConverter.GetBytes (i), 0, pingpacket, j, 4); // MSId
+										Array.Copy (BitConverter.GetBytes (i), 0, framepacket, j, 4); // MSId
 											j += 4;
-											Array.Copy (BitConverter.GetBytes (thismsdata.Length), 0, pingpacket, j, 4); // data length
+											Array.Copy (BitConverter.GetBytes (thismsdata.Length), 0, framepacket, j, 4); // data length
 											j += 4;
-											Array.Copy (thismsdata, 0, pingpacket, j, thismsdata.Length); // Data
+											Array.Copy (thismsdata, 0, framepacket, j, thismsdata.Length); // Data
 											j += thismsdata.Length;
 									}
 								}
 							}
 							if (j > 8) {
 								try {
-									Remote.sendtrame (pingpacket);
+									Remote.sendtrame (framepacket);
 								} catch {
 									isremotesession = 7;
 								}
@@ -549,8 +549,8 @@ public partial class mirandamain : MonoBehaviour {
 			}
 		}
 		if(Physics.autoSimulation){
-			if(lasttimerefreshinrun<Environment.TickCount){
-				lasttimerefreshinrun=Environment.TickCount+200;
+			if(nextrefreshinrun<Environment.TickCount){
+				nextrefreshinrun=Environment.TickCount+200;
 				display.pleaseinvalidate++;
 			}
 		}
@@ -784,7 +784,7 @@ public partial class mirandamain : MonoBehaviour {
 	int[] remotemsclientsclient;
 	int remoteclientoffsettick;
 	bool remoteclientnotfirst;
-	int remoteclientfirsttimesttamp;
+	int remoteclientfirsttimestamp;
 	int pleaseloaddefered;
 	byte[] loadbuffer;
 	public GameObject playeronlyloadbutton;
@@ -1002,7 +1002,7 @@ public partial class mirandamain : MonoBehaviour {
 	bool endoverlib;
 	int poslib;
 	int pleasehidelib;
-	int lasttimerefreshinrun;
+	int nextrefreshinrun;
 
 	// The split slider's change handler: a move by the user
 	public void onsplitchanged( float v )
@@ -1070,7 +1070,7 @@ public partial class mirandamain : MonoBehaviour {
 			path = path.Replace( '\\', System.IO.Path.DirectorySeparatorChar );
 			System.IO.Directory.CreateDirectory( System.IO.Path.GetDirectoryName( path ) );
 			System.IO.File.WriteAllText( path, s );
-			showmsg( msgs[MSG_REALUPLOAOK], 2f );
+			showmsg( msgs[MSG_REALUPLOADOK], 2f );
 		}
 		catch( Exception e )
 		{

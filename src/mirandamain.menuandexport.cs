@@ -535,7 +535,7 @@ public partial class mirandamain : MonoBehaviour
     static int MSG_DELETEOK = 8;
     static int MSG_DELETEERR = 9;
     static int MSG_REALUPLOADING = 10;
-    static int MSG_REALUPLOAOK = 11;
+    static int MSG_REALUPLOADOK = 11;
     static int MSG_REALUPLOADERR = 12;
 
     /// <summary>
@@ -543,10 +543,10 @@ public partial class mirandamain : MonoBehaviour
     /// </summary>
     public static byte[,] remotekeystats = new byte[maxremoteclient, 41];
 
-    public static byte[] lastsentekeystats = new byte[41];
+    public static byte[] lastsentkeystats = new byte[41];
 
     string remotesessionstat = "1";
-    int remoterefresfrate = 20;
+    int remoterefreshdelay = 20;
     int remoteclientdeltatime = 20;
 
     int loaddlgmode = 1;

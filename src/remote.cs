@@ -11,9 +11,9 @@ public class remote : MonoBehaviour
 {
     const uint OPENSESSION = 0x11223344;
     const uint CLOSESESSION = 0x11223366;
-    const uint SENDSTOLOG = 0x11224455;
-    const uint DATA = 0x22224455;
-    const uint PING = 0x55554444;
+    public const uint SENDSTOLOG = 0x11224455;
+    public const uint DATA = 0x22224455;
+    public const uint PING = 0x55554444;
     const uint OPENCLIENTSESSION = 0x99223344;
     const uint CLOSECLIENTSESSION = 0x99223345;
 

@@ -36,7 +36,7 @@ public class multitests : IDisposable
 		mirandamainmenu.mode = 0;
 		mirandamainmenu.multiusercode = "";
 		Array.Clear( mirandamain.remotekeystats );
-		Array.Clear( mirandamain.lastsentekeystats );
+		Array.Clear( mirandamain.lastsentkeystats );
 		Array.Clear( keystats.keystat );
 		iseditor.lines.Clear();
 	}
