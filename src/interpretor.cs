@@ -107,7 +107,7 @@ public class interpretor : MonoBehaviour
 			default:
 				if (externdebuginfosevent != null)
 				{
-                    externdebuginfosevent((uint)iSis[pos].id, ref iSis, (uint)pos, ref res);
+                    externdebuginfosevent(iSis[pos].id, ref iSis, (uint)pos, ref res);
 				}
 				break;
 		}
@@ -132,7 +132,7 @@ public class interpretor : MonoBehaviour
 
 		// Scripted reporters run the first gathered script with "mode" set to id - 512*1024*1024
 		// and return whatever the script put in "result", starting from "0".
-		if ((typevalueblock >= (uint)(256+256)*1024*1024) && (typevalueblock < (256+256+256)*1024*1024) && _pythonprogs.Count>0)
+		if ((typevalueblock >= (256+256)*1024*1024) && (typevalueblock < (256+256+256)*1024*1024) && _pythonprogs.Count>0)
 		{
 			uint th = (uint)(typevalueblock - (256 + 256) * 1024 * 1024);
 
@@ -169,7 +169,7 @@ public class interpretor : MonoBehaviour
 				} while (0 != IPY.pythonstep());
 			}
 
-            return (((object)AdbFunction.gvarp["result"]).ToString());
+            return (AdbFunction.gvarp["result"].ToString());
         }
 
         // Variable reporters use id - 256*1024*1024 - 1 as the variable index, so ids start one
@@ -245,7 +245,7 @@ public class interpretor : MonoBehaviour
 
 		typevalueblock = piS._iSis[(int)positionblock].id;
 
-		if ((typevalueblock>= (uint)(256+256)*1024*1024) && (typevalueblock < (256+256+256)*1024 * 1024) && _pythonprogs.Count>0)
+		if ((typevalueblock>= (256+256)*1024*1024) && (typevalueblock < (256+256+256)*1024 * 1024) && _pythonprogs.Count>0)
 		{
 			uint th = typevalueblock - (uint)(256 + 256) * 1024 * 1024 - 1;
 
@@ -293,21 +293,21 @@ public class interpretor : MonoBehaviour
 
 		switch (typevalueblock)
 		{
-			case (uint)128*1024*1024 + 12:
+			case 128*1024*1024 + 12:
                 // The random range comes from slots 1 and 3, cut to integers; both bounds can
                 // be returned.
-                res = UnityEngine.Random.Range((int)computevalue(ref piS, (uint)positionblock, (uint)1), (int)computevalue(ref piS, (uint)positionblock, (uint)3) + 1);
+                res = UnityEngine.Random.Range((int)computevalue(ref piS, (uint)positionblock, 1), (int)computevalue(ref piS, (uint)positionblock, 3) + 1);
 				break;
-			case (uint)128*1024*1024 + 2:
+			case 128*1024*1024 + 2:
 				res = computevalue(ref piS, (uint)positionblock, 0) + computevalue(ref piS, (uint)positionblock, 2);
 				break;
-			case (uint)128 * 1024 * 1024 + 3:
+			case 128 * 1024 * 1024 + 3:
 				res = computevalue(ref piS, (uint)positionblock, 0) - computevalue(ref piS, (uint)positionblock, 2);
 				break;
-			case (uint)128 * 1024 * 1024 + 4:
+			case 128 * 1024 * 1024 + 4:
 				res = computevalue(ref piS, (uint)positionblock, 0) * computevalue(ref piS, (uint)positionblock, 2);
 				break;
-			case (uint)128 * 1024 * 1024 + 5:
+			case 128 * 1024 * 1024 + 5:
                 double tres = computevalue(ref piS, (uint)positionblock, 2);
                 // Division by zero gives 0 instead of infinity.
                 if (tres == 0)
@@ -325,7 +325,7 @@ public class interpretor : MonoBehaviour
             default:
                 if (externvalueevent != null)
                 {
-                    externvalueevent((uint)piS._iSis[(int)positionblock].id, ref piS, ref res, (uint)positionblock, (uint)posvalue);
+                    externvalueevent(piS._iSis[(int)positionblock].id, ref piS, ref res, (uint)positionblock, (uint)posvalue);
                 }
                 break;
 		}
@@ -390,16 +390,16 @@ public class interpretor : MonoBehaviour
 
 			switch (typevalueblock)
 			{
-				case (uint)128 * 1024 * 1024 + 6:
-					res = (computevalue(ref piS, (uint)positionblock, (uint)0) < computevalue(ref piS, (uint)positionblock, (uint)2)) ? 1 : 0;
+				case 128 * 1024 * 1024 + 6:
+					res = (computevalue(ref piS, (uint)positionblock, 0) < computevalue(ref piS, (uint)positionblock, 2)) ? 1 : 0;
 					break;
-				case (uint)128 * 1024 * 1024 + 7:
+				case 128 * 1024 * 1024 + 7:
 					res = (computevalue(ref piS, (uint)positionblock, 0) == computevalue(ref piS, (uint)positionblock, 2)) ? 1 : 0;
 					break;
-				case (uint)128 * 1024 * 1024 + 8:
+				case 128 * 1024 * 1024 + 8:
 					res = (computevalue(ref piS, (uint)positionblock, 0) > computevalue(ref piS, (uint)positionblock, 2)) ? 1 : 0;
 					break;
-				case (uint)128 * 1024 * 1024 + 9:
+				case 128 * 1024 * 1024 + 9:
 					{
 						// Both sides are always evaluated, so there is no short-circuit.
 						double b1 = computebvalue(ref piS, (uint)positionblock, 0);
@@ -407,14 +407,14 @@ public class interpretor : MonoBehaviour
 						res = ((b1 != 0) && (b2 != 0)) ? 1 : 0;
 					}
 					break;
-				case (uint)128 * 1024 * 1024 + 10:
+				case 128 * 1024 * 1024 + 10:
 					{
 						double b1 = computebvalue(ref piS, (uint)positionblock, 0);
 						double b2 = computebvalue(ref piS, (uint)positionblock, 2);
 						res = ((b1 != 0) || (b2 != 0)) ? 1 : 0;
 					}
 					break;
-				case (uint)128 * 1024 * 1024 + 11:
+				case 128 * 1024 * 1024 + 11:
 					// Not reads its operand from slot 1, unlike the binary operators which use
 					// slots 0 and 2.
 					res = (computebvalue(ref piS, (uint)positionblock, 1) == 0) ? 1 : 0;
@@ -460,7 +460,7 @@ public class interpretor : MonoBehaviour
 		int pos;
 		int count;
 		int ifranother;
-		int nextidvar;
+		int bodystart;
         int ntime;
 		msystem context;
 
@@ -472,9 +472,9 @@ public class interpretor : MonoBehaviour
         ntime = System.Environment.TickCount;
 		for (pos = 0; pos < count; pos++)
 		{
-            int theafter, thestat;
+            int thenext, thestat;
 
-			theafter = piS._iSis[pos].next;
+			thenext = piS._iSis[pos].next;
             thestat = piS._iSis[pos].stat;
 
             // key pressed
@@ -553,18 +553,18 @@ public class interpretor : MonoBehaviour
             if (thestat == 2)
 			{
                 int tobeactivated = -1;
-				uint id = (uint)piS._iSis[pos].id;
+				uint id = piS._iSis[pos].id;
 
                 // Ids from 512*1024*1024 up to 768*1024*1024 are scripted blocks; the Python
                 // handler is chosen by "mode" = id - 512*1024*1024, e.g. id 512*1024*1024+3 gives
                 // mode 3.
-                if ((id >= (uint)(256+256)*1024*1024) && (id < (256+256+256)*1024*1024))
+                if ((id >= (256+256)*1024*1024) && (id < (256+256+256)*1024*1024))
 				{
                     // python
 
                     if (_pythonprogs.Count>0)
 					{
-                        uint th=id-(uint)(256+256)*1024*1024-1;
+                        uint th=id-(256+256)*1024*1024-1;
 
 						int i;
 						int ii;
@@ -606,9 +606,9 @@ public class interpretor : MonoBehaviour
                                     if (0 == IPY.pythonstep())
                                         break;
                                 }
-                                catch(Exception _e)
+                                catch(Exception e)
                                 {
-                                    Debug.LogError(_e);
+                                    Debug.LogError(e);
 
                                 }
 							};
@@ -623,8 +623,8 @@ public class interpretor : MonoBehaviour
                         double.TryParse(AdbFunction.gvarp["gotonext"], out gotonext);
                         if (gotonext!=0)
 						{
-							if (theafter != -1)
-								tobeactivated = theafter;
+							if (thenext != -1)
+								tobeactivated = thenext;
 
 							iscratch._iSi iSi = piS._iSis[pos];
 							setstat(ref iSi.stat, 0);
@@ -639,8 +639,8 @@ public class interpretor : MonoBehaviour
 					// A set-variable block does its work when it is activated, further down; here
 					// it only passes control on.
 					case 256 * 1024 * 1024:	// set variable
-						if (theafter != -1)
-							tobeactivated = theafter;
+						if (thenext != -1)
+							tobeactivated = thenext;
 						{
 						iscratch._iSi iSi = piS._iSis[pos];
 						setstat(ref iSi.stat, 0);
@@ -652,8 +652,8 @@ public class interpretor : MonoBehaviour
                         if (context != null)
                             context.openminiconsole();
 
-                        if (theafter != -1)
-                            tobeactivated = theafter;
+                        if (thenext != -1)
+                            tobeactivated = thenext;
                         {
                             iscratch._iSi iSi = piS._iSis[pos];
                             setstat(ref iSi.stat, 0);
@@ -665,8 +665,8 @@ public class interpretor : MonoBehaviour
                         if (context != null)
                             context.closeminisconsole();
 
-                        if (theafter != -1)
-                            tobeactivated = theafter;
+                        if (thenext != -1)
+                            tobeactivated = thenext;
                         {
                             iscratch._iSi iSi = piS._iSis[pos];
                             setstat(ref iSi.stat, 0);
@@ -696,8 +696,8 @@ public class interpretor : MonoBehaviour
                             }
                         }
 
-                        if (theafter != -1)
-                            tobeactivated = theafter;
+                        if (thenext != -1)
+                            tobeactivated = thenext;
                         {
                             iscratch._iSi iSi = piS._iSis[pos];
                             setstat(ref iSi.stat, 0);
@@ -706,8 +706,8 @@ public class interpretor : MonoBehaviour
                         break;
 
 					case 48 * 1024 * 1024 + 1:
-                        if (theafter != -1)
-							tobeactivated = theafter;
+                        if (thenext != -1)
+							tobeactivated = thenext;
 						{
 						iscratch._iSi iSi = piS._iSis[pos];
 						setstat(ref iSi.stat, 0);
@@ -729,8 +729,8 @@ public class interpretor : MonoBehaviour
                         break;
 
 					case 96 * 1024 * 1024 + 1:	// when run
-						if (theafter != -1)
-							tobeactivated = theafter;
+						if (thenext != -1)
+							tobeactivated = thenext;
 						{
 						iscratch._iSi iSi = piS._iSis[pos];
 						setstat(ref iSi.stat, 0);
@@ -739,8 +739,8 @@ public class interpretor : MonoBehaviour
 						break;
 
 					case 96 * 1024 * 1024 + 2:
-						if (theafter != -1)
-							tobeactivated = theafter;
+						if (thenext != -1)
+							tobeactivated = thenext;
 						{
 						iscratch._iSi iSi = piS._iSis[pos];
 						setstat(ref iSi.stat, 0);
@@ -750,8 +750,8 @@ public class interpretor : MonoBehaviour
 
                     case 96 * 1024 * 1024 + 3:
                         {
-                            if (theafter != -1)
-                                tobeactivated = theafter;
+                            if (thenext != -1)
+                                tobeactivated = thenext;
                             {
                                 iscratch._iSi iSi = piS._iSis[pos];
                                 setstat(ref iSi.stat, 0);
@@ -766,8 +766,8 @@ public class interpretor : MonoBehaviour
                             // control on.
                             if (computebvalue(ref piS, (uint)pos, 1) != 0)
                             {
-                                if (theafter != -1)
-                                    tobeactivated = theafter;
+                                if (thenext != -1)
+                                    tobeactivated = thenext;
                                 {
                                     iscratch._iSi iSi = piS._iSis[pos];
                                     setstat(ref iSi.stat, 0);
@@ -784,20 +784,20 @@ public class interpretor : MonoBehaviour
 						// A wait stores its start time on activation; it stays running until more
 						// than the given number of seconds has passed, and curtime shows the
 						// elapsed time for the debug view.
-						double tnow1=iSi.time;
-						double tnow2 = ntime / 1000.0;
-                        double time2=computevalue(ref piS, (uint)pos, 1);
-                        double tdiff;
+						double tstart=iSi.time;
+						double tnow = ntime / 1000.0;
+                        double duration=computevalue(ref piS, (uint)pos, 1);
+                        double elapsed;
 
-						tdiff=tnow2-tnow1;
-						iSi.curtime = tdiff;
+						elapsed=tnow-tstart;
+						iSi.curtime = elapsed;
 						// The comparison is strict, so a wait of 0 still lasts until the next tick
 						// after at least one millisecond.
-						if (tdiff>time2)
+						if (elapsed>duration)
 						{
 							iSi.curtime = 0;
-							if (theafter != -1)
-								tobeactivated = theafter;
+							if (thenext != -1)
+								tobeactivated = thenext;
 
                 			setstat(ref iSi.stat, 0);
 						}
@@ -818,11 +818,11 @@ public class interpretor : MonoBehaviour
 									if (ttobeactivated != -1)
 										tobeactivated = ttobeactivated;
 									else
-										tobeactivated = theafter;
+										tobeactivated = thenext;
 								}
                             else
-                                if (theafter != -1)
-                                    tobeactivated = theafter;
+                                if (thenext != -1)
+                                    tobeactivated = thenext;
 
                 			{
                 			    iscratch._iSi iSi = piS._iSis[pos];
@@ -841,7 +841,7 @@ public class interpretor : MonoBehaviour
 									if (ttobeactivated != -1)
 										tobeactivated = ttobeactivated;
 									else
-										tobeactivated = theafter;
+										tobeactivated = thenext;
 								}
                             else
 								{
@@ -850,7 +850,7 @@ public class interpretor : MonoBehaviour
 									if (ttobeactivated != -1)
 										tobeactivated = ttobeactivated;
 									else
-										tobeactivated = theafter;
+										tobeactivated = thenext;
 								}
 
                 			{
@@ -889,8 +889,8 @@ public class interpretor : MonoBehaviour
 										tobeactivated = pos;
 								}
                             else
-                                if (theafter != -1)
-                                    tobeactivated = theafter;
+                                if (thenext != -1)
+                                    tobeactivated = thenext;
 
                 			{
                 			    iscratch._iSi iSi = piS._iSis[pos];
@@ -910,17 +910,17 @@ public class interpretor : MonoBehaviour
                             if ((piS._iSis[pos].extradata < (int)computevalue(ref piS, (uint)pos, 1)))
 							{
 								iSi.extradata++;
-								nextidvar = piS._iSis[pos].after2;
-								if (nextidvar != -1)
-									tobeactivated = nextidvar;
+								bodystart = piS._iSis[pos].after2;
+								if (bodystart != -1)
+									tobeactivated = bodystart;
 								else
 									tobeactivated = pos;
 	                		}
 							else
 							{
 								iSi.extradata = 0;
-								if (theafter != -1)
-									tobeactivated = theafter;
+								if (thenext != -1)
+									tobeactivated = thenext;
 							}
 
                 			setstat(ref iSi.stat, 0);
@@ -932,7 +932,7 @@ public class interpretor : MonoBehaviour
                    default:
                         if (externcycleevent != null)
                         {
-                            externcycleevent((uint)piS._iSis[pos].id, ref piS, ref tobeactivated, (int)theafter, (int)pos);
+                            externcycleevent(piS._iSis[pos].id, ref piS, ref tobeactivated, (int)thenext, (int)pos);
                         }
                         break;
 				}
@@ -945,7 +945,7 @@ public class interpretor : MonoBehaviour
 					setstat(ref iSi.stat, 1);
 					piS._iSis[tobeactivated] = iSi;
 
-                    uint _id = (uint)piS._iSis[tobeactivated].id;
+                    uint _id = piS._iSis[tobeactivated].id;
 
                     switch (_id)
                     {
@@ -987,7 +987,7 @@ public class interpretor : MonoBehaviour
                         default:
                             if (externcycleeventonactivation != null)
                             {
-                                externcycleeventonactivation((uint)piS._iSis[tobeactivated].id, ref piS, ref tobeactivated, (int)theafter, (int)pos);
+                                externcycleeventonactivation(piS._iSis[tobeactivated].id, ref piS, ref tobeactivated, (int)thenext, (int)pos);
                             }
                             break;
                     }
@@ -1081,18 +1081,18 @@ public class interpretor : MonoBehaviour
     double todouble(string s)
     {
         double rv = 0.0;
-        int pdot = s.IndexOf(',');
+        int pcomma = s.IndexOf(',');
 
-        if (pdot >= 0)
+        if (pcomma >= 0)
         {
             string s2;
 
             s2 = "";
-            if (pdot > 0)
-                s2 = s.Substring(0, pdot);
+            if (pcomma > 0)
+                s2 = s.Substring(0, pcomma);
             s2 += ".";
-            if (pdot < s.Length - 1)
-                s2 += s.Substring(pdot + 1);
+            if (pcomma < s.Length - 1)
+                s2 += s.Substring(pcomma + 1);
 
             s = s2;
         }
@@ -1146,7 +1146,7 @@ public class interpretor : MonoBehaviour
 				// pccvalues, so repeated warmups keep adding to varindex and isnum.
 				piS._iSis[pos].varindex.Add(-1);
 
-                if ((int)piS._iSis[pos].id >= (256+256)*1024*1024 &&(int)piS._iSis[pos].id < (256+256+256)*1024*1024)
+                if (piS._iSis[pos].id >= (256+256)*1024*1024 &&piS._iSis[pos].id < (256+256+256)*1024*1024)
 				{
 					scratchinterface[]sf;
 					int iii;
@@ -1166,14 +1166,14 @@ public class interpretor : MonoBehaviour
 					}
 				}
 
-				if (((int)piS._iSis[pos].id == 256 * 1024 * 1024) && 
+				if ((piS._iSis[pos].id == 256 * 1024 * 1024) && 
                         ((int)piS._iSis[pos].values.Count>1))
 				{
-                    string label = (string)piS._iSis[(int)pos].values[1];
+                    string label = piS._iSis[pos].values[1];
 
                     for (j = 0; j < piS._iVis.Count; j++)
 					{
-                        string label2 = (string)piS._iVis[(int)j].name;
+                        string label2 = piS._iVis[j].name;
 
 						// Variable names match case-insensitively and the first match wins; -1
 						// stays when no variable has that name.
@@ -1189,17 +1189,17 @@ public class interpretor : MonoBehaviour
                 // isnum only checks that every character is a digit, dot or minus, so "1-2" or "."
                 // count as numbers and then parse as 0; an empty value also counts and parses as
                 // 0.
-                if (isnum((string)piS._iSis[(int)pos].values[i]) != 0)
+                if (isnum(piS._iSis[pos].values[i]) != 0)
 				{
 					piS._iSis[pos].isnum.Add(1);
-					piS._iSis[pos].pcvalues.Add(todouble((string)piS._iSis[(int)pos].values[i]));
+					piS._iSis[pos].pcvalues.Add(todouble(piS._iSis[pos].values[i]));
 				}
 				else
 				{
 					piS._iSis[pos].isnum.Add(0);
 					// Non-numeric slots get 0 as their cached number so pcvalues stays aligned
 					// with values.
-					piS._iSis[pos].pcvalues.Add(0.0F);
+					piS._iSis[pos].pcvalues.Add(0.0);
 				}
 				piS._iSis[pos].pccvalues.Add(-1);
 				}
@@ -1261,7 +1261,7 @@ public class interpretor : MonoBehaviour
 		{
 			// when run
 			case 1:
-                uint id = (uint)piS._iSis[pos].id;
+                uint id = piS._iSis[pos].id;
 
                 if (id == (96 * 1024 * 1024 + 1))
                 {
@@ -1938,7 +1938,7 @@ public class interpretor : MonoBehaviour
         result += "\n";
 
         result += "\""+blkstringid[c]+"\":{\"opcode\":\"";
-        result += opcode((uint)myiS._iSis[c].id)+"\"";
+        result += opcode(myiS._iSis[c].id)+"\"";
         result += ",\"parent\":";
         if (myiS._iSis[c].before==-1)
             result+="null";
@@ -2149,8 +2149,8 @@ public class interpretor : MonoBehaviour
                 switch (myiS._iSis[tpos].id)
                 {
                     case (128*1024*1024+12):
-                        // Only the first level of a random block uses randomint; its arguments are
-                        // read by generatevalue, not this C variant.
+                        // The prelude's randomint; its bounds are written by generatevalue, nested
+                        // blocks included.
                         result+="random.randomint(";
                         generatevalue(tpos,1,ref result);
                         result+=",";

@@ -341,7 +341,7 @@ public partial class mirandamain : MonoBehaviour {
 					lasttimeremotemaster=Environment.TickCount;
 					isremotesession = 6;
 					remotesessionid = -1;
-					// The session id is the text after "*OKI*" in the phase28 answer. It stays -1
+					// The session id is the text after "*OKI*" in the phase28 answer. It becomes 0
 					// if that text does not parse.
 					Int32.TryParse (xyz.answer28.Substring (5), out remotesessionid);
 
@@ -1028,8 +1028,8 @@ public partial class mirandamain : MonoBehaviour {
 	string pleasedosendrealpython;
 	int _pleasedosendrealpython;
 
-	// The interaction requests are taken; the send countdowns (the message is drawn first): at 0 the
-	// program goes to the stored path
+	// Applies the interaction requests and runs the send countdowns down (the message is drawn first):
+	// at 0 the program goes to the stored path
 	void Update()
 	{
 		if( pleasedisableinteract )
@@ -1059,7 +1059,7 @@ public partial class mirandamain : MonoBehaviour {
 			interpretor r = selectedObjects[0].GetComponent<interpretor>();
 			midevice md = selectedObjects[0].GetComponent<midevice>();
 			string s;
-			// Scratch to C: mode 0 (mBot, with its LED set-up) or 2 (an Arduino board)
+			// To C: mode 1 from the Python editor, else 0 (mBot, with its LED set-up) or 2 (an Arduino board)
 			if( path.EndsWith( ".c" ) )
 				s = r.exportarduino( inpythonedit ? 1 : md && md.catname == "Arduino" ? 2 : 0 );
 			else

@@ -428,7 +428,7 @@ public class misystems : MonoBehaviour
                         ss = CompressString.StringCompressor.DecompressString(ss);
                         int k;
                         int l = ss.Length;
-                        // After decompression each pixel is 6 hex digits, RRGGBBAA without alpha,
+                        // After decompression each pixel is 6 hex digits, RRGGBB,
                         // and alpha is forced to 255. A 100x100 preview needs 10000 pixels, so
                         // 60000 characters.
                         Color32[] cols = new Color32[l / 6];
@@ -574,8 +574,8 @@ public partial class mirandamain : MonoBehaviour
     {
         pleasedosendreal = path;
         showmsg(msgs[MSG_REALUPLOADING], 0f, language.gettranslation("Le programme est téléchargé vers la carte Micro:bit et démarrera dés le transfert terminé"));
-        // The upload is not done here. The path and a countdown of 10 are stored, and work
-        // elsewhere picks them up.
+        // The upload is not done here. The path and a countdown of 10 are stored, and Update
+        // picks them up.
         _pleasedosendreal = 10;
     }
 
