@@ -78,12 +78,12 @@ public class interpretor : MonoBehaviour
 
 		switch (iSis[pos].id)
 		{
-			case    117440519:
+			case 112*1024*1024+7:
 				var iSi = iSis[pos];
 				res = iSi.extradata.ToString();
 				break;
 
-			case    117440513:
+			case 112*1024*1024+1:
                 if (iSis[pos].stat != 0)
 				{
 					iSi = iSis[pos];
@@ -91,7 +91,7 @@ public class interpretor : MonoBehaviour
 				}
 				break;
 
-			case    268435456:
+			case 256*1024*1024:
                 if (iSis[pos].varindex[1] != -1)
 				{
 					if (iVis[(int)iSis[pos].varindex[1]].isnum != 0)
@@ -178,8 +178,8 @@ public class interpretor : MonoBehaviour
 		{
 			if (piS._iVis[(int)(typevalueblock - 256 * 1024 * 1024 - 1)].isnum != 0)
 			{
-				iscratch._iVi iVi5 = piS._iVis[(int)(typevalueblock - 256 * 1024 * 1024 - 1)];
-				return (iVi5.value.ToString());
+				iscratch._iVi iVi = piS._iVis[(int)(typevalueblock - 256 * 1024 * 1024 - 1)];
+				return (iVi.value.ToString());
 			}
 
 			return (piS._iVis[(int)(typevalueblock - 256 * 1024 * 1024 - 1)].svalue);
@@ -204,22 +204,22 @@ public class interpretor : MonoBehaviour
         switch(prop)
         {
             case 0:
-                rv = (base.gameObject.transform.position.x) / 10.0f;
+                rv = (gameObject.transform.position.x) / 10.0f;
                 break;
             case 1:
-                rv = (base.gameObject.transform.position.y) / 10.0f;
+                rv = (gameObject.transform.position.y) / 10.0f;
                 break;
             case 2:
-                rv = (base.gameObject.transform.position.z) / 10.0f;
+                rv = (gameObject.transform.position.z) / 10.0f;
                 break;
             case 3:
-                rv = (base.gameObject.transform.rotation.eulerAngles.x);
+                rv = (gameObject.transform.rotation.eulerAngles.x);
                 break;
             case 4:
-                rv = (base.gameObject.transform.rotation.eulerAngles.y);
+                rv = (gameObject.transform.rotation.eulerAngles.y);
                 break;
             case 5:
-                rv = (base.gameObject.transform.rotation.eulerAngles.z);
+                rv = (gameObject.transform.rotation.eulerAngles.z);
                 break;
         }
 
@@ -308,12 +308,12 @@ public class interpretor : MonoBehaviour
 				res = computevalue(ref piS, (uint)positionblock, 0) * computevalue(ref piS, (uint)positionblock, 2);
 				break;
 			case 128 * 1024 * 1024 + 5:
-                double tres = computevalue(ref piS, (uint)positionblock, 2);
+                double divisor = computevalue(ref piS, (uint)positionblock, 2);
                 // Division by zero gives 0 instead of infinity.
-                if (tres == 0)
+                if (divisor == 0)
                     res = 0;
                 else
-    			    res = computevalue(ref piS, (uint)positionblock, 0)/tres;
+    			    res = computevalue(ref piS, (uint)positionblock, 0)/divisor;
     			break;
 
             case 0x0FFF0004:
@@ -422,11 +422,11 @@ public class interpretor : MonoBehaviour
 				default:
 					if (externbvalueevent != null)
 					{
-                        bool tres = false;
+                        bool bres = false;
 
-                        externbvalueevent(piS._iSis[(int)positionblock].id, ref piS, ref tres, (uint)positionblock, (uint)posvalue);
+                        externbvalueevent(piS._iSis[(int)positionblock].id, ref piS, ref bres, (uint)positionblock, (uint)posvalue);
 
-                        res = tres ? 1 : 0;
+                        res = bres ? 1 : 0;
                     }
                     break;
 			}
@@ -464,7 +464,7 @@ public class interpretor : MonoBehaviour
         int ntime;
 		msystem context;
 
-        context = base.gameObject.GetComponent<msystem>();
+        context = gameObject.GetComponent<msystem>();
 
         mirandamain.scratchcycles++;
 
@@ -480,10 +480,10 @@ public class interpretor : MonoBehaviour
             // key pressed
             if ( (thestat== 0)
                     &&
-                (piS._iSis[pos].id == 100663298)
+                (piS._iSis[pos].id == 96*1024*1024+2)
               )
             {
-                int th = piS._iSis[pos].pccvalues[1];
+                int key = piS._iSis[pos].pccvalues[1];
 
                 // remotenum of -1 reads the local keyboard; any other value reads the row of
                 // remote key states for that device.
@@ -491,9 +491,9 @@ public class interpretor : MonoBehaviour
                 {
                     // Key indexes must be below 41, the size of lastkeystat; a negative index from
                     // an unmatched option is ignored.
-                    if (th>=0 && keystats.keystat[th]!=0
+                    if (key>=0 && keystats.keystat[key]!=0
                         && 
-                        lastkeystat[th] == 0
+                        lastkeystat[key] == 0
                         )
                     {
                         iscratch._iSi iSi = piS._iSis[pos];
@@ -503,9 +503,9 @@ public class interpretor : MonoBehaviour
                 }
                 else
                 {
-                    if (th >= 0 && mirandamain.remotekeystats[context.remotenum, th] != 0
+                    if (key >= 0 && mirandamain.remotekeystats[context.remotenum, key] != 0
                         &&
-                        lastkeystat[th] == 0
+                        lastkeystat[key] == 0
                         )
                     {
                         iscratch._iSi iSi = piS._iSis[pos];
@@ -518,16 +518,16 @@ public class interpretor : MonoBehaviour
             // key released
             if ( (thestat== 0)
                     &&
-                (piS._iSis[pos].id == 100663299)
+                (piS._iSis[pos].id == 96*1024*1024+3)
               )
             {
-                int th = piS._iSis[pos].pccvalues[1];
+                int key = piS._iSis[pos].pccvalues[1];
 
                 if (context.remotenum == -1)
                 {
-                    if (th>=0 && keystats.keystat[th]==0
+                    if (key>=0 && keystats.keystat[key]==0
                         && 
-                        lastkeystat[th] != 0
+                        lastkeystat[key] != 0
                         )
                     {
                         iscratch._iSi iSi = piS._iSis[pos];
@@ -537,9 +537,9 @@ public class interpretor : MonoBehaviour
                 }
                 else
                 {
-                    if (th >= 0 && mirandamain.remotekeystats[context.remotenum, th] == 0
+                    if (key >= 0 && mirandamain.remotekeystats[context.remotenum, key] == 0
                         &&
-                        lastkeystat[th] != 0
+                        lastkeystat[key] != 0
                         )
                     {
                         iscratch._iSi iSi = piS._iSis[pos];
@@ -1154,7 +1154,7 @@ public class interpretor : MonoBehaviour
 					// The block names of all scratchinterface children are gathered; only the
 					// first one found is run by the evaluators, and this is repeated for every
 					// value slot of every Python block, so names may appear more than once.
-					sf = base.gameObject.GetComponentsInChildren<scratchinterface>();
+					sf = gameObject.GetComponentsInChildren<scratchinterface>();
 					if (sf != null)
 					if (sf.Length != 0)
 					{
@@ -1206,10 +1206,10 @@ public class interpretor : MonoBehaviour
 
                 List<iscratch._iSu> iSus = new List<iscratch._iSu>();
                 iscratch.iS_parseblockname(piS._iSis[(int)pos].name, ref iSus);
-                int j2;
+                int unitcount;
 
-                j2 = iSus.Count;
-                for (i = 0; i < j2; i++)
+                unitcount = iSus.Count;
+                for (i = 0; i < unitcount; i++)
 				{
                     if (iSus[(int)i].options.Length > 0)
 					{
@@ -1287,9 +1287,9 @@ public class interpretor : MonoBehaviour
 						next1 = piS._iSis[next1].after;
 					}
 					while (next1 != -1);
-					iscratch._iSi th = piS._iSis[nextprev];
-					th.next = pos;
-					piS._iSis[nextprev] = th;
+					iscratch._iSi lastblock = piS._iSis[nextprev];
+					lastblock.next = pos;
+					piS._iSis[nextprev] = lastblock;
 					piS._iSis[pos] = iSi;
 				}
 			}
@@ -1314,9 +1314,9 @@ public class interpretor : MonoBehaviour
 						next1 = piS._iSis[next1].after;
 					}
 					while (next1 != -1);
-                    iscratch._iSi th = piS._iSis[nextprev];
-					th.next = pos;
-					piS._iSis[nextprev] = th;
+                    iscratch._iSi lastblock = piS._iSis[nextprev];
+					lastblock.next = pos;
+					piS._iSis[nextprev] = lastblock;
 				}
 				iSi.extradata = 0;
 
@@ -1326,15 +1326,15 @@ public class interpretor : MonoBehaviour
 			}
 		}
 	}
-	int loop=0;
-	int lloop=0;
+	int unresolved=0;
+	int passes=0;
 
 	// The last block of each if and if-else body is linked to the block that follows the if.
 	// Nested ifs can see their successor only after an outer pass sets it, so this repeats until
 	// no branch copies a -1 link, at most 100 times.
 	do
 	{
-		loop=0;
+		unresolved=0;
 
 		count = piS._iSis.Count;
 		for (pos = 0; pos < count; pos++)
@@ -1362,7 +1362,7 @@ public class interpretor : MonoBehaviour
 
                         // Copying a -1 successor counts as unresolved and asks for another pass.
                         if (piS._iSis[(int)pos].next == -1)
-							loop++;
+							unresolved++;
 						iSi.next = piS._iSis[(int)pos].next;
 
 						piS._iSis[next1prev] = iSi;
@@ -1384,7 +1384,7 @@ public class interpretor : MonoBehaviour
                     iscratch._iSi iSi = piS._iSis[next1prev];
 
                     if (piS._iSis[(int)pos].next == -1)
-						loop++;
+						unresolved++;
 					iSi.next = piS._iSis[(int)pos].next;
 
 					piS._iSis[next1prev] = iSi;
@@ -1393,10 +1393,10 @@ public class interpretor : MonoBehaviour
 			}
 		}
 
-        if (loop <= 0)
+        if (unresolved <= 0)
             break;
     }
-    while (++lloop < 100);
+    while (++passes < 100);
 
 			return(0);
 	}
@@ -1413,7 +1413,7 @@ public class interpretor : MonoBehaviour
         first = 1;
 
         // The program is saved and loaded with its system.
-        msystem M = base.gameObject.GetComponent<msystem>();
+        msystem M = gameObject.GetComponent<msystem>();
         if (M)
         {
             M.externsave += save;
@@ -1496,7 +1496,7 @@ public class interpretor : MonoBehaviour
         {
             // Option texts are fixed once per program so option matching in warmup sees the
             // expected words.
-            iseditor.iS_fixoptions(ref myiS, base.gameObject);
+            iseditor.iS_fixoptions(ref myiS, gameObject);
             myiS.optionlangfixed = 1;
         }
 
@@ -1510,7 +1510,7 @@ public class interpretor : MonoBehaviour
 
         myiS.runing =1;
 
-        msystem context = base.gameObject.GetComponent<msystem>();
+        msystem context = gameObject.GetComponent<msystem>();
 
         if (context !=null)
             context.progmondechange(true);
@@ -1521,7 +1521,7 @@ public class interpretor : MonoBehaviour
 	{
         mirandamain.pleaserefreshpanelobject = 10;
 
-        msystem context = base.gameObject.GetComponent<msystem>();
+        msystem context = gameObject.GetComponent<msystem>();
 
         if (context !=null)
             context.progmondechange(false);
@@ -1728,14 +1728,14 @@ public class interpretor : MonoBehaviour
             // instead of a link to a block; its variable index is the id minus 256*1024*1024+1.
             if ((myiS._iSis[tpos].id > (1024 * 1024 * 256)) && (myiS._iSis[tpos].id < (256+256)*1024 * 1024))
             {
-                uint id2;
+                uint ivar;
 
                 // E.g. id 256*1024*1024+3 gives variable index 2.
-                id2 = myiS._iSis[tpos].id - (1024 * 1024 * 256 + 1);
+                ivar = myiS._iSis[tpos].id - (1024 * 1024 * 256 + 1);
                 result += "\"" + name + "\":[3,[12,\"";
-                result += myiS._iVis[(int)id2].name;
+                result += myiS._iVis[(int)ivar].name;
                 result += "\",\"";
-                result += varsstringid[(int)id2];
+                result += varsstringid[(int)ivar];
                 result += "\"],[5,\"1\"]]";
             }
             else
@@ -2455,34 +2455,34 @@ public class interpretor : MonoBehaviour
                     result+=indent+"if ";
                     generatebvalue(c,1,ref result);
                     result+=":\n";
-                    int first1=myiS._iSis[c].after2;
-                    int first2=myiS._iSis[c].after3;
+                    int thenpos=myiS._iSis[c].after2;
+                    int elsepos=myiS._iSis[c].after3;
                     indent+="\t";
-                    if (first1==-1)
+                    if (thenpos==-1)
                         gotoafter(after,branch,ref result,indent);
                     else
-                        result+=indent+"_"+branch+"="+first1+"\n";
+                        result+=indent+"_"+branch+"="+thenpos+"\n";
                     indent=indent.Substring(0, indent.Length-1);
                     closecond(ref indent);
                     indent+="\t";
                     result+=indent+"else:\n";
                     indent+="\t";
-                    if (first2==-1)
+                    if (elsepos==-1)
                         gotoafter(after,branch,ref result,indent);
                     else
-                        result+=indent+"_"+branch+"="+first2+"\n";
+                        result+=indent+"_"+branch+"="+elsepos+"\n";
                     indent=indent.Substring(0, indent.Length-1);
                     indent=indent.Substring(0, indent.Length-1);
                     int last;
-                    for(;first1!=-1;first1=last)
+                    for(;thenpos!=-1;thenpos=last)
                     {
-                        last=myiS._iSis[first1].after;
-                        generatepyfromoneblock(first1,branch,ref indent,ref result,mode,last==-1?(myiS._iSis[c].after==-1?forceafter:myiS._iSis[c].after):last);
+                        last=myiS._iSis[thenpos].after;
+                        generatepyfromoneblock(thenpos,branch,ref indent,ref result,mode,last==-1?(myiS._iSis[c].after==-1?forceafter:myiS._iSis[c].after):last);
                     }
-                    for(;first2!=-1;first2=last)
+                    for(;elsepos!=-1;elsepos=last)
                     {
-                        last=myiS._iSis[first2].after;
-                        generatepyfromoneblock(first2,branch,ref indent,ref result,mode,last==-1?(myiS._iSis[c].after==-1?forceafter:myiS._iSis[c].after):last);
+                        last=myiS._iSis[elsepos].after;
+                        generatepyfromoneblock(elsepos,branch,ref indent,ref result,mode,last==-1?(myiS._iSis[c].after==-1?forceafter:myiS._iSis[c].after):last);
                     }
                 }
                 break;
@@ -2619,9 +2619,9 @@ public class interpretor : MonoBehaviour
                 case (512 * 1024 * 1024 + 9):
                     {
                         addcond(c, branch, ref result, ref indent);
-                        string th=myiS._iSis[c].values[1];
+                        string led=myiS._iSis[c].values[1];
 
-                        switch (th)
+                        switch (led)
                         {
                             // The English and French option words are both accepted here and in
                             // the LED cases below, since option text can come in either language.
@@ -2703,9 +2703,9 @@ public class interpretor : MonoBehaviour
                 case (512 * 1024 * 1024 + 10):
 					{	
                         addcond(c, branch, ref result, ref indent);
-                        string th = myiS._iSis[c].values[1];
+                        string led = myiS._iSis[c].values[1];
 
-                        switch (th)
+                        switch (led)
                         {
                             case "tout":
                             case "all":
@@ -2890,34 +2890,34 @@ public class interpretor : MonoBehaviour
                         result += indent + "if (";
                         generatecbvalue(c, 1, ref result);
                         result += ")\n";
-                        int first1 = myiS._iSis[c].after2;
-                        int first2 = myiS._iSis[c].after3;
+                        int thenpos = myiS._iSis[c].after2;
+                        int elsepos = myiS._iSis[c].after3;
                         indent += "\t";
-                        if (first1 == -1)
+                        if (thenpos == -1)
                             gotoafterc(after, branch, ref result, indent);
                         else
-                            result += indent + "_" + branch + "=" + first1 + ";\n";
+                            result += indent + "_" + branch + "=" + thenpos + ";\n";
                         indent = indent.Substring(0, indent.Length - 1);
                         indent += "\t";
                         result += indent + "else\n";
                         indent += "\t";
-                        if (first2 == -1)
+                        if (elsepos == -1)
                             gotoafterc(after, branch, ref result, indent);
                         else
-                            result += indent + "_" + branch + "=" + first2 + ";\n";
+                            result += indent + "_" + branch + "=" + elsepos + ";\n";
                         closecondc(ref result, ref indent);
                         indent = indent.Substring(0, indent.Length - 1);
                         indent = indent.Substring(0, indent.Length - 1);
                         int last;
-                        for (; first1 != -1; first1 = last)
+                        for (; thenpos != -1; thenpos = last)
                         {
-                            last = myiS._iSis[first1].after;
-                            generatecfromoneblock(first1, branch, ref indent, ref result, mode, last == -1 ? (myiS._iSis[c].after == -1 ? forceafter : myiS._iSis[c].after) : last);
+                            last = myiS._iSis[thenpos].after;
+                            generatecfromoneblock(thenpos, branch, ref indent, ref result, mode, last == -1 ? (myiS._iSis[c].after == -1 ? forceafter : myiS._iSis[c].after) : last);
                         }
-                        for (; first2 != -1; first2 = last)
+                        for (; elsepos != -1; elsepos = last)
                         {
-                            last = myiS._iSis[first2].after;
-                            generatecfromoneblock(first2, branch, ref indent, ref result, mode, last == -1 ? (myiS._iSis[c].after == -1 ? forceafter : myiS._iSis[c].after) : last);
+                            last = myiS._iSis[elsepos].after;
+                            generatecfromoneblock(elsepos, branch, ref indent, ref result, mode, last == -1 ? (myiS._iSis[c].after == -1 ? forceafter : myiS._iSis[c].after) : last);
                         }
                     }
                     break;
@@ -3078,14 +3078,14 @@ public class interpretor : MonoBehaviour
         }
     }
 
-    void replace(ref string s1, string s2, string s3)
+    void replace(ref string text, string oldtext, string newtext)
     {
         int pos;
-        // Replaces every occurrence, scanning from the start after each change; if s3 contains s2
+        // Replaces every occurrence, scanning from the start after each change; if newtext contains oldtext
         // this never ends.
-        while((pos=s1.IndexOf(s2))>=0)
+        while((pos=text.IndexOf(oldtext))>=0)
         {
-            s1=s1.Substring(0,pos)+s3+s1.Substring(pos+s2.Length);
+            text=text.Substring(0,pos)+newtext+text.Substring(pos+oldtext.Length);
         }
     }
 
@@ -3095,14 +3095,14 @@ public class interpretor : MonoBehaviour
         PythonSharp.Machine machine=new PythonSharp.Machine();
         ipython context;
 
-        context = base.GetComponent<ipython>();
+        context = GetComponent<ipython>();
         context.addpfunctions(ref machine);
 
         string js;
 
         js = context.prog;
         ipython.replacecomments(ref js);
-        ipython.replacekeywords(base.gameObject, ref js);
+        ipython.replacekeywords(gameObject, ref js);
 
         // The shared declared-variable list is reset before and after conversion so names from one
         // export do not carry into the next.
@@ -3545,15 +3545,15 @@ public class interpretor : MonoBehaviour
         }
 
         string sresult;
-        string after9;
+        string hextrailer;
 
         sresult=scripttohex(result);
 
-        after9=":020000041000EA\r\n:1010C0007CB0EE17FFFFFFFF0A0000000000E30006\r\n:0C10D000FFFFFFFF2D6D0300000000007B\r\n:0400000500018E2147\r\n:00000001FF\r\n";
+        hextrailer=":020000041000EA\r\n:1010C0007CB0EE17FFFFFFFF0A0000000000E30006\r\n:0C10D000FFFFFFFF2D6D0300000000007B\r\n:0400000500018E2147\r\n:00000001FF\r\n";
 
         // The output is the loaded firmware text, then the script records, then a fixed trailer;
         // mpfw must already be loaded by pleaseload1 or the firmware part is missing.
-        return (mpfw+sresult+after9);
+        return (mpfw+sresult+hextrailer);
     }
 
     public string exportmblock5()
