@@ -88,11 +88,11 @@ public partial class mirandamain : MonoBehaviour {
 					remotemsclientsclient [i] = -1;
 					// Display names carrying "(REMOTE:n" reserve a device for guest slot n
 					// (1-based, up to maxremoteclient); the digits are read just after the
-					// 8-character pattern. Devices of other slots lose camera, selection, Python
+					// pattern. Devices of other slots lose camera, selection, Python
 					// and Scratch access.
 					int pos=myremoteclientms [i].displayname.IndexOf (remotepattern);
 					if(pos>=0){
-						string code = myremoteclientms [i].displayname.Substring (pos + 8);
+						string code = myremoteclientms [i].displayname.Substring (pos + remotepattern.Length);
 						int j = 0;
 						// The digit scan stops at the first non-digit (the closing parenthesis)
 						// or at the end of the name.
@@ -264,9 +264,7 @@ public partial class mirandamain : MonoBehaviour {
 					// would make Substring throw on the last pair.
 					loadbuffer = new byte[tabinfo [3].Length / 2];
 					for (int i = 0; i < tabinfo [3].Length; i += 2) {
-						byte bi = 0;
-						bi = Convert.ToByte (tabinfo [3].Substring (i, 2), 16);
-						loadbuffer [i / 2] = bi;
+						loadbuffer [i / 2] = Convert.ToByte (tabinfo [3].Substring (i, 2), 16);
 					}
 					if (bytestoproject (loadbuffer, ref customdevicesids, ref mediasids, true) != 0) {
 						loadbuffer = new byte[0];
