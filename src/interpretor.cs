@@ -128,7 +128,7 @@ public class interpretor : MonoBehaviour
 		if (positionblock == -1)
 			return (piS._iSis[(int)pos].values[(int)posvalue]);
 
-		typevalueblock = piS._iSis[(int)positionblock].id;
+		typevalueblock = piS._iSis[positionblock].id;
 
 		// Scripted reporters run the first gathered script with "mode" set to id - 512*1024*1024
 		// and return whatever the script put in "result", starting from "0".
@@ -149,19 +149,19 @@ public class interpretor : MonoBehaviour
             AdbFunction.gvarp["curtime"] = (System.Environment.TickCount / 1000.0).ToString();
             AdbFunction.gvarp["result"] = ("0");
 
-			ii = piS._iSis[(int)positionblock].values.Count;
+			ii = piS._iSis[positionblock].values.Count;
 			for (i = 0; i < ii; i++)
 			{
-				if (piS._iSis[(int)positionblock].pccvalues[(int)i] != -1)
-					args[(int)i] = piS._iSis[(int)positionblock].pccvalues[(int)i];
+				if (piS._iSis[positionblock].pccvalues[i] != -1)
+					args[i] = piS._iSis[positionblock].pccvalues[i];
 				else
-					args[(int)i] = computevalue(ref piS, (uint)positionblock, (uint)i);
+					args[i] = computevalue(ref piS, (uint)positionblock, (uint)i);
 			}
 
 			for (i = 0; i < ii; i++)
-                AdbFunction.gvarp["arg" + (i + 1).ToString()] = args[(int)i].ToString();
+                AdbFunction.gvarp["arg" + (i + 1).ToString()] = args[i].ToString();
 
-			if (IPY.pythonprepare2("strvalblock of " + piS._iSis[(int)positionblock].name) == 0)
+			if (IPY.pythonprepare2("strvalblock of " + piS._iSis[positionblock].name) == 0)
 			{
 				do
 				{
@@ -240,10 +240,10 @@ public class interpretor : MonoBehaviour
             return (piS._iSis[(int)pos].pcvalues[(int)posvalue]);
 
         // Type 4 blocks are boolean, so this hands the same slot to computebvalue.
-        if (piS._iSis[(int)positionblock].type == 4)
+        if (piS._iSis[positionblock].type == 4)
             return (computebvalue(ref piS, pos, posvalue));
 
-		typevalueblock = piS._iSis[(int)positionblock].id;
+		typevalueblock = piS._iSis[positionblock].id;
 
 		if ((typevalueblock>= (256+256)*1024*1024) && (typevalueblock < (256+256+256)*1024 * 1024) && _pythonprogs.Count>0)
 		{
@@ -260,19 +260,19 @@ public class interpretor : MonoBehaviour
             AdbFunction.gvarp["curtime"] = (System.Environment.TickCount/1000.0).ToString();
             AdbFunction.gvarp["result"] = ("0");
 
-            ii = piS._iSis[(int)positionblock].values.Count;
+            ii = piS._iSis[positionblock].values.Count;
             for (i = 0; i < ii; i++)
             {
-                if (piS._iSis[(int)positionblock].pccvalues[(int)i] != -1)
-                    args[(int)i] = piS._iSis[(int)positionblock].pccvalues[(int)i];
+                if (piS._iSis[positionblock].pccvalues[i] != -1)
+                    args[i] = piS._iSis[positionblock].pccvalues[i];
                 else
-                    args[(int)i] = computevalue(ref piS, (uint)positionblock, (uint)i);
+                    args[i] = computevalue(ref piS, (uint)positionblock, (uint)i);
             }
 
             for (i = 0; i < ii; i++)
-                AdbFunction.gvarp["arg" + (i + 1).ToString()] = args[(int)i].ToString();
+                AdbFunction.gvarp["arg" + (i + 1).ToString()] = args[i].ToString();
 
-            if (IPY.pythonprepare2("valblock of " + piS._iSis[(int)positionblock].name) == 0)
+            if (IPY.pythonprepare2("valblock of " + piS._iSis[positionblock].name) == 0)
 			{
 				do
 				{
@@ -319,13 +319,13 @@ public class interpretor : MonoBehaviour
             case 0x0FFF0004:
                 // The property is chosen by option index; positions are divided by 10 and
                 // rotations are Euler angles in degrees, e.g. x = 25 reads as 2.5.
-                res = getobjectsproperty(piS._iSis[(int)positionblock].pccvalues[1]);
+                res = getobjectsproperty(piS._iSis[positionblock].pccvalues[1]);
                 break;
 
             default:
                 if (externvalueevent != null)
                 {
-                    externvalueevent(piS._iSis[(int)positionblock].id, ref piS, ref res, (uint)positionblock, (uint)posvalue);
+                    externvalueevent(piS._iSis[positionblock].id, ref piS, ref res, (uint)positionblock, (uint)posvalue);
                 }
                 break;
 		}
@@ -343,7 +343,7 @@ public class interpretor : MonoBehaviour
 
 		if (positionblock != -1)
 		{
-			typevalueblock = piS._iSis[(int)positionblock].id;
+			typevalueblock = piS._iSis[positionblock].id;
 
 			if ((typevalueblock >= (uint)(256 + 256) * 1024 * 1024) && (typevalueblock < (256 + 256 + 256) * 1024 * 1024) && _pythonprogs.Count > 0)
 			{
@@ -360,19 +360,19 @@ public class interpretor : MonoBehaviour
                 AdbFunction.gvarp["curtime"] = (System.Environment.TickCount/1000.0).ToString();
                 AdbFunction.gvarp["result"] = ("0");
 
-				ii = piS._iSis[(int)positionblock].values.Count;
+				ii = piS._iSis[positionblock].values.Count;
 				for (i = 0; i < ii; i++)
 				{
-					if (piS._iSis[(int)positionblock].pccvalues[(int)i] != -1)
-                        args[(int)i] = piS._iSis[(int)positionblock].pccvalues[(int)i];
+					if (piS._iSis[positionblock].pccvalues[i] != -1)
+                        args[i] = piS._iSis[positionblock].pccvalues[i];
 					else
-						args[(int)i] = computevalue(ref piS, (uint)positionblock, (uint)i);
+						args[i] = computevalue(ref piS, (uint)positionblock, (uint)i);
 				}
 
 				for (i = 0; i < ii; i++)
-                    AdbFunction.gvarp["arg" + (i + 1).ToString()] = args[(int)i].ToString();
+                    AdbFunction.gvarp["arg" + (i + 1).ToString()] = args[i].ToString();
 
-				if (IPY.pythonprepare2("bvalblock of " + piS._iSis[(int)positionblock].name) == 0)
+				if (IPY.pythonprepare2("bvalblock of " + piS._iSis[positionblock].name) == 0)
 				{
 					do
 					{
@@ -424,7 +424,7 @@ public class interpretor : MonoBehaviour
 					{
                         bool bres = false;
 
-                        externbvalueevent(piS._iSis[(int)positionblock].id, ref piS, ref bres, (uint)positionblock, (uint)posvalue);
+                        externbvalueevent(piS._iSis[positionblock].id, ref piS, ref bres, (uint)positionblock, (uint)posvalue);
 
                         res = bres ? 1 : 0;
                     }
@@ -575,17 +575,17 @@ public class interpretor : MonoBehaviour
 						{
 							// An option slot passes its option index; other slots are evaluated,
 							// so expressions are run before the script starts.
-							if (piS._iSis[pos].pccvalues[(int)i]!=-1)
-                                args[(int)i] = piS._iSis[pos].pccvalues[(int)i];
+							if (piS._iSis[pos].pccvalues[i]!=-1)
+                                args[i] = piS._iSis[pos].pccvalues[i];
 							else
-								args[(int)i] = computevalue(ref piS, (uint)pos, (uint)i);
+								args[i] = computevalue(ref piS, (uint)pos, (uint)i);
 						}
 
 						string sprog;
 
 
                         for (i = 0; i < ii; i++)
-                            AdbFunction.gvarp["arg" + (i + 1).ToString()] = args[(int)i].ToString();
+                            AdbFunction.gvarp["arg" + (i + 1).ToString()] = args[i].ToString();
 
                         sprog = _pythonprogs[0];
                         IPY.prog = sprog;
@@ -932,7 +932,7 @@ public class interpretor : MonoBehaviour
                    default:
                         if (externcycleevent != null)
                         {
-                            externcycleevent(piS._iSis[pos].id, ref piS, ref tobeactivated, (int)thenext, (int)pos);
+                            externcycleevent(piS._iSis[pos].id, ref piS, ref tobeactivated, thenext, pos);
                         }
                         break;
 				}
@@ -987,7 +987,7 @@ public class interpretor : MonoBehaviour
                         default:
                             if (externcycleeventonactivation != null)
                             {
-                                externcycleeventonactivation(piS._iSis[tobeactivated].id, ref piS, ref tobeactivated, (int)thenext, (int)pos);
+                                externcycleeventonactivation(piS._iSis[tobeactivated].id, ref piS, ref tobeactivated, thenext, pos);
                             }
                             break;
                     }
@@ -1205,15 +1205,15 @@ public class interpretor : MonoBehaviour
 				}
 
                 List<iscratch._iSu> iSus = new List<iscratch._iSu>();
-                iscratch.iS_parseblockname(piS._iSis[(int)pos].name, ref iSus);
+                iscratch.iS_parseblockname(piS._iSis[pos].name, ref iSus);
                 int unitcount;
 
                 unitcount = iSus.Count;
                 for (i = 0; i < unitcount; i++)
 				{
-                    if (iSus[(int)i].options.Length > 0)
+                    if (iSus[i].options.Length > 0)
 					{
-						List<string> s=parse(iSus[(int)i].options,';');
+						List<string> s=parse(iSus[i].options,';');
 
 						ii=s.Count;
 						for(j=0;j<ii;j++)
@@ -1221,7 +1221,7 @@ public class interpretor : MonoBehaviour
 							// pccvalues holds the index of the option text the slot's value
 							// equals, ignoring case; the last match wins, and -1 stays when
 							// nothing matches.
-							if (String.Compare(s[(int)j], piS._iSis[(int)pos].values[(int)i], StringComparison.OrdinalIgnoreCase) == 0)
+							if (String.Compare(s[j], piS._iSis[pos].values[i], StringComparison.OrdinalIgnoreCase) == 0)
 								piS._iSis[pos].pccvalues[i]=j;
 						}
 					}
@@ -1255,7 +1255,7 @@ public class interpretor : MonoBehaviour
 	count = piS._iSis.Count;
 	for (pos = 0; pos < count; pos++)
 	{
-        int type = piS._iSis[(int)pos].type;
+        int type = piS._iSis[pos].type;
 
 		switch (type)
 		{
@@ -1339,16 +1339,16 @@ public class interpretor : MonoBehaviour
 		count = piS._iSis.Count;
 		for (pos = 0; pos < count; pos++)
 		{
-			int type = piS._iSis[(int)pos].type;
+			int type = piS._iSis[pos].type;
 
 			switch(type)
 			{
 				case 5: // if
 				case 6: // ifelse
 
-                    if (piS._iSis[(int)pos].after2!=-1)
+                    if (piS._iSis[pos].after2!=-1)
 					{
-                        int next1 = piS._iSis[(int)pos].after2;
+                        int next1 = piS._iSis[pos].after2;
 						int next1prev;
 
 						do
@@ -1361,17 +1361,17 @@ public class interpretor : MonoBehaviour
                         iscratch._iSi iSi = piS._iSis[next1prev];
 
                         // Copying a -1 successor counts as unresolved and asks for another pass.
-                        if (piS._iSis[(int)pos].next == -1)
+                        if (piS._iSis[pos].next == -1)
 							unresolved++;
-						iSi.next = piS._iSis[(int)pos].next;
+						iSi.next = piS._iSis[pos].next;
 
 						piS._iSis[next1prev] = iSi;
 					}
 
 
-				if (type == 6 && piS._iSis[(int)pos].after3 != -1)
+				if (type == 6 && piS._iSis[pos].after3 != -1)
 				{
-					int next1 = piS._iSis[(int)pos].after3;
+					int next1 = piS._iSis[pos].after3;
 					int next1prev;
 
 					do
@@ -1383,9 +1383,9 @@ public class interpretor : MonoBehaviour
 
                     iscratch._iSi iSi = piS._iSis[next1prev];
 
-                    if (piS._iSis[(int)pos].next == -1)
+                    if (piS._iSis[pos].next == -1)
 						unresolved++;
-					iSi.next = piS._iSis[(int)pos].next;
+					iSi.next = piS._iSis[pos].next;
 
 					piS._iSis[next1prev] = iSi;
 				}
